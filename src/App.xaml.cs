@@ -1,0 +1,52 @@
+using DevExpress.Xpf.Core;
+using VELRINIX.PEIS.ClientInfrastructure.Common;
+using VELRINIX.PEIS.PEClient.ViewModel;
+using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases;
+using System;
+using System.Windows;
+
+namespace VELRINIX.PEIS.PEClient
+{
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    public class App : Application
+    {
+        [STAThread]
+        [System.Diagnostics.DebuggerNonUserCode]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "5.0.6.0")]
+        public static void Main()
+        {
+            App app = new App();
+            app.InitializeComponent();
+            app.Run();
+        }
+
+        [System.Diagnostics.DebuggerNonUserCode]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "5.0.6.0")]
+        public void InitializeComponent()
+        {
+            #region 注册服务
+            try
+            {
+                ApplicationThemeHelper.ApplicationThemeName = Theme.MetropolisLight.Name;
+                if (RegisterInterface.RegisterInterfaceHandle(SystemContext.ServiceProvider))
+                {
+                    SystemContext.ServiceProvider.GetService(typeof(LoginViewModel));
+                    var items = SystemContext.ServiceProvider.GetService(typeof(AllProjectresultsModel));
+                    var fsd = SystemContext.ServiceProvider.GetService(typeof(TreeModel));
+                    var fwdf = SystemContext.ServiceProvider.GetService(typeof(ProgressBarViewModel));
+                    var sa = SystemContext.ServiceProvider.GetService(typeof(ReadViewModel));
+                    ViewModelLocator.Initialization();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+            #endregion
+
+
+        }
+    }
+}

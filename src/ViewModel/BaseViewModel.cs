@@ -1,0 +1,127 @@
+/*
+ * Base class shared by the client view models. It adds loading and notification flags that views
+ * bind to, a modal message prompt, reflective calls to private methods, and tracking of the window
+ * a view model drives. SetWindow stores the window that CloseWindow later closes. OnWindowClosed
+ * is an empty hook that subclasses such as MainWindowViewModel override to clear shared state.
+ */
+using GalaSoft.MvvmLight;
+using VELRINIX.PEIS.PEClient.View;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows;
+
+namespace VELRINIX.PEIS.PEClient.ViewModel
+{
+    public class BaseViewModel : ViewModelBase, IUINotification
+    {
+        #region 通知
+        /// <summary>
+        /// These constants hold the same names the two notification properties pass when they raise
+        /// change events.
+        /// </summary>
+        public const string IsShowNotificationPropertyName = "IsShowNotification";
+        public const string NotificationContentPropertyName = "NotificationContent";
+        /// <summary>
+        /// Static, so one list is shared by every instance of every derived view model for the life
+        /// of the process.
+        /// </summary>
+        public static List<BaseViewModel> OpenViewModelList { get; } = new List<BaseViewModel>();
+
+        public new event PropertyChangedEventHandler PropertyChanged;
+
+        private bool isLoading;
+        private bool isShowNotification;
+        private string notificationContent;
+
+        /// <summary>
+        /// 通知属性已更改
+        /// </summary>
+        /// <param name="propertyName"></param>
+        public virtual void RaisePropertyChangedEvent(string propertyName)
+        {
+            RaisePropertyChanged(propertyName);
+        }
+
+        /// <summary>
+        /// 正在加载中
+        /// </summary>
+        public bool IsLoading
+        {
+            get { return isLoading; }
+            set { SetProperty(ref isLoading, value, "IsLoading"); }
+        }
+
+        /// <summary>
+        /// 是否展示通知
+        /// </summary>
+        public bool IsShowNotification
+        {
+            get { return isShowNotification; }
+            set { SetProperty(ref isShowNotification, value, nameof(IsShowNotification)); }
+        }
+        /// <summary>
+        /// 通知内容
+        /// </summary>
+        public string NotificationContent
+        {
+            get { return notificationContent; }
+            set { SetProperty(ref notificationContent, value, nameof(NotificationContent)); }
+        }
+
+        public Window Window { get; set; }
+
+        /// <summary>
+        /// 弹窗显示内容
+        /// </summary>
+        /// <param name="message"></param>
+        public void ShowMessage(string message)
+        {
+            // A new prompt is built on each call, so each message gets its own prompt instance.
+            QuantityPrompt jw = new QuantityPrompt();
+            jw.SetMessage(message);
+            jw.ShowDialogWinow(jw);
+        }
+
+        /// <summary>反射调用对应pirvate方法</summary>
+        /// <param name="funcName">方法名称</param>
+        public virtual void InvokePirvateMethod(string funcName, params object[] paramInfos)
+        {
+            VELRINIX.PEIS.PEClient.Extend.ReflectionExtension.InvokePirvateMethod(this, funcName, paramInfos);
+        }
+        #endregion
+
+        /// <summary>
+        /// 当前窗体
+        /// </summary>
+        /// <param name="window"></param>
+
+        public void SetWindow(Window window)
+        {
+            // A null window is ignored, so an earlier window stays stored rather than being
+            // cleared.
+            if (window != null)
+            {
+                Window = window;
+            }
+        }
+
+        /// <summary>
+        /// 关闭窗体
+        /// </summary>
+        public void CloseWindow()
+        {
+            // Does nothing when no window was ever set.
+            if (Window != null)
+            {
+                Window.Close();
+            }
+        }
+
+        /// <summary>
+        /// 窗体关闭后
+        /// </summary>
+        public virtual void OnWindowClosed()
+        {
+        }
+    }
+}

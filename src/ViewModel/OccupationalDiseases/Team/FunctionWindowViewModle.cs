@@ -1,0 +1,620 @@
+/*
+ * Drives the team window: it searches group registrations, loads one registration's group
+ * projects, and opens a registration's detail in the shared OccupationalDiseasesViewModel. It also
+ * adds or removes exam items for one person or for a range of exam numbers. GetAllRegisterInfo
+ * turns every property of OccupationalDiseaseSearchDto into a string parameter, runs the search
+ * and rebuilds RegisterInfoSearchList; the batch commands call it again when they finish.
+ * InitOccupationalDiseaseSearchDtoAsync sets RegisterInfoRecordDto, which SearchProjectCode needs.
+ * The batch commands take the typed text from SearchSelectedItemsList, the persons from
+ * OccupationalDiseaseSearchDtoList, and the items from SelectedItems for removal or from the first
+ * entry of ProjectCodeDtos for addition.
+ */
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Command;
+using VELRINIX.Infrastructure.Common.DataResult;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE.Project;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE.Unit;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.TJ.Param;
+using VELRINIX.PEIS.Core.Entities.TJ.Unit;
+using VELRINIX.PEIS.DTO;
+using VELRINIX.PEIS.DTO.BookingSystem.PE;
+using VELRINIX.PEIS.DTO.BookingSystem.PE.Dict;
+using VELRINIX.PEIS.DTO.BookingSystem.PE.Project;
+using VELRINIX.PEIS.DTO.Report;
+using VELRINIX.PEIS.PEClient.Model;
+using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.TeamView;
+
+namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
+{
+    public partial class FunctionWindowViewModle : ViewModelBase
+    {
+        /// <summary>
+        /// Replaces UnitGroupList with a new list holding the given unit's groups on each call.
+        /// </summary>
+        public async Task GetAllUnitGroup(string UnitNumber)
+        {
+            var unitGroupList = await _unitCodeClientServices.GetUnitGroup(UnitNumber);
+            UnitGroupList = unitGroupList.ToList();
+        }
+
+        public async Task GetAllDepartment(string UnitNumber)
+        {
+            var unitDeptCodeList = await _departmentCodeClientServices.GetUnitDeptCode(UnitNumber);
+            UnitDeptCodeList = unitDeptCodeList.ToList();
+        }
+
+        /// <summary>
+        /// Builds the search parameters by reflection, so each public property of
+        /// OccupationalDiseaseSearchDto becomes a parameter named after it; a property added to
+        /// that DTO becomes a new parameter without any change here.
+        /// </summary>
+        public async Task GetAllRegisterInfo()
+        {
+            try
+            {
+                var parameter = new Dictionary<string, string>();
+                var occupationalDiseaseSearchDtoType = OccupationalDiseaseSearchDto.GetType();
+                var occupationalDiseaseSearchDtoProperties = occupationalDiseaseSearchDtoType.GetProperties();
+                foreach (var item in occupationalDiseaseSearchDtoProperties)
+                {
+                    // Null values are sent as empty strings, so the dictionary holds a key for
+                    // every property; that is why the TryGetValue checks below find the date keys
+                    // whenever the DTO has those properties.
+                    if (item.GetValue(OccupationalDiseaseSearchDto) != null)
+                        parameter.Add(item.Name, item.GetValue(OccupationalDiseaseSearchDto).ToString());
+                    else
+                    {
+                        parameter.Add(item.Name, "");
+                    }
+                }
+
+                if (parameter.TryGetValue("EndDate", out var endDate))
+                {
+                    // Moves the end date to the next day and drops the time, so records from the
+                    // whole last day fall before the bound. An empty end date makes
+                    // Convert.ToDateTime throw, and the catch below writes that to the console and
+                    // rethrows it.
+                    parameter["EndDate"] = Convert.ToDateTime(endDate).AddDays(1).ToString("yyyy-MM-dd");//截止时间，时间差1天
+                }
+
+                if (parameter.TryGetValue("BeginDate", out var beginDate))
+                {
+                    // Rebuilds the begin date at midnight of the same day, dropping any time part.
+                    // The result uses the current culture's default DateTime format, unlike the
+                    // end date's fixed yyyy-MM-dd.
+                    var year = Convert.ToDateTime(beginDate).Year;
+                    var mouth = Convert.ToDateTime(beginDate).Month;
+                    var day = Convert.ToDateTime(beginDate).Day;
+                    var time = Convert.ToDateTime(year + "-" + mouth + "-" + day + " " + "00:00:00");
+                    parameter["BeginDate"] = time.ToString();//开始时间
+                }
+
+                var progressBarResult = await _teamClientServices.SearchFindListAsync(parameter);
+                // A new collection is created on each search, so the handler below is attached to
+                // this instance only.
+                RegisterInfoSearchList = new ObservableCollection<RegisterInfoSearchDTO>(progressBarResult);
+
+                // The handler runs only on later changes, such as the Clear and Add in
+                // InitOccupationalDiseaseSearchDtoAsync, not for the items loaded here. It then
+                // re-sets View on every item: SortNum 1 gets the inputting icon, 4 gets the
+                // checking icon, and 3 or any other value gets an empty path.
+                RegisterInfoSearchList.CollectionChanged
+                   += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(async delegate
+                   {
+                       await RegisterInfoSearchList.ToList().ForEachAsync(async item =>
+                       {
+                           if (item.SortNum == 1)
+                           {
+                               item.View = @"/Resources/Images/PENavigation/NavigationCanvasImage/ReportInputing.png";
+                           }
+                           else if (item.SortNum == 3)
+                           {
+                               item.View = "";
+                           }
+                           else if (item.SortNum == 4)
+                           {
+                               item.View = @"/Resources/Images/PENavigation/NavigationCanvasImage/ReportChecking.png";
+                           }
+                           else
+                           {
+                               item.View = "";
+                           }
+                       });
+                   });
+            }
+            catch (Exception e)
+            {
+                // Rethrows with the stack intact, so callers such as the batch commands stop
+                // before their closing SetLoadCount call and before clearing the input text.
+                Console.WriteLine(e);
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// 回车查询事件
+        /// </summary>
+        public RelayCommand<KeyEventArgs> EnterSelectCommand => new RelayCommand<KeyEventArgs>(async parameter =>
+        {
+            // Only the Enter key starts a search; every other key falls through the switch.
+            switch (parameter.Key)
+            {
+                case Key.Enter:
+                    await this.GetAllRegisterInfo();
+                    break;
+            }
+        });
+      
+
+        public RelayCommand<string> SearchSelectedItemsCmd => new RelayCommand<string>(async BookingNumber =>
+        {
+            // The command parameter is used as the combination number to look up.
+            await this.SearchProjectCode(BookingNumber);
+        });
+
+        /// <summary>
+        /// 查看详情事件
+        /// </summary>
+        public RelayCommand<RegisterInfoSearchDTO> DetailedCmd => new RelayCommand<RegisterInfoSearchDTO>(async(e) =>
+        {
+            // The title is set before the detail loads, and the content switches only after
+            // InitPeDetail completes, so the project-adjustment view opens on the loaded
+            // registration; IsOpen is set to false last.
+            var projectCode = ParameterKeyWords.IsDetail;//以详情方式进入项目编辑窗口
+            OccupationalDiseasesViewModel.Instance.Title = projectCode;
+            await OccupationalDiseasesViewModel.Instance.InitPeDetail(e.RegsiterID);
+
+            OccupationalDiseasesViewModel.Instance.ContentName = NavigatorParameter.IndividualProjectAdjustment;
+            OccupationalDiseasesViewModel.Instance.IsOpen = false;
+        });
+
+        /// <summary>
+        /// 职业病诊断检索条件
+        /// </summary>
+        /// <param name="peCode"></param>
+        public async Task InitOccupationalDiseaseSearchDtoAsync(string peCode)
+        {
+            // long.Parse throws on an empty or non-numeric exam code, before anything is loaded.
+            var registerInfo = await _registerInfoClientServices.GetRegisterInfo(long.Parse(peCode));
+            RegisterInfoRecordDto = registerInfo;//用于显示数据
+            var unitGroupDetails = await _unitGroupDetailsClientServices.GetEntities(p => p.UnitNumber == RegisterInfoRecordDto.UnitNumber && p.UnitGroupNumber == RegisterInfoRecordDto.UnitGroupNumber);
+            // Takes the location of the first unit group detail that matches both the
+            // registration's unit and group, or null when none match.
+            Location = unitGroupDetails.ToList().Select(p => p.Location).FirstOrDefault();
+            var registerInfoSearch = _mapper.Map<RegisterInfoSearchDTO>(RegisterInfoRecordDto);
+            registerInfoSearch.Location = Location;
+            // Clear followed by Add leaves exactly one row, the mapped registration with its
+            // location. Both raise CollectionChanged, so a handler attached by GetAllRegisterInfo
+            // re-sets the View icons.
+            RegisterInfoSearchList.Clear();
+            RegisterInfoSearchList.Add(registerInfoSearch);
+        }
+
+        /// <summary>
+        /// 获取某个单位单位的项目
+        /// </summary>
+        /// <param name="searchName"></param>
+        public async Task SearchProjectCode(string searchName)
+        {
+            //分别获取得到项目集合和套餐集合
+            var combinationDetails = await _combinationDetailedClientServices.GetEntities(p => p.CombinationNumber == searchName);
+            // Needs RegisterInfoRecordDto, which InitOccupationalDiseaseSearchDtoAsync sets;
+            // called before that, it throws on the null record. Only the group number is matched
+            // here, not the unit number. The group's project list is a comma-separated string with
+            // blanks dropped, e.g. "A1,,B2," becomes A1 and B2. A missing detail or list gives an
+            // empty list.
+            var unitGroupDetails = await _unitGroupDetailsClientServices.GetEntities(p => p.UnitGroupNumber == RegisterInfoRecordDto.UnitGroupNumber);
+            //去除已选中的项目编号，得到源单位的项目
+            //将预约记录表中获取到的项目编码去除单位维护表中已经添加的项目
+            var valuesInfo = unitGroupDetails.ToList().Select(p => p.ProjectCodeList).FirstOrDefault()?.Split(',').Where(value => !string.IsNullOrWhiteSpace(value)).ToList() ?? new List<string>();
+
+            foreach (var combinationDetailedDTO in combinationDetails)
+            {
+                // Each combination item that appears in the group's list becomes a new
+                // SelectedItems entry holding only its project number. Entries from earlier
+                // searches are kept, so repeated searches can add the same number again.
+                valuesInfo.ForEach(projectInfo =>
+                {
+                    if (combinationDetailedDTO.ProjectItemNumber == projectInfo)
+                    {
+                        SelectedItems.Add(new TJProjectCodeDTO { ProjectNumber = projectInfo });
+                    }
+                });
+               
+                //将IsExistDb设置为True
+                combinationDetailedDTO.IsExistDb = true;
+                // Every combination item is appended to CombinationDetails, matched or not, and
+                // marked as already stored; this list is not cleared first either.
+                CombinationDetails.Add(combinationDetailedDTO);
+            }
+
+            // These four lists are cleared after the search, so any earlier addition choices are
+            // discarded, while SelectedItems and CombinationDetails keep their contents.
+            ProjectCodeKeepList.Clear();
+            SelectedItemsKeep.Clear();
+            CombinationList.Clear();
+            ProjectCodeDtos.Clear();
+        }
+
+        /// <summary>
+        /// 批量减项
+        /// </summary>
+        public RelayCommand<string> BatchBeductionCmd => new RelayCommand<string>(async searchSelectedItemsList =>
+        {
+            // At least one person must be listed, because the one-or-two-part case below removes
+            // items from the first person in the list.
+            if (OccupationalDiseaseSearchDtoList.Count == 0)
+            {
+                DevExpress.Xpf.Core.DXMessageBox.Show("客户列表无客户不可操作！");
+                return;
+            }
+
+            var dataResult =
+                await App.ShowMessageAsync("提示", $"减项后体检编号为：{SearchSelectedItemsList}的人减项为：{SelectedItems.Count}", Core.Enums.GrowlType.Confirm);
+            if (dataResult == DevExpress.Xpf.Core.MessageBoxResult.OK)
+            {
+                // Splits on full-width or ASCII commas and keeps empty parts, so the part count
+                // picks the mode: one or two parts act on the first listed person and three parts
+                // act on a range. Any other count removes nothing but still reloads below.
+                var inputInfo = SearchSelectedItemsList.Split(new[] { '，', ',' }, StringSplitOptions.None);
+                switch (inputInfo.Length)
+                {
+                    case 1:
+                    case 2:
+                        {
+                            foreach (var variable in SelectedItems)
+                            {
+                                // Removes every SelectedItems entry from that one person, with one
+                                // call per item; the call results are not checked.
+                                await _tjProjectCodeClientServices.DeleteTJProjectCode(variable, OccupationalDiseaseSearchDtoList.FirstOrDefault().PEID);
+                            }
+                        }
+                        break;
+                    case 3:
+                        {
+                            //截取体检号和项目
+                            long.TryParse(inputInfo[1], out var start);
+                            // The first part is not read; parts two and three are the range
+                            // bounds, and a part that fails to parse becomes 0. For input
+                            // "x,1001,1005", each selected item is removed from every listed exam
+                            // number from 1001 to 1005 inclusive, while a reversed range such as
+                            // "x,1005,1001" matches nobody.
+                            long.TryParse(inputInfo[2], out var end);
+
+                            var skipList = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
+                                 .Where(p => start <= p && p <= end).ToList();
+
+                            //批量操作
+                            foreach (var item in skipList)
+                            {
+                                foreach (var variable in SelectedItems)
+                                {
+                                    //删除数据
+                                    await _tjProjectCodeClientServices.DeleteTJProjectCode(variable, item);
+                                }
+                            }
+                        }
+                        break;
+                }
+                // The list is reloaded after the removals, and the input is cleared only after the
+                // reload returns.
+                VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount(2, "加载中...");
+                await GetAllRegisterInfo();
+                VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount();
+                SearchSelectedItemsList = null;
+            }
+        });
+
+        /// <summary>
+        /// 批量加项
+        /// </summary>
+        public RelayCommand<string> BatchIncreaseCmd => new RelayCommand<string>(async searchSelectedItemsList =>
+        {
+            if (OccupationalDiseaseSearchDtoList.Count == 0)
+            {
+                DevExpress.Xpf.Core.DXMessageBox.Show("客户列表无客户不可操作！");
+                return;
+            }
+
+
+            var dataResult =
+                await App.ShowMessageAsync("提示", $"加项后体检编号为：{SearchSelectedItemsList}的人加项为：{ProjectCodeDtos.Count}", Core.Enums.GrowlType.Confirm);
+            if (dataResult == DevExpress.Xpf.Core.MessageBoxResult.OK)
+            {
+                // This split uses the default options, which also keep empty parts, so the part
+                // counts mean the same as for removal: one or two parts add to the first listed
+                // person, and three parts add to a range.
+                var inputInfoList = SearchSelectedItemsList.Split(new[] { '，', ',' }).ToList();
+                switch (inputInfoList.Count)
+                {
+                    case 1:
+                    case 2:
+                        {
+                            // Loads the items this person already has; their summed amount is the
+                            // base for the department-discount change below.
+                            var tJProjectCodeDTOList = await _tjProjectCodeClientServices.GetTJProjectCodeByPeid(OccupationalDiseaseSearchDtoList.FirstOrDefault().PEID);
+
+                            //判断是否和个人体检项目重复；同时添加的时候，是否进行了金额拆分
+                            var sumAmounts = tJProjectCodeDTOList.Sum(p => p.Amount);
+
+                            //去重
+                            var projectCode = ProjectCodeDtos.FirstOrDefault();
+                            // Only the first entry of ProjectCodeDtos is added. If the person
+                            // already has an item with the same project number, nothing is stored
+                            // and a warning is shown instead.
+                            if (tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectCode.ProjectNumber) == null)
+                            {
+                                // Applies the entry's percentage discount to its amount; the
+                                // ProjectCodeDtos entry itself is changed in place.
+                                projectCode.Amount = projectCode.Amount * (1 - projectCode.Discount / 100);
+                                protectProjectProtection(projectCode);//保项逻辑
+                                // An entry whose class name and project name are both the subtotal
+                                // label is stored with amount 0.
+                                if (projectCode.ClassName == "小计" && projectCode.ProjectName == "小计")
+                                {
+                                    projectCode.Amount = 0; //如果是合同单位下的所有项目小计=0
+                                }
+
+                                // For a department-discount entry, the change is the new amount
+                                // minus the person's existing total, e.g. 180 against 500 already
+                                // recorded gives -320. For any other remark the change is 0 and
+                                // IsAmountcombined becomes 1, which sends a hidden entry into the
+                                // next branch.
+                                if (projectCode.Remark == "本科室打折")
+                                {
+                                    projectCode.AmountChange = projectCode.Amount - sumAmounts;
+                                }
+                                else
+                                {
+                                    projectCode.AmountChange = 0; //金额拆分设置为0
+                                    projectCode.IsAmountcombined = 1;//不进行金额拆分
+                                }
+                                // A hidden entry with IsAmountcombined 1 is charged as the change
+                                // against its main project. The base is the person's stored amount
+                                // for that project when present; otherwise it is the project's
+                                // retail price for the first listed person's registration date.
+                                // For example, 180 against a stored 150 gives 30.
+                                if (projectCode.Display == 0 && projectCode.IsAmountcombined == 1)//项目隐藏数小计主项
+                                {
+                                    var amountInformation = 0.0;
+                                    var projectInfo = await _projectCodeClientServices.GetProjectInfo(projectCode.ProjectNumber, OccupationalDiseaseSearchDtoList.FirstOrDefault()?.RegsiterDate);
+                                    var projectCodeSubtraction = tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectInfo.ProjectNumber);
+                                    if (projectCodeSubtraction != null)
+                                    {
+                                        amountInformation = projectCodeSubtraction.Amount;
+                                        projectCode.AmountChange = projectCode.Amount - projectCodeSubtraction.Amount;
+                                    }
+                                    else
+                                    {
+                                        amountInformation = projectInfo.RetailPrice;
+                                    }
+                                    // The final change comes from whichever amount was chosen
+                                    // above. The remark is replaced as well, so the
+                                    // department-discount remark no longer applies when the item
+                                    // is stored.
+                                    projectCode.Remark = $"{projectCode.ProjectName}项目隐藏数小计主项";//备注信息修改为隐藏主项
+                                    projectCode.AmountChange = projectCode.Amount - amountInformation;//修改为主项的金额变更
+                                }
+                                else if (projectCode.Remark == "本科室打折" && projectCode.IsAmountcombined == 0)
+                                {
+                                    // Reached only for a department-discount entry whose
+                                    // IsAmountcombined arrived as 0. The entry becomes its own
+                                    // combined head, and its amount grows by the existing
+                                    // uncombined department-discount items under that head, e.g.
+                                    // 180 plus 60 stored gives 240 as both the change and the
+                                    // amount.
+                                    projectCode.ProjectCombinedNumber = projectCode.ProjectNumber;
+                                    projectCode.ProjectCombinedName = projectCode.ProjectName;
+                                    //拿当前计算的总额-前面已经有的金额，得到合并后的金额
+                                    //在数据库金额的基础上进行相加
+                                    var data = tJProjectCodeDTOList.Where(p => p.ProjectCombinedNumber == projectCode.ProjectNumber && p.IsCombined == 0 && p.Remark == "本科室打折").ToList().Sum(p => p.Amount);
+                                    projectCode.AmountChange = projectCode.Amount + data;
+                                    projectCode.Amount = projectCode.AmountChange;
+
+
+                                }
+                                else if (projectCode.IsCombined == 0 && projectCode.Remark != "本科室打折")
+                                {
+                                    // A visible entry with another remark and IsCombined 0 becomes
+                                    // its own combined head and is stored with amount 0.
+                                    projectCode.ProjectCombinedNumber = projectCode.ProjectNumber;
+                                    projectCode.ProjectCombinedName = projectCode.ProjectName;
+                                    projectCode.Amount = 0;//子项剥离主项后，显示的金额为0
+                                }
+                                // Each add result is appended to kdgResultDtoList before its code
+                                // is checked. On -1 the error is shown and the command ends
+                                // without the reload below, leaving the input text in place.
+                                var result = await _tjProjectCodeClientServices.Add(projectCode);
+                                kdgResultDtoList.Add(result.kdgResultDto);
+                                if (result.ResultCode == -1)
+                                {
+                                    ErrorNotificationAsync(result.ResultMessage);
+                                    return;
+                                }
+
+
+                            }
+                            else
+                            {
+                                // For an existing item, SetLoadCount is first called with no
+                                // arguments and the warning is shown; the list is still reloaded
+                                // afterwards.
+                                VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount();
+                                await App.ShowMessageAsync("提示", $"{projectCode.ProjectName}项目已经存在", Core.Enums.GrowlType.Warning);
+                            }
+
+                            VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount(2, "加载中...");
+                            await GetAllRegisterInfo();
+                            VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount();
+                            SearchSelectedItemsList = null;
+                        }
+                        break;
+                    case 3:
+                        {
+                            //截取体检号和项目
+                            long.TryParse(inputInfoList[1], out var start);
+                            long.TryParse(inputInfoList[2], out var end);
+
+                            // Range mode works as in removal: parts two and three are inclusive
+                            // exam-number bounds, and the first part is not read. The loading
+                            // count is then set to the number of persons in range, and each loop
+                            // pass ends with one SetLoadCount call that has no arguments.
+                            var skipList = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
+                                .Where(p => start <= p && p <= end).ToList();
+
+                            //批量操作--进度条显示
+                            VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount(skipList.Count, "加载中...");
+                            //批量操作
+                            foreach (var item in skipList)
+                            {
+
+                                // Each person's own items are loaded, so the duplicate check and
+                                // the existing total apply per person. However, projectCode is the
+                                // same ProjectCodeDtos entry for every person and carries the
+                                // amount and remark changes made for earlier persons.
+                                var tJProjectCodeDTOList = await _tjProjectCodeClientServices.GetTJProjectCodeByPeid(item);
+                                //判断是否和个人体检项目重复；同时添加的时候，是否进行了金额拆分
+                                var sumAmounts = tJProjectCodeDTOList.Sum(p => p.Amount);
+                                //去重
+                                var projectCode = ProjectCodeDtos.FirstOrDefault();
+                                if (tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectCode.ProjectNumber) == null)
+                                {
+                                    projectCode.Amount = projectCode.Amount * (1 - projectCode.Discount / 100);
+                                    protectProjectProtection(projectCode);//保项逻辑
+                                    if (projectCode.ClassName == "小计" && projectCode.ProjectName == "小计")
+                                    {
+                                        projectCode.Amount = 0; //如果是合同单位下的所有项目小计=0
+                                    }
+
+                                    if (projectCode.Remark == "本科室打折")
+                                    {
+                                        projectCode.AmountChange = projectCode.Amount - sumAmounts;
+                                    }
+                                    else
+                                    {
+                                        projectCode.AmountChange = 0; //金额拆分设置为0
+                                        projectCode.IsAmountcombined = 1;//不进行金额拆分
+                                    }
+                                    if (projectCode.Display == 0 && projectCode.IsAmountcombined == 1)//项目隐藏数小计主项
+                                    {
+                                        var amountInformation = 0.0;
+                                        // The registration date comes from the first listed
+                                        // person, not from the person in this pass.
+                                        var projectInfo = await _projectCodeClientServices.GetProjectInfo(projectCode.ProjectNumber, OccupationalDiseaseSearchDtoList.FirstOrDefault()?.RegsiterDate);
+                                        var projectCodeSubtraction = tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectInfo.ProjectNumber);
+                                        if (projectCodeSubtraction != null)
+                                        {
+                                            amountInformation = projectCodeSubtraction.Amount;
+                                            projectCode.AmountChange = projectCode.Amount - projectCodeSubtraction.Amount;
+                                        }
+                                        else
+                                        {
+                                            amountInformation = projectInfo.RetailPrice;
+                                        }
+                                        projectCode.Remark = $"{projectCode.ProjectName}项目隐藏数小计主项";//备注信息修改为隐藏主项
+                                        projectCode.AmountChange = projectCode.Amount - amountInformation;//修改为主项的金额变更
+                                    }
+                                    else if (projectCode.Remark == "本科室打折" && projectCode.IsAmountcombined == 0)
+                                    {
+                                        projectCode.ProjectCombinedNumber = projectCode.ProjectNumber;
+                                        projectCode.ProjectCombinedName = projectCode.ProjectName;
+                                        //拿当前计算的总额-前面已经有的金额，得到合并后的金额
+                                        //在数据库金额的基础上进行相加
+                                        var data = tJProjectCodeDTOList.Where(p => p.ProjectCombinedNumber == projectCode.ProjectNumber && p.IsCombined == 0 && p.Remark == "本科室打折").ToList().Sum(p => p.Amount);
+                                        projectCode.AmountChange = projectCode.Amount + data;
+                                        projectCode.Amount = projectCode.AmountChange;
+
+
+                                    }
+                                    else if (projectCode.IsCombined == 0 && projectCode.Remark != "本科室打折")
+                                    {
+                                        projectCode.ProjectCombinedNumber = projectCode.ProjectNumber;
+                                        projectCode.ProjectCombinedName = projectCode.ProjectName;
+                                        projectCode.Amount = 0;//子项剥离主项后，显示的金额为0
+                                    }
+                                    var result = await _tjProjectCodeClientServices.Add(projectCode);
+                                    kdgResultDtoList.Add(result.kdgResultDto);
+                                    if (result.ResultCode == -1)
+                                    {
+                                        ErrorNotificationAsync(result.ResultMessage);
+                                        // A failed add stops the range at this person: later
+                                        // persons are not processed and the list is not reloaded.
+                                        return;
+                                    }
+
+
+                                }
+                                else
+                                {
+                                    VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount();
+                                    await App.ShowMessageAsync("提示", $"{projectCode.ProjectName}项目已经存在", Core.Enums.GrowlType.Warning);
+                                }
+                                VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount();
+                            }
+
+                            // After the loop the list is reloaded and the input cleared, as in the
+                            // single-person case.
+                            VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount(2, "加载中...");
+                            await GetAllRegisterInfo();
+                            VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount();
+                            SearchSelectedItemsList = null;
+                        }
+                        break;
+                }
+            }
+        });
+
+        /// <summary>
+        /// GetAllRegisterInfo replaces this instance on each search, while
+        /// InitOccupationalDiseaseSearchDtoAsync clears and refills it.
+        /// </summary>
+        public virtual ObservableCollection<RegisterInfoSearchDTO> RegisterInfoSearchList { get; set; } = new ObservableCollection<RegisterInfoSearchDTO>();
+
+        public virtual List<UnitCodeDTO> UnitCodeList { get; set; }
+
+        public virtual string UnitNumber { get; set; }
+        public virtual string GroupNumber { get; set; }
+        public virtual List<UnitGroupDTO> UnitGroupList { get; set; }
+        public virtual List<UnitDeptCodeDTO> UnitDeptCodeList { get; set; }
+        public virtual RegisterInfoDTO RegisterInfoSearchDto { get; set; } = new RegisterInfoDTO();
+
+        /// <summary>
+        /// SearchProjectCode appends to this list, and BatchBeductionCmd removes each of its
+        /// entries from the chosen persons.
+        /// </summary>
+        public virtual ObservableCollection<TJProjectCodeDTO> SelectedItems { get; set; } = new ObservableCollection<TJProjectCodeDTO>();//存储左移查询的项目
+
+        public virtual ObservableCollection<TJProjectCodeDTO> ProjectCodeKeepList { get; set; } = new ObservableCollection<TJProjectCodeDTO>();
+        public virtual ObservableCollection<TJProjectCodeDTO> SelectedItemsKeep { get; set; } = new ObservableCollection<TJProjectCodeDTO>();
+
+        public virtual ObservableCollection<TJProjectCodeDTO> CombinationList { get; set; } = new ObservableCollection<TJProjectCodeDTO>();//存储左移查询的套餐参数
+
+        /// <summary>
+        /// 全部体检项目
+        /// </summary>
+        public virtual List<TJProjectCodeDTO> ProjectCodeDtos { get; set; } = new List<TJProjectCodeDTO>();
+        /// <summary>
+        /// 左侧检索的项目
+        /// </summary>
+        public virtual List<CombinationDetailedDTO> CombinationDetails { get; set; } = new List<CombinationDetailedDTO>();
+
+        /// <summary>
+        /// Set by InitOccupationalDiseaseSearchDtoAsync; SearchProjectCode reads its group number.
+        /// </summary>
+        public virtual RegisterInfoDTO RegisterInfoRecordDto { get; set; }//体检号查询的对象
+        public virtual string PECode { get; set; }
+         /// <summary>
+         /// The batch commands split this text on commas and set it to null after a run that
+         /// completes.
+         /// </summary>
+         public virtual string SearchSelectedItemsList { get; set; }//批量加减项的输入文本
+    }
+}
