@@ -38,6 +38,8 @@ namespace VELRINIX.PEIS.PEClient
                     var fwdf = SystemContext.ServiceProvider.GetService(typeof(ProgressBarViewModel));
                     var sa = SystemContext.ServiceProvider.GetService(typeof(ReadViewModel));
                     ViewModelLocator.Initialization();
+                    MainWindow = new View.LoginWindow();
+                    MainWindow.Show();
                 }
             }
             catch (System.Exception ex)

@@ -17,7 +17,7 @@ using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History;
 using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team;
 using VELRINIX.PEIS.PEClient.ViewModel.Team;
 using Microsoft.Extensions.DependencyInjection;
-using GroupAppointmentRegistrationModel = VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.GroupAppointmentRegistrationModel;
+using GroupAppointmentRegistrationModel = VELRINIX.PEIS.PEClient.ViewModel.Team.GroupAppointmentRegistrationModel;
 
 namespace VELRINIX.PEIS.PEClient
 {
@@ -76,6 +76,9 @@ namespace VELRINIX.PEIS.PEClient
                 // Open generic mapping: a request for IRestRepository<T> for any T is served by a
                 // new RestRepository<T>.
                 service.AddTransient(typeof(IRestRepository<>), typeof(RestRepository<>));
+                // The client services that the view models take in their constructors.
+                service.AddClientServices();
+                service.AddTransient<DiagnosisConclusionViewModel>();
                 // Scans the assembly that contains HqMapper for AutoMapper profiles and registers
                 // IMapper, which ViewModelLocator.Initialization resolves.
                 service.AddAutoMapper(typeof(HqMapper));

@@ -42,6 +42,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
             RaisePropertyChanged(propertyName);
         }
 
+        /// <summary>Sets the field and raises the change when the value differs.</summary>
+        protected bool SetProperty<T>(ref T field, T value, string propertyName) => Set(propertyName, ref field, value);
+
         /// <summary>
         /// 正在加载中
         /// </summary>

@@ -13,6 +13,7 @@ using VELRINIX.PEIS.ClientInfrastructure.SystemParams;
 using VELRINIX.PEIS.PEClient.View;
 using VELRINIX.PEIS.PEClient.View.LoginComponentWindows;
 using System;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using VELRINIX.PEIS.DTO.BookingSystem.BasicSettings;
@@ -39,6 +40,74 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
             _userClientServices = userClientServices;
             _sysLogService = sysLogService;
             _functionConfigsService = functionConfigsService;
+            LoginCommand = new RelayCommand<Window>(async window => await Login(window));
+            EnterPasswordCommand = new RelayCommand<KeyEventArgs>(async e =>
+            {
+                if (e != null && e.Key == Key.Enter) await Login(System.Windows.Window.GetWindow((DependencyObject)e.Source));
+            });
+            EnterFirstCommand = new RelayCommand<object>(next => (next as UIElement)?.Focus());
+            ModifyPasswordCommand = new RelayCommand(() => new ModifyPasswordWindow(this).ShowDialog());
+        }
+
+        /// <summary>
+        /// 登录：checks the user name and password with the server, logs the login, hides the
+        /// login window and opens the main window; an empty or wrong password is refused with a
+        /// message.
+        /// </summary>
+        public async Task Login(Window window)
+        {
+            if (string.IsNullOrWhiteSpace(UserName) || string.IsNullOrEmpty(Password))
+            {
+                ShowMessage("请输入用户名和密码");
+                return;
+            }
+            Processing = true;
+            Enable = false;
+            IsShowLoginProgress = Visibility.Visible;
+            try
+            {
+                JsonDataResult result = await _userClientServices.LoginAsync(UserName, Password);
+                if (!result.Success)
+                {
+                    ShowMessage(result.Message);
+                    return;
+                }
+                await _sysLogService.AddLogAsync(UserName, "登录", "用户登录");
+                Init(window);
+                var main = new MainWindow();
+                if (main.DataContext is MainWindowViewModel mainViewModel)
+                {
+                    mainViewModel.User = UserName;
+                    mainViewModel.Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+                }
+                Application.Current.MainWindow = main;
+                main.Show();
+            }
+            catch (Exception ex)
+            {
+                ShowMessage("登录失败：" + ex.Message);
+            }
+            finally
+            {
+                Processing = false;
+                Enable = true;
+                IsShowLoginProgress = Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>
+        /// 修改密码：the old password must be the stored one.
+        /// </summary>
+        public async Task<bool> ModifyPassword(string oldPassword, string newPassword)
+        {
+            if (string.IsNullOrEmpty(newPassword))
+            {
+                ShowMessage("新密码不能为空");
+                return false;
+            }
+            JsonDataResult result = await _userClientServices.ModifyPasswordAsync(UserName, oldPassword, newPassword);
+            ShowMessage(result.Message);
+            return result.Success;
         }
 
         /// <summary>

@@ -6,6 +6,7 @@
  * context.
  */
 using GalaSoft.MvvmLight;
+using Newtonsoft.Json;
 using VELRINIX.Infrastructure.Common.DataResult;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.BasicSettings;
 using VELRINIX.PEIS.ClientInfrastructure.Common;
@@ -124,7 +125,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         {
             // Returns the first menu whose Name matches exactly, or null. Where throws
             // ArgumentNullException while TopMenus is still null.
-            return TopMenus.Where(t => t.Name == Name).FirstOrDefault();
+            return TopMenus.Where(t => t.MenuName == Name).FirstOrDefault();
         }
 
         public override void OnWindowClosed()

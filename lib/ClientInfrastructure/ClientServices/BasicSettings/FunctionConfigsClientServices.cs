@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using VELRINIX.Infrastructure.Common.DataResult;
+using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
+
+namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.BasicSettings
+{
+    public class FunctionConfigsClientServices : ClientServicesBase<FunctionConfigsDTO>
+    {
+        public FunctionConfigsClientServices(IRestRepository<FunctionConfigsDTO> repository) : base(repository)
+        {
+        }
+    }
+}

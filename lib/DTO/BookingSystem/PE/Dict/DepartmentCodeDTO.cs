@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace VELRINIX.PEIS.DTO.BookingSystem.PE.Dict
+{
+    public class DepartmentCodeDTO
+    {
+        public long Id { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace VELRINIX.PEIS.DTO.BookingSystem.PE
+{
+    public class HREmployeeDTO
+    {
+        public string EmployeeCode { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace VELRINIX.PEIS.DTO.BookingSystem.PE
+{
+    public class MedicalRegisterDTO
+    {
+        public int Age { get; set; }
+
+        public string Name { get; set; }
+
+        public string PID { get; set; }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+
+namespace VELRINIX.PEIS.DTO.BookingSystem.PE
+{
+    public class RegisterInfoDTO
+    {
+        public int Age { get; set; }
+
+        public string CombinationName { get; set; }
+
+        public string ExaminationDoctor { get; set; }
+
+        public string GroupNumber { get; set; }
+
+        public string IdNumber { get; set; }
+
+        public string IdRegisterInfo { get; set; }
+
+        public string IdType { get; set; }
+
+        public int IfHYLC { get; set; }
+
+        public string PECode { get; set; }
+
+        public RegisterInfoDTO PatientRegister { get; set; }
+
+        public string PatientStatus { get; set; }
+
+        public MedicalRegisterDTO Person { get; set; }
+
+        public string ProfessionID { get; set; }
+
+        public long? RegNumber { get; set; }
+
+        public string UnitNumber { get; set; }
+
+        public string UploadType { get; set; }
+
+        public string VisitCardNo { get; set; }
+    }
+}

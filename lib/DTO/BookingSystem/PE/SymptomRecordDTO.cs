@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace VELRINIX.PEIS.DTO.BookingSystem.PE
+{
+    public class SymptomRecordDTO
+    {
+    }
+}

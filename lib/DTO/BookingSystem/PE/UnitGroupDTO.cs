@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace VELRINIX.PEIS.DTO.BookingSystem.PE
+{
+    public class UnitGroupDTO
+    {
+        public bool? IsDelete { get; set; }
+
+        public string UnitNumber { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace VELRINIX.PEIS.DTO
+{
+    public class MedicalAppointmentDTO
+    {
+        public bool FlagH { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace VELRINIX.PEIS.DTO
+{
+    public class PersonalHistoryDictionariesDTO
+    {
+        public int SortCode { get; set; }
+    }
+}
