@@ -12,5 +12,9 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.BasicSettings
         public SysLogClientServices(IRestRepository<SysLogDTO> repository) : base(repository)
         {
         }
+
+        /// <summary>记录一条操作日志</summary>
+        public Task<JsonDataResult> AddLogAsync(string userName, string operation, string content) =>
+            Repository.SaveAsync(new { UserName = userName, Operation = operation, Content = content, CreateDate = DateTime.Now });
     }
 }

@@ -12,5 +12,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.BasicSettings
         public SysMenuClientServices(IRestRepository<SysMenuDTO> repository) : base(repository)
         {
         }
+
+        /// <summary>顶部菜单及其子菜单</summary>
+        public Task<JsonDataResult> GetDataResultTopMenus() => Repository.PostAsync("TopMenus", null);
     }
 }
