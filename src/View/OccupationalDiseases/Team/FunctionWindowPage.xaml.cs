@@ -1,0 +1,44 @@
+/*
+ * Function window: search registrations, load one by PE code, look up a combination's items and
+ * add or remove items for one person or a range of PE codes.
+ */
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using VELRINIX.PEIS.PEClient.ViewModel;
+using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team;
+
+namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
+{
+    public partial class FunctionWindowPage : Page
+    {
+        private readonly FunctionWindowViewModle viewModel;
+
+        public FunctionWindowPage()
+        {
+            InitializeComponent();
+            DataContext = viewModel = ViewModelLocator.FunctionWindowViewModle;
+        }
+
+        private void Search_KeyDown(object sender, KeyEventArgs e)
+        {
+            viewModel.EnterSelectCommand.Execute(e);
+        }
+
+        private void Search_Click(object sender, RoutedEventArgs e)
+        {
+            PageTasks.Run(() => viewModel.GetAllRegisterInfo());
+        }
+
+        private void LoadPECode_Click(object sender, RoutedEventArgs e)
+        {
+            string peCode = viewModel.PECode;
+            PageTasks.Run(() => viewModel.InitOccupationalDiseaseSearchDtoAsync(peCode));
+        }
+
+        private void RegisterGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            if (RegisterGrid.SelectedItem != null) viewModel.DetailedCmd.Execute(RegisterGrid.SelectedItem);
+        }
+    }
+}

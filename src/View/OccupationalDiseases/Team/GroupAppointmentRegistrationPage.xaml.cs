@@ -1,0 +1,58 @@
+/*
+ * Group appointment registration: load a unit's groups and departments by unit number, import
+ * personnel from Excel, search bookings, tick hazard factors and save the appointments.
+ */
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using VELRINIX.PEIS.PEClient.Model;
+using VELRINIX.PEIS.PEClient.ViewModel;
+using VELRINIX.PEIS.PEClient.ViewModel.Team;
+
+namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
+{
+    public partial class GroupAppointmentRegistrationPage : Page
+    {
+        private readonly GroupAppointmentRegistrationModel viewModel;
+        private bool initialized;
+
+        public GroupAppointmentRegistrationPage()
+        {
+            InitializeComponent();
+            viewModel = ViewModelLocator.GroupAppointmentRegistrationModel;
+            // GetExcel and SelectRiskFactorsCmd add to these lists and expect them assigned.
+            viewModel.ExcelImports ??= new ObservableCollection<ExcelImport>();
+            viewModel.RiskFactorStrs ??= new List<CodeDictTreeModel>();
+            DataContext = viewModel;
+        }
+
+        private void Page_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (initialized) return;
+            initialized = true;
+            PageTasks.Run(() => viewModel.InitAsync());
+        }
+
+        private void LoadUnit_Click(object sender, RoutedEventArgs e)
+        {
+            string unitNumber = UnitNumberBox.Text;
+            PageTasks.Run(async () =>
+            {
+                await viewModel.GetAllUnitGroup(unitNumber);
+                await viewModel.GetAllDepartment(unitNumber);
+            });
+        }
+
+        private void Search_Click(object sender, RoutedEventArgs e)
+        {
+            PageTasks.Run(() => viewModel.GetCondtionGroup());
+        }
+
+        private void SearchName_Click(object sender, RoutedEventArgs e)
+        {
+            string name = NameBox.Text;
+            PageTasks.Run(() => viewModel.GetSearchName(name));
+        }
+    }
+}

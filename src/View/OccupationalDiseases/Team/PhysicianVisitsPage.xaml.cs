@@ -1,0 +1,32 @@
+/*
+ * Physician visits: search registrations, pick one to load its archive, work and past history,
+ * open, revoke and save history entries.
+ */
+using System.Windows.Controls;
+using System.Windows.Input;
+using VELRINIX.PEIS.PEClient.ViewModel;
+using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team;
+
+namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
+{
+    public partial class PhysicianVisitsPage : Page
+    {
+        private readonly PhysicianVisitsViewModel viewModel;
+
+        public PhysicianVisitsPage()
+        {
+            InitializeComponent();
+            DataContext = viewModel = ViewModelLocator.PhysicianVisitsViewModel;
+        }
+
+        private void PECode_KeyDown(object sender, KeyEventArgs e)
+        {
+            viewModel.EnterSelectCommand.Execute(e);
+        }
+
+        private void RegisterGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            if (RegisterGrid.SelectedItem != null) viewModel.DetailedCmd.Execute(RegisterGrid.SelectedItem);
+        }
+    }
+}
