@@ -22,6 +22,16 @@ namespace VELRINIX.PEIS.PEClient
             app.Run();
         }
 
+        /// <summary>
+        /// Shows a message on the UI thread; a confirmation asks OK or Cancel, a warning shows OK.
+        /// </summary>
+        public static System.Threading.Tasks.Task<DevExpress.Xpf.Core.MessageBoxResult> ShowMessageAsync(string title, string message, Core.Enums.GrowlType type = Core.Enums.GrowlType.Confirm)
+        {
+            return Current.Dispatcher.InvokeAsync(() => (DevExpress.Xpf.Core.MessageBoxResult)MessageBox.Show(message, title,
+                type == Core.Enums.GrowlType.Confirm ? MessageBoxButton.OKCancel : MessageBoxButton.OK,
+                type == Core.Enums.GrowlType.Confirm ? MessageBoxImage.Question : MessageBoxImage.Warning)).Task;
+        }
+
         [System.Diagnostics.DebuggerNonUserCode]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "5.0.6.0")]
         public void InitializeComponent()

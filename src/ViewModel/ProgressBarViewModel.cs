@@ -26,6 +26,27 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
             ProgressSpeed = total > 0 ? completed * 100.0 / total : 0;
         }
 
+        private int loadTotal;
+        private int loadCompleted;
+
+        /// <summary>
+        /// Starts counting <paramref name="total"/> loading steps under a title; called without a
+        /// total it counts one step as done.
+        /// </summary>
+        public void SetLoadCount(int total = 0, string title = null)
+        {
+            if (total > 0)
+            {
+                loadTotal = total;
+                loadCompleted = 0;
+                ProgressBar(title, total, 0);
+            }
+            else
+            {
+                ProgressBar(Title, loadTotal, ++loadCompleted);
+            }
+        }
+
         private string _title;
         /// <summary>
         /// 标题

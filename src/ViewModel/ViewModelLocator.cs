@@ -19,6 +19,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         /// </summary>
         public static IMapper Mapper { get; private set; }
 
+        /// <summary>The locator instance through which the loading progress is reached.</summary>
+        public static ViewModelLocator Instance { get; } = new ViewModelLocator();
+
+        /// <summary>The progress bar view model that counts a task's loading steps.</summary>
+        public ProgressBarViewModel LoadingViewModel => loadingViewModel ??= ProgressBarViewModel;
+
+        private ProgressBarViewModel loadingViewModel;
+
         /// <summary>
         /// 是否已初始化
         /// </summary>
