@@ -6,5 +6,9 @@ namespace VELRINIX.PEIS.DTO
     public class MedicalArchiveDTO
     {
         public string ColumnName { get; set; }
+
+        public string MedicalNo { get; set; }
+
+        public string ReservationNumber { get; set; }
     }
 }

@@ -62,6 +62,21 @@ namespace VELRINIX.PEIS.PEClient.Model
         public List<PECodeDictDTO> DataSourceList { get; set; }
 
         /// <summary>
+        /// 显示文本
+        /// </summary>
+        public string Text { get; set; }
+
+        /// <summary>
+        /// 字典类型
+        /// </summary>
+        public string DictType { get; set; }
+
+        /// <summary>
+        /// The record the node was built from.
+        /// </summary>
+        public object Model { get; set; }
+
+        /// <summary>
         /// 子节点
         /// </summary>
         public ObservableCollection<CodeDictTreeModel> Children { get; set; }

@@ -13,10 +13,19 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
 {
     public class TreeModel : BaseViewModel
     {
+        public TreeModel()
+        {
+        }
+
         public TreeModel(List<PECodeDictDTO> codeDictList)
         {
             CodeDictList = codeDictList;
         }
+
+        /// <summary>
+        /// 查询的体检编号（逗号分隔）
+        /// </summary>
+        public virtual string QueryPECodeList { get; set; }
 
         /// <summary>
         /// 字典数据
@@ -70,7 +79,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         {
             CodeDictTreeModel node = new CodeDictTreeModel()
             {
-                Id = item.ID,
+                Id = long.Parse(item.ID),
                 Name = item.NAME,
                 Children = new ObservableCollection<CodeDictTreeModel>()
             };

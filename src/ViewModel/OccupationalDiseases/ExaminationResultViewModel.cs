@@ -39,6 +39,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             MedicalArchiveClientServices = medicalArchiveClientServices;
         }
 
+        public PersonalHistoryDictionariesClientServices PersonalHistoryDictionariesClientServices { get; }
+
+        public PatientRegisterClientServices PatientRegisterClient { get; }
+
+        public MedicalArchiveClientServices MedicalArchiveClientServices { get; }
+
         #endregion
 
         #region 登陆体检信息
@@ -49,6 +55,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
 
         /// <summary>体检档案管理人员信息</summary>
         public virtual MedicalArchiveDTO MedicalArchive { get; set; }
+
+        /// <summary>年龄（显示）</summary>
+        public virtual string Age { get; set; }
+
+        /// <summary>姓名（显示）</summary>
+        public virtual string FullName { get; set; }
 
         #endregion
 
@@ -98,7 +110,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             {
                 var subMenu = new CodeDictTreeModel
                 {
-                    Children = topMenu.OrderBy(w => w.SortCode).Select(s => new CodeDictTreeModel { Text = s.DictionaryName, DictType = s.DictionaryCode, DictCode = s.DictionaryCode, Model = s }).ToList()
+                    Children = new ObservableCollection<CodeDictTreeModel>(topMenu.OrderBy(w => w.SortCode).Select(s => new CodeDictTreeModel { Text = s.DictionaryName, DictType = s.DictionaryCode, DictCode = s.DictionaryCode, Model = s }))
                 };
                 treeMenus.Add(subMenu);
             }

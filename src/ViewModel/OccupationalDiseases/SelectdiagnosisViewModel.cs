@@ -21,6 +21,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
     [POCOViewModel]
     public partial class SelectdiagnosisViewModel:BaseViewModel
     {
+        private readonly MedicalAdvicesClientServices _medicalAdvicesClientServices;
+
         public SelectdiagnosisViewModel(MedicalAdvicesClientServices medicalAdvicesClientServices)
         {
             _medicalAdvicesClientServices = medicalAdvicesClientServices;
@@ -33,6 +35,16 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         public virtual string PinyinCode { get; set; }//拼音码
 
         public virtual string  DeptCode { get; set; } //科室代码
+
+        public virtual ObservableCollection<MedicalSummaryDTO> MedicalSummaryList { get; set; }
+
+        public virtual string Tjbh { get; set; }
+
+        /// <summary>Fills MedicalAdviceList with every advice, for the guidance window opened from the diagnostic table.</summary>
+        public async Task InitAsync()
+        {
+            MedicalAdviceList = new ObservableCollection<MedicalAdviceDTO>(await _medicalAdvicesClientServices.GetAll());
+        }
 
         /// <summary>
         /// Shows the loading indicator with a count of one while the department's advice list is

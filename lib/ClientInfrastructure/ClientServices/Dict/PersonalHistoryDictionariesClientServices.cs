@@ -12,5 +12,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict
         public PersonalHistoryDictionariesClientServices(IRestRepository<PersonalHistoryDictionariesDTO> repository) : base(repository)
         {
         }
+
+        public Task<List<PersonalHistoryDictionariesDTO>> GetListAsync() => Repository.SearchAsync(null);
     }
 }

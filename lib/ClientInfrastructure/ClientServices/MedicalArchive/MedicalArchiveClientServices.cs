@@ -12,5 +12,9 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive
         public MedicalArchiveClientServices(IRestRepository<MedicalArchiveDTO> repository) : base(repository)
         {
         }
+
+        /// <summary>第一个满足条件的档案（无则 null）</summary>
+        public async Task<MedicalArchiveDTO> GetCondtionAsync(Func<MedicalArchiveDTO, bool> predicate) =>
+            (await WhereAsync(predicate)).FirstOrDefault();
     }
 }

@@ -12,5 +12,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
         public AutomaticDiagnosisRetrievalClientServices(IRestRepository<AutomaticDiagnosisRetrievalDTO> repository) : base(repository)
         {
         }
+
+        public Task<List<AutomaticDiagnosisRetrievalDTO>> GetList() => Repository.SearchAsync(null);
     }
 }

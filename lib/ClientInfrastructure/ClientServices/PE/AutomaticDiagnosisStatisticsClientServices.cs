@@ -12,5 +12,11 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
         public AutomaticDiagnosisStatisticsClientServices(IRestRepository<AutomaticDiagnosisStatisticsDTO> repository) : base(repository)
         {
         }
+
+        public Task<List<AutomaticDiagnosisStatisticsDTO>> GetAutomaticDiagnosisStatisticsList() => Repository.SearchAsync(null);
+
+        /// <summary>The diagnoses attached to one retrieval rule.</summary>
+        public Task<List<AutomaticDiagnosisStatisticsDTO>> Query(AutomaticDiagnosisRetrievalDTO rule) =>
+            WhereAsync(d => d.RetrievalId == rule.Id, new { RetrievalId = rule.Id });
     }
 }

@@ -12,5 +12,20 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
         public MedicalSummaryClientServices(IRestRepository<MedicalSummaryDTO> repository) : base(repository)
         {
         }
+
+        /// <summary>The summaries (examined items) of one examination code.</summary>
+        public static Task<List<MedicalSummaryDTO>> GetMedicalSummaryList(string peCode) =>
+            NewRepository().SearchAsync(new { PECode = peCode });
+
+        /// <summary>The summaries matching the filled fields of the record.</summary>
+        public Task<List<MedicalSummaryDTO>> QueryListMedicalDiagnosis(MedicalSummaryDTO dto) =>
+            Repository.SearchAsync(SetFields(dto));
+
+        /// <summary>Saves an abandoned (IsMedical cleared) summary back to the server.</summary>
+        public Task<JsonDataResult> Sibra(MedicalSummaryDTO dto) => Repository.SaveAsync(dto);
+
+        /// <summary>Every project result of one examination code.</summary>
+        public Task<List<AllProjectresultsDTO>> GetAllProjectresults(string peCode) =>
+            new RestRepository<AllProjectresultsDTO>().SearchAsync(new { PECode = peCode });
     }
 }

@@ -24,6 +24,9 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
             return codes.Count == 0 ? Task.FromResult(new List<ProjectResultsDTO>()) : Repository.SearchAsync(new { CombinationCode = codes });
         }
 
+        /// <summary>逗号分隔的组合项目编码的结果词条</summary>
+        public Task<List<ProjectResultsDTO>> BTerms(string combinationCodes) => BTerms(combinationCodes?.Split(','));
+
         /// <summary>某项目（ItemCode）的结果词条</summary>
         public Task<List<ProjectResultsDTO>> QueryById(string itemCode) => WhereAsync(r => r.ItemCode == itemCode, new { ItemCode = itemCode });
     }

@@ -12,5 +12,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture
         public DOCFilesClientServices(IRestRepository<DOCFilesDTO> repository) : base(repository)
         {
         }
+
+        public Task<DOCFilesDTO> GetDOCFiles(string id) => Repository.GetAsync(id);
     }
 }

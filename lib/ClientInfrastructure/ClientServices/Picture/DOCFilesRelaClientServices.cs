@@ -12,5 +12,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture
         public DOCFilesRelaClientServices(IRestRepository<DOCFilesRelaDTO> repository) : base(repository)
         {
         }
+
+        /// <summary>The file relations of one examination code.</summary>
+        public Task<List<DOCFilesRelaDTO>> GetDOCFilesRelaList(string peCode) => Repository.SearchAsync(new { PECode = peCode });
     }
 }

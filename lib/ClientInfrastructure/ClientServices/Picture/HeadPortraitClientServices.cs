@@ -12,5 +12,9 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture
         public HeadPortraitClientServices(IRestRepository<HeadPortraitDTO> repository) : base(repository)
         {
         }
+
+        /// <summary>The stored picture record of one examination and file code (an empty one when none is stored).</summary>
+        public async Task<HeadPortraitDTO> ReadEditors(HeadPortraitDTO dto) =>
+            (await WhereAsync(p => p.PECode == dto.PECode && p.FilesCode == dto.FilesCode, new { dto.PECode, dto.FilesCode })).FirstOrDefault() ?? new HeadPortraitDTO();
     }
 }

@@ -30,6 +30,9 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register
         /// <summary>按体检编号取登记信息</summary>
         public async Task<RegisterInfoDTO> GetPatientRegisterInfoByPECodeAsync(string peCode) => (await FindAsync<RegisterInfoDTO>("PECode", peCode)).FirstOrDefault();
 
+        /// <summary>按登记编号（IdRegisterInfo）取登记信息</summary>
+        public async Task<RegisterInfoDTO> GetRegisterInfoAsync(string idRegisterInfo) => (await FindAsync<RegisterInfoDTO>("IdRegisterInfo", idRegisterInfo)).FirstOrDefault();
+
         /// <summary>按体检号（TJBH）取登记信息</summary>
         public async Task<RegisterInfoDTO> QueryEntityRegisterInfo(string tjbh) => (await FindAsync<RegisterInfoDTO>("TJBH", tjbh)).FirstOrDefault();
 

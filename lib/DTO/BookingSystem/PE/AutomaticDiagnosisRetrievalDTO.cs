@@ -8,5 +8,7 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
         public string Op { get; set; }
 
         public string ReferenceValue { get; set; }
+
+        public string Id { get; set; }
     }
 }

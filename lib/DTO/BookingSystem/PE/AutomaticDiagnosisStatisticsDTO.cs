@@ -5,5 +5,9 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
 {
     public class AutomaticDiagnosisStatisticsDTO
     {
+        /// <summary>The retrieval rule (its Id) this diagnosis belongs to.</summary>
+        public string RetrievalId { get; set; }
+
+        public string ItemCode { get; set; }
     }
 }

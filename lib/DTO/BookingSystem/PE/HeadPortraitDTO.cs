@@ -8,5 +8,7 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
         public string FilesCode { get; set; }
 
         public string PECode { get; set; }
+
+        public string ImagePath { get; set; }
     }
 }

@@ -7,7 +7,7 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
     {
         public string ActualValue { get; set; }
 
-        public string GetSelectdiagnosis { get; set; }
+        public List<ProjectResultsDTO> GetSelectdiagnosis { get; set; }
 
         public string JianchaJieguo { get; set; }
 

@@ -10,5 +10,9 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
         public string Name { get; set; }
 
         public string PID { get; set; }
+
+        public string MedicalNo { get; set; }
+
+        public string ReservationNumber { get; set; }
     }
 }

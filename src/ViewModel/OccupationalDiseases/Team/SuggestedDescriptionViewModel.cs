@@ -82,6 +82,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// </summary>
         public RelayCommand<Window> SelectCmd { get; }
 
+        /// <summary>Passes the selected advice on through the messenger and closes this view's window.</summary>
+        private void CutCurrentWindow()
+        {
+            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(SelectMedicalAdvice);
+            CloseWindow();
+        }
+
 
         /// <summary>
         /// Departments offered as filters, loaded by Init.
