@@ -15,6 +15,7 @@ using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register;
 using VELRINIX.PEIS.DTO;
+using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.PEClient.Model;
 
 #endregion

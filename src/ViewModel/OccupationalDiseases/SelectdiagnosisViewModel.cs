@@ -13,6 +13,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.DTO;
+using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using System.Linq;
 using System.Threading.Tasks;
 
