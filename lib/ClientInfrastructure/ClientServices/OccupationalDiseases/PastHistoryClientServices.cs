@@ -12,5 +12,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases
         public PastHistoryClientServices(IRestRepository<PastHistoryRecordDTO> repository) : base(repository)
         {
         }
+
+        /// <summary>按体检编号取既往史记录（无记录时为空列表）</summary>
+        public Task<List<PastHistoryRecordDTO>> GetOccupationalDiseasesPastHisihistoryRecordAsync(string peCode) => WhereAsync(r => r.PECode == peCode, new { PECode = peCode });
     }
 }

@@ -12,5 +12,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases
         public WorkHistoryClientServices(IRestRepository<WorkHistoryRecordDTO> repository) : base(repository)
         {
         }
+
+        /// <summary>按体检编号取职业史记录（无记录时为空列表）</summary>
+        public Task<List<WorkHistoryRecordDTO>> GetOccupationalDiseasesWorkHistoryRecordAsync(string peCode) => WhereAsync(r => r.PECode == peCode, new { PECode = peCode });
     }
 }
