@@ -10,5 +10,11 @@ namespace VELRINIX.PEIS.DTO
         public string MedicalNo { get; set; }
 
         public string ReservationNumber { get; set; }
+
+        /// <summary>身份证号</summary>
+        public string PID { get; set; }
+
+        /// <summary>检查类型</summary>
+        public string ExamType { get; set; }
     }
 }

@@ -44,5 +44,9 @@ namespace VELRINIX.PEIS.DTO
         public string SuperiorCode { get; set; }
 
         public string UpDictCode { get; set; }
+
+        public string DictName { get; set; }
+
+        public int? SortCode { get; set; }
     }
 }

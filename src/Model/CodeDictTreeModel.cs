@@ -79,7 +79,16 @@ namespace VELRINIX.PEIS.PEClient.Model
         /// <summary>
         /// 子节点
         /// </summary>
-        public ObservableCollection<CodeDictTreeModel> Children { get; set; }
+        public ObservableCollection<CodeDictTreeModel> Children { get; set; } = new ObservableCollection<CodeDictTreeModel>();
+
+        /// <summary>树节点标题</summary>
+        public string Header { get; set; }
+
+        /// <summary>编码</summary>
+        public string Code { get; set; }
+
+        /// <summary>是否展开</summary>
+        public bool IsExpanded { get; set; }
 
 
         /// <summary>

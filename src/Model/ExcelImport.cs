@@ -55,7 +55,7 @@ namespace VELRINIX.PEIS.PEClient.Model
         /// <summary>
         /// 手机号
         /// </summary>
-        public char PhoneNumber { get; set; }
+        public string PhoneNumber { get; set; }
         /// <summary>
         /// 电子邮箱
         /// </summary>
@@ -64,6 +64,26 @@ namespace VELRINIX.PEIS.PEClient.Model
         /// 单位内部编号
         /// </summary>
         public string UnitRecordNo { get; set; }
+        /// <summary>身份证、体格、职业史、吸烟饮酒史各列；Flag 为各列齐全("1")，Flag1 为导入行</summary>
+        public string IDCard { get; set; }
+        public string Height { get; set; }
+        public string Weight { get; set; }
+        public string BP { get; set; }
+        public string WrongProfession { get; set; }
+        public string WrongTime { get; set; }
+        public string WrongTimeLength { get; set; }
+        public string RiskFactors { get; set; }
+        public string SmokingHistory { get; set; }
+        public string SmokingYear { get; set; }
+        public string SmokingNumber { get; set; }
+        public string IsDrinkingAlcohol { get; set; }
+        public string TypesAlcoholDrinks { get; set; }
+        public string DrinkingHistory { get; set; }
+        public string DrinkingYear { get; set; }
+        public string DrinkingNumber { get; set; }
+        public string SourceOfComplaint { get; set; }
+        public string Flag { get; set; }
+        public string Flag1 { get; set; }
 
     }
 }

@@ -49,6 +49,18 @@ namespace VELRINIX.PEIS.PEClient.Model
         /// </summary>
         public bool IsSelect { get; set; }
 
+        /// <summary>单位编号（"0" 为不限单位）</summary>
+        public string UnitCode { get; set; }
+
+        /// <summary>单位科室</summary>
+        public string UnitDept { get; set; }
+
+        /// <summary>科室序号</summary>
+        public int DNumber { get; set; }
+
+        /// <summary>登记编号</summary>
+        public string RegistrationNumber { get; set; }
+
         /// <summary>
         /// Declared to satisfy INotifyPropertyChanged; the properties above are plain
         /// auto-properties.

@@ -4,7 +4,7 @@
  * decodes its Base64 content into an image exposed through the notifying Picture property.
  */
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture;
-using VELRINIX.PEIS.DTO.BookingSystem.Picture;
+using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -14,12 +14,9 @@ using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight;
-using VELRINIX.PEIS.PEClient.ViewModel.Share;
 using VELRINIX.PEIS.DTO;
 using GalaSoft.MvvmLight.Command;
-using VELRINIX.Infrastructure.Components.Wpf;
 using AutoMapper;
-using VELRINIX.PEIS.Core.Entities.TJ.Unit;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Dict;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Project;
@@ -27,13 +24,8 @@ using Newtonsoft.Json;
 using System.Windows;
 using System.Windows.Media;
 using VELRINIX.Infrastructure.Common.DataResult;
-using VELRINIX.PEIS.Core.Entities.PE;
 using VELRINIX.PEIS.PEClient.Model;
-using VELRINIX.PEIS.PEClient.Model.HIS;
-using VELRINIX.PEIS.DTO.BookingSystem.PE.WX;
-using VELRINIX.PEIS.DTO.BookingSystem.Picture;
 using VELRINIX.PEIS.PEClient.View.PEModule.TJ_Unit;
-using VELRINIX.PEIS.PEClient.PERes.Red;
 using VELRINIX.PEIS.PEClient.PERes;
 using System.Windows.Input;
 using System.Net.Http;
@@ -41,29 +33,29 @@ using VELRINIX.PEIS.PEClient.PERes.HttpClinet;
 using Newtonsoft.Json.Linq;
 using NPOI.XSSF.UserModel;
 using System.Data;
-using VELRINIX.PEIS.PEClient.View.OccupationalDisease;
-using DevExpress.Xpf.Core.ConditionalFormatting;
-using DevExpress.Spreadsheet;
 
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using System.Windows.Documents;
-using VELRINIX.PEIS.PEClient.PERes.Blue;
 using ExcelColor = System.Windows.Media.Color;  // 使用别名解决冲突
-using VELRINIX.PEIS.PEClient.PERes.Yellow;
-using DevExpress.Office.History;
-using DevExpress.Office.Model;
 using System.Drawing;
-using DevExpress.Spreadsheet.Export;
-using VELRINIX.PEIS.PEClient.PERes.Green;
 using Image = System.Drawing.Image;
-using DevExpress.XtraRichEdit.Layout.Engine;
 using PE.WebAPI.Models;
 
 namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
 {
     public class InformationListViewModel : ViewModelBase
     {
+        public InformationListViewModel(IMapper mapper)
+        {
+            Mapper = mapper;
+        }
+
+        private IMapper Mapper { get; }
+
+        /// <summary>工种列表（GetAllDepartment 所取）</summary>
+        public virtual ObservableCollection<PECodeDictDTO> JobList { get; set; }
+
         /// <summary>
         /// Loads each lookup list one request after another. GetAllRegisterInfo is started without
         /// await, so the register list loads alongside the later requests, and InitAsync can finish
@@ -162,7 +154,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             // GetAllDepartment runs.
             RiskFactorsList = rootCode;
 
-            DepartmentCodeList = CodeDictList.Where(m => m.Pid == ((int)EnumDictType.DepartmentType).ToString()).ToList();
+            DepartmentCodeList = Mapper.Map<List<DepartmentCodeDTO>>(CodeDictList.Where(m => m.Pid == ((int)EnumDictType.DepartmentType).ToString()).ToList());
             // The employer-specific department list comes from the server and is keyed by the
             // UnitNumber argument.
             UnitDeptCodeList = await HttpUnitDept.GetByUnitNumber(UnitNumber);//科室
@@ -177,7 +169,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
 
             ObservableCollection<CodeDictTreeModel> treeList = new ObservableCollection<CodeDictTreeModel>();
             //查询并转换成新的dtos
-            var treeDtos = Mapper.Map<List<CodeDictTreeModel>>(query);
+            var treeDtos = Mapper.Map<ObservableCollection<CodeDictTreeModel>>(query);
             //新的根结点对象，存储树结构的根
             CodeDictTreeModel rootTreeModel = new CodeDictTreeModel();
             //将转换后的dto集合给根对象做子集

@@ -27,6 +27,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             UnitClientServices = unitClientServices;
         }      
 
+        public UnitClientServices UnitClientServices { get; }
+
         #endregion
 
         #region 全局变量

@@ -21,10 +21,6 @@ using VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Unit;
-using VELRINIX.PEIS.ClientInfrastructure.Model;
-using VELRINIX.PEIS.ClientInfrastructure.Model.HIS;
-using VELRINIX.PEIS.ClientInfrastructure.Model.Team;
-using VELRINIX.PEIS.Core.Entities.TJ.Unit;
 using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Dict;
@@ -89,6 +85,36 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
             MedicalArchiveClientServices = medicalArchiveClientServices;
             DepartmentClientServices = departmentCodeClientServices;
         }
+
+        #region 注入的服务与查询条件
+
+        public UnitDeptCodeClientServices UnitDeptCodeClientServices { get; }
+        public UnitClientServices UnitClientServices { get; }
+        public UnitGroupClientServices UnitGroupClient { get; }
+        public MedicalAppointmentClientServices MedicalAppointmentClient { get; }
+        public PatientRegisterClientServices PatientRegisterClient { get; }
+        public UnitRecordClientServices UnitRecordClient { get; }
+        public PECodeDictClientServices CodeDictClient { get; }
+        public HisApplyClientServices HisApplyClientServices { get; }
+        public HISContrastClientServices HISContrastClientServices { get; }
+        public HISBasicDicClientServices HISBasicDicClientServices { get; }
+        public UnitGroupDetailsClientServices UnitGroupDetailsClientServices { get; }
+        public ChargeDetailedClientServices ChargeDetailedClientServices { get; }
+        public MedicalArchiveClientServices MedicalArchiveClientServices { get; }
+        public DepartmentCodeClientServices DepartmentClientServices { get; }
+
+        /// <summary>查询条件：姓名、电话、身份证、性别、起止日期、平台、科室、日期字段</summary>
+        public virtual string Name { get; set; }
+        public virtual string Telphone { get; set; }
+        public virtual string IDCard { get; set; }
+        public virtual string Sex { get; set; }
+        public virtual DateTime? StartTime { get; set; }
+        public virtual DateTime? StopTime { get; set; }
+        public virtual string ApplicationId { get; set; }
+        public virtual string DepartmentsCode { get; set; }
+        public virtual string SearchDateType { get; set; }
+
+        #endregion
         /// <summary>
         /// Each read of this property builds a new command. When run, it asks for a workbook and
         /// appends one ExcelImport per data row of every sheet to ExcelImports, which must already
@@ -337,7 +363,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
                 var subMenu = new CodeDictTreeModel
                 {
                     Model = topMenu,
-                    Children = query.Where(w => w.UpDictCode == topMenu.DictCode).OrderBy(w => w.SortCode).Select(s => new CodeDictTreeModel { Text = s.DictName, DictType = s.DictType, DictCode = s.DictCode, Model = s }).ToList()
+                    Children = new ObservableCollection<CodeDictTreeModel>(query.Where(w => w.UpDictCode == topMenu.DictCode).OrderBy(w => w.SortCode).Select(s => new CodeDictTreeModel { Text = s.DictName, DictType = s.DictType, DictCode = s.DictCode, Model = s }))
                 };
                 treeMenus.Add(subMenu);
             }

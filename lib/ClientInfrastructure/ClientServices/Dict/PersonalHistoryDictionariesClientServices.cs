@@ -14,5 +14,9 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict
         }
 
         public Task<List<PersonalHistoryDictionariesDTO>> GetListAsync() => Repository.SearchAsync(null);
+
+        /// <summary>职业病问诊的个人史字典（按 SortCode 排序）</summary>
+        public async Task<List<PersonalHistoryDictionariesDTO>> GetCodeDictForOccupationaLDiseaseAsync() =>
+            (await Repository.SearchAsync(null)).OrderBy(d => d.SortCode).ToList();
     }
 }

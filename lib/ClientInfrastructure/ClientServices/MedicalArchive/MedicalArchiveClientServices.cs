@@ -16,5 +16,21 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive
         /// <summary>第一个满足条件的档案（无则 null）</summary>
         public async Task<MedicalArchiveDTO> GetCondtionAsync(Func<MedicalArchiveDTO, bool> predicate) =>
             (await WhereAsync(predicate)).FirstOrDefault();
+
+        /// <summary>某人（身份证号）的职业病档案（无则 null）</summary>
+        public async Task<MedicalArchiveDTO> GetOccupationalDiseasesMedicalArchiveAsync(string pid) =>
+            string.IsNullOrEmpty(pid) ? null : (await WhereAsync(a => a.PID == pid, new { PID = pid })).FirstOrDefault();
+
+        /// <summary>保存带检查类型的档案；成功时 Data 为保存后的档案</summary>
+        public async Task<Result> UpdatePhysicianVisitsDtoElectrocardiogramAsync(OperationResult<MedicalArchiveDTO> archive)
+        {
+            var result = Result.From(await Repository.SaveAsync(archive.Data));
+            result.Data = result.Success ? new JsonDataResult { data = result.Data }.DataAs<MedicalArchiveDTO>() : null;
+            return result;
+        }
+
+        /// <summary>保存几份档案</summary>
+        public async Task<Result> UpdatePhysicianVisitsDtoAsync(List<MedicalArchiveDTO> archives) =>
+            Result.From(await Repository.SaveAsync(archives));
     }
 }

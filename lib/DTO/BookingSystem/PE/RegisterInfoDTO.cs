@@ -38,5 +38,8 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
         public string UploadType { get; set; }
 
         public string VisitCardNo { get; set; }
+
+        /// <summary>医院系统病人号</summary>
+        public string VisitNumber { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
 {
     public class UnitCodeDTO
     {
+        public string UnitNumber { get; set; }
+
+        public string Name { get; set; }
     }
 }

@@ -8,5 +8,9 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
         public bool? IsDelete { get; set; }
 
         public string UnitNumber { get; set; }
+
+        public string CompanyName { get; set; }
+
+        public string Email { get; set; }
     }
 }
