@@ -26,6 +26,7 @@ using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Dict;
 using VELRINIX.PEIS.DTO.BookingSystem.Picture;
 using VELRINIX.PEIS.PEClient.Common;
+using VELRINIX.PEIS.PEClient.View.OccupationalDiseases;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
