@@ -87,6 +87,9 @@ namespace VELRINIX.PEIS.PEClient.Model
         /// <summary>编码</summary>
         public string Code { get; set; }
 
+        /// <summary>字典名称</summary>
+        public string PEDictName { get; set; }
+
         /// <summary>是否展开</summary>
         public bool IsExpanded { get; set; }
 

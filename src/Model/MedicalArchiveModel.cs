@@ -49,5 +49,16 @@ namespace VELRINIX.PEIS.PEClient.Model
         /// 婚姻状况
         /// </summary>
         public string MaritalStatus { get; set; }
+
+        /// <summary>
+        /// 是否已修改（合并时只保存修改过的档案）
+        /// </summary>
+        public bool IsModified { get; set; }
+
+        /// <summary>
+        /// 转为保存用的档案
+        /// </summary>
+        public VELRINIX.PEIS.DTO.MedicalArchiveDTO GetMedicalArchiveDTO() =>
+            new VELRINIX.PEIS.DTO.MedicalArchiveDTO { PID = IdCardNo, MedicalNo = ArchiveCode };
     }
 }

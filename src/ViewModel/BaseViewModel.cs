@@ -5,6 +5,7 @@
  * is an empty hook that subclasses such as MainWindowViewModel override to clear shared state.
  */
 using GalaSoft.MvvmLight;
+using VELRINIX.PEIS.PEClient.Common;
 using VELRINIX.PEIS.PEClient.View;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -126,5 +127,39 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         public virtual void OnWindowClosed()
         {
         }
+
+        #region 等待面板、提示与日志
+        /// <summary>等待面板：忙碌标志与提示文字</summary>
+        public WaitPanelViewModel waitPanelVM { get; } = new WaitPanelViewModel();
+
+        /// <summary>最近一次操作的状态（Saved / Revocation / Denied / Save failed）</summary>
+        public string srtState { get; set; }
+
+        /// <summary>错误日志</summary>
+        protected static readonly ClientLog Log = new ClientLog("Error");
+
+        /// <summary>操作日志</summary>
+        protected static readonly ClientLog ELog = new ClientLog("Operation");
+
+        /// <summary>错误提示</summary>
+        public void ShowError(string message) => ShowBox(message, "错误", MessageBoxButton.OK, MessageBoxImage.Error);
+
+        /// <summary>信息提示</summary>
+        public void ShowTipMesage(string message) => ShowBox(message, "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+
+        /// <summary>警告提示</summary>
+        public void ShowWarning(string message) => ShowBox(message, "警告", MessageBoxButton.OK, MessageBoxImage.Warning);
+
+        /// <summary>不阻塞调用方的错误提示</summary>
+        public System.Threading.Tasks.Task ErrorNotificationAsync(string message) =>
+            Application.Current.Dispatcher.InvokeAsync(() => ShowError(message)).Task;
+
+        /// <summary>确定/取消提问，返回所按的按钮</summary>
+        public MessageBoxResult ShowMessageBoxYesOrNo(string title, string message) =>
+            ShowBox(message, title, MessageBoxButton.OKCancel, MessageBoxImage.Question);
+
+        private static MessageBoxResult ShowBox(string message, string title, MessageBoxButton button, MessageBoxImage image) =>
+            Application.Current.Dispatcher.Invoke(() => MessageBox.Show(message, title, button, image));
+        #endregion
     }
 }

@@ -15,5 +15,11 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases
 
         /// <summary>按体检编号取既往史记录（无记录时为空列表）</summary>
         public Task<List<PastHistoryRecordDTO>> GetOccupationalDiseasesPastHisihistoryRecordAsync(string peCode) => WhereAsync(r => r.PECode == peCode, new { PECode = peCode });
+
+        /// <summary>新增一条既往史</summary>
+        public async Task<HistorySaveResult> Add(PastHistoryRecordDTO record) => HistorySaveResult.From(await Repository.SaveAsync(record));
+
+        /// <summary>修改一条既往史</summary>
+        public async Task<HistorySaveResult> Update(PastHistoryRecordDTO record) => HistorySaveResult.From(await Repository.SaveAsync(record));
     }
 }

@@ -23,6 +23,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
 {
     public partial class PastHistoryViewModel : BaseViewModel
     {
+        private readonly PECodeDictClientServices _codeDictClientServices;
+        private readonly PastHistoryClientServices _pastHistoryClientServices;
+
         public PastHistoryViewModel(PECodeDictClientServices codeDictClientServices, PastHistoryClientServices pastHistoryClientServices)
         {
             _codeDictClientServices = codeDictClientServices;

@@ -27,6 +27,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
 {
     public partial class WorkHistoryViewModel : BaseViewModel
     {
+        private readonly PECodeDictClientServices _codeDictClientServices;
+        private readonly WorkHistoryClientServices _workHistoryClientServices;
+
         public WorkHistoryViewModel(PECodeDictClientServices codeDictClientServices, WorkHistoryClientServices workHistoryClientServices)
         {
             _codeDictClientServices = codeDictClientServices;

@@ -11,15 +11,11 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using VELRINIX.Infrastructure.Common.ClientServices;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases;
 using VELRINIX.PEIS.ClientInfrastructure.Event.Messager;
-using VELRINIX.PEIS.ClientInfrastructure.Model.Dict;
-using VELRINIX.PEIS.ClientInfrastructure.Model.MedicalArchive;
 using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.PEClient.Model;
-using VELRINIX.PEIS.PEClient.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,8 +24,17 @@ using System.Windows;
 
 namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 { 
-    public partial class PersonnelMergerViewModel : ViewModelBase
+    public partial class PersonnelMergerViewModel : BaseViewModel
     {
+        private readonly PECodeDictClientServices codeDictClientServices;
+
+        public PersonnelMergerViewModel(PECodeDictClientServices codeDictClientServices)
+        {
+            this.codeDictClientServices = codeDictClientServices;
+        }
+
+        /// <summary>某字典代码下的字典项</summary>
+        private Task<List<PECodeDictDTO>> TaskPECodeDictDto(string code) => codeDictClientServices.GetPECodeDictDto(code);
 
 
         #region 从表(字典表) 通过 拼音搜索表PECodeDictList

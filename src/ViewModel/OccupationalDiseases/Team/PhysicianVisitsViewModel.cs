@@ -11,7 +11,6 @@
 using AutoMapper;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using VELRINIX.Infrastructure.Common.ClientServices;
 using VELRINIX.Infrastructure.Common.DataResult;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Equipment;
@@ -19,16 +18,11 @@ using VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register;
+using VELRINIX.PEIS.ClientInfrastructure.Event.Messager;
 using VELRINIX.PEIS.ClientInfrastructure.Helpers;
-using VELRINIX.PEIS.ClientInfrastructure.Model.BookingSystem.OccupationalDiseases.WorkHistory;
-using VELRINIX.PEIS.ClientInfrastructure.Model.Dict;
-using VELRINIX.PEIS.ClientInfrastructure.Model.MedicalArchive;
 using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.DTO.BookingSystem.MedicalHistory;
-using VELRINIX.PEIS.DTO.BookingSystem.OccupationHistory;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
-using VELRINIX.PEIS.DTO.BookingSystem.Picture;
-using VELRINIX.PEIS.PEClient.Interfaces;
 using VELRINIX.PEIS.PEClient.Model;
 using System;
 using System.Collections.Generic;
@@ -61,6 +55,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         private readonly PersonalHistoryRecordClientServices personalHistoryRecordClientServices;
         private readonly PersonalHistoryDictionariesClientServices personalHistoryDictionariesClientServices;
         private readonly HeadPortraitClientServices headPortraitClientServices;
+        private readonly OccupationalDiseasesClientServices occupationalDiseasesClientServices;
+        private readonly GetSickFromCardClientServices getSickFromCardClientServices;
 
         /// <summary>
         /// The services are only stored here; nothing is loaded until a search or a command runs.
@@ -74,7 +70,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     PatientRegisterClientServices patientRegisterClientServices,
                     PersonalHistoryRecordClientServices personalHistoryRecordClientServices,
                     PersonalHistoryDictionariesClientServices personalHistoryDictionariesClientServices,
-                    HeadPortraitClientServices headPortraitClientServices
+                    HeadPortraitClientServices headPortraitClientServices,
+                    OccupationalDiseasesClientServices occupationalDiseasesClientServices,
+                    GetSickFromCardClientServices getSickFromCardClientServices
                     )
         {
             this.medicalRegisterClientServices = medicalRegisterClientServices;
@@ -86,6 +84,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             this.personalHistoryRecordClientServices = personalHistoryRecordClientServices;
             this.personalHistoryDictionariesClientServices = personalHistoryDictionariesClientServices;
             this.headPortraitClientServices = headPortraitClientServices;
+            this.occupationalDiseasesClientServices = occupationalDiseasesClientServices;
+            this.getSickFromCardClientServices = getSickFromCardClientServices;
         }
 
         #region 排序过滤 人员信息 
@@ -1533,12 +1533,88 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             set { Set(ref isVisibility, value); }
         }
 
+        /// <summary>查询条件</summary>
+        public virtual OccupationalDiseasesRequest OccupationalDiseasesRequest { get; set; } = new OccupationalDiseasesRequest();
+
+        private MedicalArchiveDTO occupationalDiseasesMedicalArchive;
+
+        /// <summary>右方编辑的职业病档案（未另给时即当前档案）</summary>
+        public virtual MedicalArchiveDTO OccupationalDiseasesMedicalArchive
+        {
+            get { return occupationalDiseasesMedicalArchive ?? MedicalArchive; }
+            set { Set(ref occupationalDiseasesMedicalArchive, value); }
+        }
+
         private ObservableCollection<TJProjectCodeDTO> selectedItems;
 
         public virtual ObservableCollection<TJProjectCodeDTO> SelectedItems
         {
             get { return selectedItems; }
             set { Set(ref selectedItems, value); }
+        }
+
+        #endregion
+
+        #region 辅助方法
+
+        /// <summary>当前档案作为服务器答复（无档案时 success 为 false）</summary>
+        private JsonDataResult _jsonDataResult => new JsonDataResult { success = MedicalArchive != null, data = MedicalArchive };
+
+        /// <summary>字典表代码：I 个人史，M 婚姻状况</summary>
+        private static string accordingToERPTablename(char table) => table switch
+        {
+            'I' => "I-000056",
+            'M' => "M-000007",
+            _ => table.ToString()
+        };
+
+        /// <summary>某字典代码下的字典项</summary>
+        private Task<List<PECodeDictDTO>> TaskPECodeDictDto(string code) => codeDictClientServices.GetPECodeDictDto(code);
+
+        /// <summary>字典编号（PENumber）换成字典名称；不是字典编号时原样返回</summary>
+        private string occupationPECodeDict(string value) =>
+            CodeDictList?.FirstOrDefault(d => d.PENumber == value)?.PEDictName ?? value;
+
+        /// <summary>职业史表格的空行</summary>
+        private List<WorkHistoryRecordDTO> employmentHistoryDtoRowAdd(int count) =>
+            Enumerable.Range(0, count).Select(_ => new WorkHistoryRecordDTO { PECode = RegisterInfoRecordDto?.PatientRegister?.PECode }).ToList();
+
+        /// <summary>既往史表格的空行</summary>
+        private List<PastHistoryRecordDTO> pastHistoryDatailsDtoRow(int count) =>
+            Enumerable.Range(0, count).Select(_ => new PastHistoryRecordDTO { PECode = RegisterInfoRecordDto?.PatientRegister?.PECode }).ToList();
+
+        /// <summary>通知职业史窗口刷新</summary>
+        private void SendMelder() => Messenger.Default.Send("OpenOccupationHistory", MessageTokens.SendMVVMValueTypeToken);
+
+        /// <summary>所选项目编号（逗号分隔）；未选时为档案原有的检查类型</summary>
+        private string ElectrocardiogramMemberDtoExamTypes() =>
+            SelectedItems != null && SelectedItems.Count > 0 ? string.Join(",", SelectedItems.Select(p => p.ProjectNumber)) : MedicalArchive?.ExamType;
+
+        /// <summary>两份档案内容是否不同</summary>
+        private static bool CompareMedicalArchive(MedicalArchiveDTO occupational, MedicalArchiveDTO archive) =>
+            JSONHelper.SerializeObject(occupational) != JSONHelper.SerializeObject(archive);
+
+        /// <summary>保存职业病档案；成功时 Data 为保存后的档案</summary>
+        private Task<Result> UpdateOccupational3MedicalArchiveAsync(MedicalArchiveSaveRequest request) =>
+            medicalArchiveClientServices.UpdatePhysicianVisitsDtoElectrocardiogramAsync(new OperationResult<MedicalArchiveDTO> { Data = request.Occupational3MedicalArchive });
+
+        /// <summary>界面上的档案换成所保存的</summary>
+        private void UpdateMedicalArchive(MedicalArchiveSaveRequest request)
+        {
+            MedicalArchive = request.MedicalArchiveDto;
+        }
+
+        /// <summary>第一次保存所得的档案（无则 null）</summary>
+        private Task<MedicalArchiveDTO> PhysicianVisitsDtoAsync(Result result) => Task.FromResult(result.Data as MedicalArchiveDTO);
+
+        /// <summary>已保存：结束编辑，另给的职业病档案换回当前档案</summary>
+        private void CleanModified(MedicalArchiveDTO archive = null)
+        {
+            IsEnabled = false;
+            if (archive != null)
+            {
+                OccupationalDiseasesMedicalArchive = null;
+            }
         }
 
         #endregion
