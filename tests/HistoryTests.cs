@@ -1,9 +1,9 @@
 /*
- * Work and past history of a person (physician visits): saved records are read back by the examination number.
+ * Work and past history of a person (physician visits): saved records are read back by the examination number,
+ * and revoked once.
  */
 using System.Threading.Tasks;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases;
-using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
 using VELRINIX.PEIS.DTO.BookingSystem.MedicalHistory;
 using Xunit;
 
@@ -19,12 +19,24 @@ namespace PEIS.Tests
         [Fact]
         public async Task SavedWorkAndPastHistoryAreReadBackForTheirPersonOnly()
         {
-            await server.Get<IRestRepository<WorkHistoryRecordDTO>>().SaveAsync(new WorkHistoryRecordDTO { PECode = "PE-H1", CompanyName = "矿业公司", WorkHazardFactor = "矽尘" });
-            await server.Get<IRestRepository<PastHistoryRecordDTO>>().SaveAsync(new PastHistoryRecordDTO { PECode = "PE-H1" });
+            Assert.Equal(0, (await server.Get<WorkHistoryClientServices>().Add(new WorkHistoryRecordDTO { PECode = "PE-H1", CompanyName = "矿业公司", WorkHazardFactor = "矽尘" })).ResultCode);
+            Assert.Equal(0, (await server.Get<PastHistoryClientServices>().Add(new PastHistoryRecordDTO { PECode = "PE-H1" })).ResultCode);
             var work = await server.Get<WorkHistoryClientServices>().GetOccupationalDiseasesWorkHistoryRecordAsync("PE-H1");
             Assert.Equal("矽尘", Assert.Single(work).WorkHazardFactor);
             Assert.Single(await server.Get<PastHistoryClientServices>().GetOccupationalDiseasesPastHisihistoryRecordAsync("PE-H1"));
             Assert.Empty(await server.Get<WorkHistoryClientServices>().GetOccupationalDiseasesWorkHistoryRecordAsync("PE-H2"));
+        }
+
+        [Fact]
+        public async Task HistoryIsRevokedOnceAndAMissingOneIsRefused()
+        {
+            var histories = server.Get<WorkHistoryClientServices>();
+            await histories.Add(new WorkHistoryRecordDTO { PECode = "PE-H3", CompanyName = "化工厂" });
+            long id = Assert.Single(await histories.GetOccupationalDiseasesWorkHistoryRecordAsync("PE-H3")).Id;
+            var revoke = server.Get<OccupationalDiseasesClientServices>();
+            Assert.True((await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new WorkHistoryRecordDTO { FixesToClearText = id.ToString() })).Success);
+            Assert.Equal("该记录已撤销", (await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new WorkHistoryRecordDTO { FixesToClearText = id.ToString() })).ErrorMessage);
+            Assert.False((await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new WorkHistoryRecordDTO { FixesToClearText = "999999" })).Success);
         }
     }
 }
