@@ -73,6 +73,7 @@ namespace VELRINIX.PEIS.PEClient
                 service.AddTransient<ExaminationInspectionPartialModel>();
                 service.AddTransient<ThisThreeModel>();
                 service.AddTransient<WindowsDataViewModel>();
+                service.AddTransient<ElectrocardiographicDiagnosisImagesViewModel>();
                 // Open generic mapping: a request for IRestRepository<T> for any T is served by a
                 // new RestRepository<T>.
                 service.AddTransient(typeof(IRestRepository<>), typeof(RestRepository<>));

@@ -43,6 +43,9 @@ namespace VELRINIX.PEIS.DTO
 
         public string SuperiorCode { get; set; }
 
+        /// <summary>排序号</summary>
+        public int Sortord { get; set; }
+
         public string UpDictCode { get; set; }
 
         public string DictName { get; set; }

@@ -93,6 +93,12 @@ namespace VELRINIX.PEIS.PEClient.Model
         /// <summary>是否展开</summary>
         public bool IsExpanded { get; set; }
 
+        /// <summary>节点对应的诊断字典项</summary>
+        public PECodeDictDTO PEDepartmentBookMarkDTO { get; set; }
+
+        /// <summary>诊断项是否勾选</summary>
+        public bool IsChcek { get; set; }
+
 
         /// <summary>
         /// 是否选中

@@ -5,9 +5,7 @@
 using GalaSoft.MvvmLight;
 using VELRINIX.Infrastructure.Common.DataResult;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
-using VELRINIX.PEIS.ClientInfrastructure.ClientServices.pub;
 using VELRINIX.PEIS.ClientInfrastructure.Common;
-using VELRINIX.PEIS.ClientInfrastructure.Common.CodeConvert;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using System;
 using System.Collections.ObjectModel;

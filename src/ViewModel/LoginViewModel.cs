@@ -16,9 +16,6 @@ using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using VELRINIX.PEIS.DTO.BookingSystem.BasicSettings;
-using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Triage;
-using VELRINIX.PEIS.DTO.BookingSystem.Triage;
 using VELRINIX.PEIS.PEClient.View.OccupationalDiseases;
 
 namespace VELRINIX.PEIS.PEClient.ViewModel

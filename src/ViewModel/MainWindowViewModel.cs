@@ -10,27 +10,21 @@ using Newtonsoft.Json;
 using VELRINIX.Infrastructure.Common.DataResult;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.BasicSettings;
 using VELRINIX.PEIS.ClientInfrastructure.Common;
-using VELRINIX.PEIS.ClientInfrastructure.Common.CodeConvert;
 using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
 using System.Windows;
 using GalaSoft.MvvmLight.Command;
 using System.Collections.ObjectModel;
 using VELRINIX.PEIS.PEClient.Model;
-using VELRINIX.PEIS.DTO.BookingSystem.BasicSettings;
 using System.Collections.Generic;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.DataAnnotations;
 using System;
 using System.Linq;
-using VELRINIX.PEIS.ClientInfrastructure.ClientViewModels.BasicSettings;
 using VELRINIX.PEIS.ClientInfrastructure.SystemParams;
 using VELRINIX.PEIS.PEClient.View.OccupationalDiseases;
 using VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team;
-using VELRINIX.PEIS.ClientInfrastructure.Common.Print;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
-using VELRINIX.PEIS.DTO.BookingSystem.OD;
-using VELRINIX.PEIS.ClientInfrastructure.ClientServices.OD;
 
 namespace VELRINIX.PEIS.PEClient.ViewModel
 {

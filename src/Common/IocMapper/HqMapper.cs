@@ -4,6 +4,7 @@
  */
 using AutoMapper;
 using VELRINIX.PEIS.DTO;
+using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Dict;
 using VELRINIX.PEIS.PEClient.Model;
 
@@ -15,6 +16,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.Common.IocMapper
         {
             CreateMap<PECodeDictDTO, DepartmentCodeDTO>();
             CreateMap<PECodeDictDTO, CodeDictTreeModel>();
+            CreateMap<RegisterInfoDTO, RegisterInfoDTO>();
+            CreateMap<RegisterInfoDTO, RegisterInfoSearchDTO>();
         }
     }
 }

@@ -25,7 +25,6 @@ using System.Windows;
 using System.Windows.Media;
 using VELRINIX.Infrastructure.Common.DataResult;
 using VELRINIX.PEIS.PEClient.Model;
-using VELRINIX.PEIS.PEClient.View.PEModule.TJ_Unit;
 using VELRINIX.PEIS.PEClient.PERes;
 using System.Windows.Input;
 using System.Net.Http;

@@ -17,6 +17,10 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive
         public async Task<MedicalArchiveDTO> GetCondtionAsync(Func<MedicalArchiveDTO, bool> predicate) =>
             (await WhereAsync(predicate)).FirstOrDefault();
 
+        /// <summary>某体检编号的档案（无则 null）</summary>
+        public async Task<MedicalArchiveDTO> GetMedicalArchiveByPECodeAsync(string peCode) =>
+            (await WhereAsync(a => a.MedicalNo == peCode, new { MedicalNo = peCode })).FirstOrDefault();
+
         /// <summary>某人（身份证号）的职业病档案（无则 null）</summary>
         public async Task<MedicalArchiveDTO> GetOccupationalDiseasesMedicalArchiveAsync(string pid) =>
             string.IsNullOrEmpty(pid) ? null : (await WhereAsync(a => a.PID == pid, new { PID = pid })).FirstOrDefault();

@@ -12,5 +12,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases
         public BadrsnsClientServices(IRestRepository<BadrsnsDTO> repository) : base(repository)
         {
         }
+
+        /// <summary>某体检编号登记的职业病危害因素</summary>
+        public Task<List<BadrsnsDTO>> GetTBadrsnsListAsync(string peCode) => Repository.SearchAsync(new { PECode = peCode });
     }
 }

@@ -35,6 +35,8 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
 
         public string UnitNumber { get; set; }
 
+        public string UnitGroupNumber { get; set; }
+
         public string UploadType { get; set; }
 
         public string VisitCardNo { get; set; }

@@ -45,6 +45,9 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
 
         public string Remark { get; set; }
 
+        /// <summary>零售价</summary>
+        public decimal RetailPrice { get; set; }
+
         public DateTime? StartDate { get; set; }
 
         public string TJBH { get; set; }

@@ -5,33 +5,17 @@ using System.Threading.Tasks;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using VELRINIX.PEIS.ClientInfrastructure.CommonFunction;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices;
-using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Printer;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Unit;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
-using VELRINIX.PEIS.PEClient.BApp.BarCodeControlsForm;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register;
-using DevExpress.Xpo;
-using VELRINIX.PEIS.Core.Entities.TJ.Unit;
-using VELRINIX.PEIS.PEClient.BApp.PEClientResourceBlockAttachment;
-using DevExpress.Xpf.Printing;
 using System.Data;
-using VELRINIX.PEIS.Core.CommonData;
 using System.Linq.Expressions;
-using DevExpress.Utils;
-using VELRINIX.PEIS.PEClient.Display.ZYPrint;
-using DevExpress.XtraPrinting;
 using MahApps.Metro;
-using DevExpress.Xpf.WindowsUI.Navigation;
-using VELRINIX.PEIS.DTO.Unit;
-using DevExpress.Office.Utils;
-using VELRINIX.PEIS.PEClient.BApp.PrintUI;
 using System.Windows;
-using DevExpress.Spreadsheet;
 using System.Windows.Input;
-using DevExpress.CodeParser;
 using Microsoft.Win32;
 using VELRINIX.PEIS.DTO;
 
@@ -174,5 +158,26 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
         public virtual string PECode { get; set; }
         public virtual string SearchSelectedItemsList { get; set; }
+
+        public AbandonedRegistrationViewModel(GeneralMedicalExaminationContentClientServices generalMedicalExaminationContentClientServices)
+        {
+            GeneralMedicalExaminationContentClientServices = generalMedicalExaminationContentClientServices;
+            GeneralMedicalExaminationContentClientServices1 = generalMedicalExaminationContentClientServices;
+        }
+
+        /// <summary>登记查询服务（与 GeneralMedicalExaminationContentClientServices1 同一个）</summary>
+        public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices { get; }
+
+        /// <summary>检索条件（到检日期起止、体检编号、单位分组）</summary>
+        public virtual RegisterInfoSearchDTO OccupationalDiseaseSearchDto { get; set; } = new RegisterInfoSearchDTO { DateStart = DateTime.Today, DateEnd = DateTime.Today };
+
+        /// <summary>检索到的登记</summary>
+        public virtual ObservableCollection<RegisterInfoSearchDTO> OccupationalDiseaseSearchList { get; set; } = new ObservableCollection<RegisterInfoSearchDTO>();
+
+        /// <summary>登记查询服务</summary>
+        public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices1 { get; }
+
+        /// <summary>单位分组的项目</summary>
+        public virtual ObservableCollection<TJProjectCodeDTO> ProjectInformationList { get; set; } = new ObservableCollection<TJProjectCodeDTO>();
     }
 }

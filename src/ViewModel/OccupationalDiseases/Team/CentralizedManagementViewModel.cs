@@ -1,6 +1,3 @@
-using DevExpress.CodeParser;
-using DevExpress.Utils;
-using DevExpress.Xpf.WindowsUI.Navigation;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
@@ -8,17 +5,10 @@ using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Unit;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register;
-using VELRINIX.PEIS.Core.CommonData;
-using VELRINIX.PEIS.Core.Entities;
-using VELRINIX.PEIS.Core.IServices.IClientServices;
 using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
-using VELRINIX.PEIS.DTO.Unit;
-using VELRINIX.PEIS.PEClient.BApp.BookingSystem.ClientServices;
-using VELRINIX.PEIS.PEClient.BApp.BookingSystem.Message;
-using VELRINIX.PEIS.PEClient.BApp.PEClientResourceBlockAttachment;
-using VELRINIX.PEIS.PEClient.BApp.PrintUI;
 using Microsoft.Win32;
 using MiniExcelLibs;
 using NPOI.SS.Util;
@@ -36,8 +26,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
     /// </summary>
     public partial class CentralizedManagementViewModel : BaseViewModel
     {
-        public CentralizedManagementViewModel(PatientRegisterClientServices medicalRegisterClientServices, MedicalArchiveClientServices medicalArchiveClientServices, PECodeDictClientServices codeDictClientServices, WorkHistoryClientServices workHistoryClientServices, PastHistoryClientServices pastHistoryClientServices, PatientRegisterClientServices patientRegisterClientServices, PersonalHistoryRecordClientServices personalHistoryRecordClientServices, PersonalHistoryDictionariesClientServices personalHistoryDictionariesClientServices, MedicalSummaryClientServices medicalSummaryClientServices, MedicalRecordDetailClientServices medicalRecordDetailClientServices, ProjectCodeClientServices projectCodeClientServices)
+        public CentralizedManagementViewModel(PatientRegisterClientServices medicalRegisterClientServices, MedicalArchiveClientServices medicalArchiveClientServices, PECodeDictClientServices codeDictClientServices, WorkHistoryClientServices workHistoryClientServices, PastHistoryClientServices pastHistoryClientServices, PatientRegisterClientServices patientRegisterClientServices, PersonalHistoryRecordClientServices personalHistoryRecordClientServices, PersonalHistoryDictionariesClientServices personalHistoryDictionariesClientServices, MedicalSummaryClientServices medicalSummaryClientServices, MedicalRecordDetailClientServices medicalRecordDetailClientServices, ProjectCodeClientServices projectCodeClientServices, GeneralMedicalExaminationContentClientServices generalMedicalExaminationContentClientServices)
         {
+            GeneralMedicalExaminationContentClientServices1 = generalMedicalExaminationContentClientServices;
 
             MessengerInstance.Register<NotificationMessage<RegisterInfoDTO>>(this, (updateInfo) =>
             {
@@ -156,8 +147,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         });
 
         public virtual ObservableCollection<RegisterInfoSearchDTO> RegisterInfoSearchDtoList { get; set; } = new ObservableCollection<RegisterInfoSearchDTO>();
-        public virtual ObservableCollection<MedicalSummaryDTO> MedicalSummaryDtos { get; set; }
-        public virtual ObservableCollection<MedicalRecordDetailDTO> MedicalRecordDetailDtos { get; set; }
+        public virtual ObservableCollection<MedicalSummaryDTO> MedicalSummaryDtos { get; set; } = new ObservableCollection<MedicalSummaryDTO>();
+        public virtual ObservableCollection<MedicalRecordDetailDTO> MedicalRecordDetailDtos { get; set; } = new ObservableCollection<MedicalRecordDetailDTO>();
         public virtual ObservableCollection<MedicalSummaryDTO> MedicalSummaryList { get; set; }
         public virtual ObservableCollection<TJProjectCodeDTO> ProjectInformationList { get; set; }
 
@@ -165,5 +156,23 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public virtual RegisterInfoDTO RegisterInfoRecordDto { get; set; }
         public virtual RegisterInfoDTO RegisterInfoSearchDto { get; set; }
         public virtual ObservableCollection<TJProjectCodeDTO> SelectedItems { get; set; }
+
+        /// <summary>检索条件（到检日期起止、体检编号、单位分组）</summary>
+        public virtual RegisterInfoSearchDTO OccupationalDiseaseSearchDto { get; set; } = new RegisterInfoSearchDTO { DateStart = DateTime.Today, DateEnd = DateTime.Today };
+
+        /// <summary>检索到的登记</summary>
+        public virtual ObservableCollection<RegisterInfoSearchDTO> OccupationalDiseaseSearchList { get; set; } = new ObservableCollection<RegisterInfoSearchDTO>();
+
+        /// <summary>登记查询服务</summary>
+        public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices1 { get; }
+
+        /// <summary>预约项目信息列表</summary>
+        public virtual ObservableCollection<TJProjectCodeDTO> ProjectCodeKeepList { get; set; }
+
+        /// <summary>预约项目信息</summary>
+        public virtual ObservableCollection<TJProjectCodeDTO> SelectedItemsKeep { get; set; }
+
+        /// <summary>组合项目</summary>
+        public virtual ObservableCollection<TJProjectCodeDTO> CombinationList { get; set; }
     }
 }

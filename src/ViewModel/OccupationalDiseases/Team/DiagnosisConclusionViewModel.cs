@@ -1,5 +1,4 @@
 using DevExpress.Mvvm;
-using DevExpress.Xpo;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
@@ -9,17 +8,10 @@ using VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register;
-using VELRINIX.PEIS.Core.CommonData;
-using VELRINIX.PEIS.Core.Entities;
-using VELRINIX.PEIS.Core.Entities.Occupational.Team;
 using VELRINIX.PEIS.DTO;
-using VELRINIX.PEIS.DTO.BookingSystem.LIS;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
-using VELRINIX.PEIS.DTO.BookingSystem.PE.OccupationalDiseases;
-using VELRINIX.PEIS.PEClient.BApp.BarCodeControlsForm;
 using VELRINIX.PEIS.PEClient.Model;
 using VELRINIX.PEIS.PEClient.ViewModel;
-using VELRINIX.PEIS.PEClient.ViewModel.BookingSystem;
 using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases;
 using MiniExcelLibs;
 using NPOI.SS.Formula.Functions;
@@ -35,9 +27,18 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 {
     public partial class DiagnosisConclusionViewModel : BaseViewModel
     {
+        private readonly MedicalAppointmentClientServices _medicalAppointmentClientServices;
+        private readonly PatientRegisterClientServices _patientRegisterClientServices;
+        private readonly BadrsnsClientServices _occupationalDiseaseBadrsnsClientServices;
+        private readonly BadrsnsResultClientServices _badrsnsResultClientServices;
+        private readonly PECodeDictClientServices _codeDictClientServices;
+        private readonly PatientRegisterClientServices _medicalRegisterClientServices;
+        private readonly MedicalArchiveClientServices _medicalArchiveClientServices;
+
         public DiagnosisConclusionViewModel(UnitClientServices unitClientServices, UnitDeptCodeClientServices unitDeptCodeClientServices,
-             VELRINIX.PEIS.ClientInfrastructure.ClientServices.Unit.UnitGroupClientServices unitGroupClientServices, MedicalAppointmentClientServices medicalAppointmentClientServices, PatientRegisterClientServices patientRegisterClientServices, BadrsnsClientServices occupationalDiseaseBadrsnsClientServices, BadrsnsResultClientServices badrsnsResultClientServices, PECodeDictClientServices codeDictClientServices, PatientRegisterClientServices medicalRegisterClientServices, MedicalArchiveClientServices medicalArchiveClientServices)
+             VELRINIX.PEIS.ClientInfrastructure.ClientServices.Unit.UnitGroupClientServices unitGroupClientServices, MedicalAppointmentClientServices medicalAppointmentClientServices, PatientRegisterClientServices patientRegisterClientServices, BadrsnsClientServices occupationalDiseaseBadrsnsClientServices, BadrsnsResultClientServices badrsnsResultClientServices, PECodeDictClientServices codeDictClientServices, PatientRegisterClientServices medicalRegisterClientServices, MedicalArchiveClientServices medicalArchiveClientServices, GeneralMedicalExaminationContentClientServices generalMedicalExaminationContentClientServices)
         {
+            GeneralMedicalExaminationContentClientServices1 = generalMedicalExaminationContentClientServices;
             _medicalAppointmentClientServices = medicalAppointmentClientServices;
             _patientRegisterClientServices = patientRegisterClientServices;
             _occupationalDiseaseBadrsnsClientServices = occupationalDiseaseBadrsnsClientServices;
@@ -384,7 +385,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             }
             else
             {
-                MessengerInstance.Send(new NotificationMessage<RegisterInfoSearchDTO>(RegisterInfoSearchDto, "刷新职业结论等级"), "职业病结论等级");
+                MessengerInstance.Send(new NotificationMessage<RegisterInfoDTO>(RegisterInfoSearchDto, "刷新职业结论等级"), "职业病结论等级");
             }
 
 
@@ -438,5 +439,16 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
 
 
+        /// <summary>检索条件（到检日期起止）</summary>
+        public virtual RegisterInfoSearchDTO OccupationalDiseaseSearchDto { get; set; } = new RegisterInfoSearchDTO { DateStart = DateTime.Today, DateEnd = DateTime.Today };
+
+        /// <summary>登记查询服务</summary>
+        public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices1 { get; }
+
+        /// <summary>所选人员的登记</summary>
+        public virtual RegisterInfoDTO MedicalRegisterDTO { get; set; }
+
+        /// <summary>所选人员的档案</summary>
+        public virtual MedicalArchiveDTO MedicalArchiveDto { get; set; }
     }
 }

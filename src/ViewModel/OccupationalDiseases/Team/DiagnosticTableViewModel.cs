@@ -12,7 +12,6 @@
  */
 using DevExpress.Mvvm;
 using GalaSoft.MvvmLight.Command;
-using VELRINIX.Infrastructure.Common.LiveData;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.HIS;
@@ -21,10 +20,8 @@ using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register;
 using VELRINIX.PEIS.DTO;
-using VELRINIX.PEIS.DTO.BookingSystem.Charge;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Dict;
-using VELRINIX.PEIS.DTO.BookingSystem.Picture;
 using VELRINIX.PEIS.PEClient.Common;
 using VELRINIX.PEIS.PEClient.View.OccupationalDiseases;
 using System;

@@ -16,26 +16,57 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using AutoMapper;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using VELRINIX.Infrastructure.Common.DataResult;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE.Project;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE.Unit;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.TJ.Param;
-using VELRINIX.PEIS.Core.Entities.TJ.Unit;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Unit;
 using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Dict;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Project;
-using VELRINIX.PEIS.DTO.Report;
 using VELRINIX.PEIS.PEClient.Model;
-using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.TeamView;
 
 namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 {
-    public partial class FunctionWindowViewModle : ViewModelBase
+    public partial class FunctionWindowViewModle : BaseViewModel
     {
+        private readonly UnitCodeClientServices _unitCodeClientServices;
+        private readonly DepartmentCodeClientServices _departmentCodeClientServices;
+        private readonly TeamClientServices _teamClientServices;
+        private readonly RegisterInfoClientServices _registerInfoClientServices;
+        private readonly UnitGroupDetailsClientServices _unitGroupDetailsClientServices;
+        private readonly CombinationDetailedClientServices _combinationDetailedClientServices;
+        private readonly TJProjectCodeClientServices _tjProjectCodeClientServices;
+        private readonly ProjectCodeClientServices _projectCodeClientServices;
+        private readonly IMapper _mapper;
+
+        public FunctionWindowViewModle(UnitCodeClientServices unitCodeClientServices, DepartmentCodeClientServices departmentCodeClientServices, TeamClientServices teamClientServices,
+            RegisterInfoClientServices registerInfoClientServices, UnitGroupDetailsClientServices unitGroupDetailsClientServices, CombinationDetailedClientServices combinationDetailedClientServices,
+            TJProjectCodeClientServices tjProjectCodeClientServices, ProjectCodeClientServices projectCodeClientServices, IMapper mapper)
+        {
+            _unitCodeClientServices = unitCodeClientServices;
+            _departmentCodeClientServices = departmentCodeClientServices;
+            _teamClientServices = teamClientServices;
+            _registerInfoClientServices = registerInfoClientServices;
+            _unitGroupDetailsClientServices = unitGroupDetailsClientServices;
+            _combinationDetailedClientServices = combinationDetailedClientServices;
+            _tjProjectCodeClientServices = tjProjectCodeClientServices;
+            _projectCodeClientServices = projectCodeClientServices;
+            _mapper = mapper;
+        }
+
+        /// <summary>保项：折扣超过 100% 时项目金额保持为 0，不为负</summary>
+        private static void protectProjectProtection(TJProjectCodeDTO projectCode)
+        {
+            if (projectCode.Amount < 0) projectCode.Amount = 0;
+        }
+
         /// <summary>
         /// Replaces UnitGroupList with a new list holding the given unit's groups on each call.
         /// </summary>
@@ -384,7 +415,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                 // For example, 180 against a stored 150 gives 30.
                                 if (projectCode.Display == 0 && projectCode.IsAmountcombined == 1)//项目隐藏数小计主项
                                 {
-                                    var amountInformation = 0.0;
+                                    var amountInformation = 0.0m;
                                     var projectInfo = await _projectCodeClientServices.GetProjectInfo(projectCode.ProjectNumber, OccupationalDiseaseSearchDtoList.FirstOrDefault()?.RegsiterDate);
                                     var projectCodeSubtraction = tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectInfo.ProjectNumber);
                                     if (projectCodeSubtraction != null)
@@ -505,7 +536,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                     }
                                     if (projectCode.Display == 0 && projectCode.IsAmountcombined == 1)//项目隐藏数小计主项
                                     {
-                                        var amountInformation = 0.0;
+                                        var amountInformation = 0.0m;
                                         // The registration date comes from the first listed
                                         // person, not from the person in this pass.
                                         var projectInfo = await _projectCodeClientServices.GetProjectInfo(projectCode.ProjectNumber, OccupationalDiseaseSearchDtoList.FirstOrDefault()?.RegsiterDate);
@@ -616,5 +647,17 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
          /// completes.
          /// </summary>
          public virtual string SearchSelectedItemsList { get; set; }//批量加减项的输入文本
+
+        /// <summary>检索条件：其每个属性即一个查询参数</summary>
+        public virtual RegisterInfoSearchDTO OccupationalDiseaseSearchDto { get; set; } = new RegisterInfoSearchDTO();
+
+        /// <summary>批量加减项的人员</summary>
+        public virtual ObservableCollection<RegisterInfoSearchDTO> OccupationalDiseaseSearchDtoList { get; set; } = new ObservableCollection<RegisterInfoSearchDTO>();
+
+        /// <summary>加项所得的项目</summary>
+        public virtual List<TJProjectCodeDTO> kdgResultDtoList { get; set; } = new List<TJProjectCodeDTO>();
+
+        /// <summary>体检地点</summary>
+        public virtual string Location { get; set; }
     }
 }
