@@ -1,8 +1,11 @@
 /*
  * AutoMapper profile of the client: the maps that ViewModelLocator.Mapper / IMapper callers use.
- * Not yet complete: only the dictionary maps of InformationListViewModel are in it so far.
+ * Records come back from the server as JSON objects (JsonDataResult.Data), which are read into
+ * the destination record.
  */
 using AutoMapper;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Dict;
@@ -18,6 +21,15 @@ namespace VELRINIX.PEIS.ClientInfrastructure.Common.IocMapper
             CreateMap<PECodeDictDTO, CodeDictTreeModel>();
             CreateMap<RegisterInfoDTO, RegisterInfoDTO>();
             CreateMap<RegisterInfoDTO, RegisterInfoSearchDTO>();
+            CreateMap<RegisterInfoSearchDTO, RegisterInfoDTO>();
+            CreateMap<JObject, RegisterInfoDTO>().ConvertUsing((source, destination) =>
+            {
+                destination ??= new RegisterInfoDTO();
+                JsonConvert.PopulateObject(source.ToString(), destination);
+                return destination;
+            });
+            CreateMap<TJProjectCodeDTO, TJProjectCodeDTO>();
+            CreateMap<MedicalPlanTypeDTO, MedicalPlanTypeDTO>();
         }
     }
 }
