@@ -2,9 +2,12 @@
  * Function window: search registrations, load one by PE code, look up a combination's items and
  * add or remove items for one person or a range of PE codes.
  */
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.PEClient.ViewModel;
 using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team;
 
@@ -34,6 +37,11 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
         {
             string peCode = viewModel.PECode;
             PageTasks.Run(() => viewModel.InitOccupationalDiseaseSearchDtoAsync(peCode));
+        }
+
+        private void RegisterGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            viewModel.OccupationalDiseaseSearchDtoList = new ObservableCollection<RegisterInfoSearchDTO>(RegisterGrid.SelectedItems.Cast<RegisterInfoSearchDTO>());
         }
 
         private void RegisterGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
