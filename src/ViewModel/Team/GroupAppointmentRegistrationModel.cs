@@ -352,7 +352,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
         public ObservableCollection<CodeDictTreeModel> treeSelects(List<PECodeDictDTO> query)
         {
             // Builds a two-level tree. Each TJZYRY1 entry, ordered by SortCode, becomes a top node
-            // carrying only Model, and its children are the entries whose UpDictCode equals its
+            // carrying its name as Text and Model, and its children are the entries whose UpDictCode equals its
             // DictCode, with Text, DictType and DictCode copied. Because every entry becomes a top
             // node, a child also appears at the top level: entry A with code 01 and entry B with
             // UpDictCode 01 give top nodes A and B, with B under A.
@@ -362,6 +362,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
             {
                 var subMenu = new CodeDictTreeModel
                 {
+                    Text = topMenu.DictName,
                     Model = topMenu,
                     Children = new ObservableCollection<CodeDictTreeModel>(query.Where(w => w.UpDictCode == topMenu.DictCode).OrderBy(w => w.SortCode).Select(s => new CodeDictTreeModel { Text = s.DictName, DictType = s.DictType, DictCode = s.DictCode, Model = s }))
                 };
