@@ -1,5 +1,6 @@
 /*
- * The diagnosis conclusion (a person's conclusions saved, then replaced by the next save) and the
+ * The diagnosis conclusion (a person's conclusions saved, then replaced by the next save; its
+ * dictionaries from the seed) and the
  * search of abandoned and centralized registrations by arrival date and examination number, through
  * the services their view models call.
  */
@@ -7,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
@@ -38,6 +40,17 @@ namespace PEIS.Tests
             Assert.Equal(new[] { "CONTRAINDICATIONS", "SUSPECTED" }, found.Select(r => r.Badrsnsresultdict).OrderBy(d => d));
             Assert.Single(await conclusions.GetTbBadrsnsResultListAsync("PE-D2"));
             Assert.Null(await conclusions.SaveTBadrsnsResultAsync(new List<BadrsnsResultDTO>()));
+        }
+
+        [Fact]
+        public async Task ConclusionDictionariesComeFromTheSeedByTypeAndDepartment()
+        {
+            var dictionaries = server.Get<PECodeDictClientServices>();
+            var types = await dictionaries.GetPECodeDictClientListAsync("DIAGNOSIS_TYPE");
+            Assert.Contains(types, t => t.SuperiorCode == "-1");
+            Assert.All(types, t => Assert.Equal("DIAGNOSIS_TYPE", t.DictType));
+            Assert.NotEmpty(await dictionaries.GetTestDiagnosisBookMarkAsync(7, "DIAGNOSIS_ITEM"));
+            Assert.Empty(await dictionaries.GetTestDiagnosisBookMarkAsync(99, "DIAGNOSIS_ITEM"));
         }
 
         [Fact]
