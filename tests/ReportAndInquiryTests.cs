@@ -1,5 +1,6 @@
 /*
- * The group report's search and project list, and the physical-examination inquiry of a period,
+ * The group report's search and project list, the physical-examination inquiry of a period and
+ * the document file of an examination,
  * through the services their view models call.
  */
 using System;
@@ -7,6 +8,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE.PhysicalExaminationInquiry;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture;
 using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using Xunit;
@@ -44,6 +46,20 @@ namespace PEIS.Tests
 
             Assert.Single(await PhysicalExaminationInquiryClientServices.GetPhysicalExaminationInquiryList(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31)));
             Assert.Equal(2, (await PhysicalExaminationInquiryClientServices.GetPhysicalExaminationInquiryList(new DateTime(2025, 3, 1), new DateTime(2025, 4, 1))).Count);
+        }
+
+        [Fact]
+        public async Task DocumentFileOfAnExaminationIsFoundThroughItsLink()
+        {
+            await server.Get<IRestRepository<DOCFilesDTO>>().SaveAsync(new { Id = "F-DOC1", FILE_BASE64 = "aGVsbG8=" });
+            var links = server.Get<IRestRepository<DOCFilesRelaDTO>>();
+            await links.SaveAsync(new { PECode = "PE-F1", COMBINATION_NUMBER = "TC01", DOC_FILES_ID = "F-DOC1" });
+            await links.SaveAsync(new { PECode = "PE-F2", COMBINATION_NUMBER = "TC01", DOC_FILES_ID = "F-DOC2" });
+
+            var link = Assert.Single(await server.Get<DOCFilesRelaClientServices>().GetDOCFilesRelaList("PE-F1"));
+            var files = server.Get<DOCFilesClientServices>();
+            Assert.Equal("aGVsbG8=", (await files.GetDOCFiles(link.DOC_FILES_ID)).FILE_BASE64);
+            Assert.Null(await files.GetDOCFiles("F-DOC2"));
         }
     }
 }
