@@ -3,15 +3,14 @@
  * document-file services and decodes their Base64 content into the images the window shows.
  */
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture;
+using VELRINIX.PEIS.ClientInfrastructure.Helpers;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 
 namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
 {
@@ -67,10 +66,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             if (string.IsNullOrEmpty(id)) return null;
             DOCFilesDTO docFile = await _docFilesClientServices.GetDOCFiles(id);
             if (docFile == null || string.IsNullOrEmpty(docFile.FILE_BASE64)) return null;
-            using (var stream = new MemoryStream(Convert.FromBase64String(docFile.FILE_BASE64)))
-            {
-                return BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
-            }
+            return Convert.FromBase64String(docFile.FILE_BASE64).ImageSourceFromBytes();
         }
     }
 }
