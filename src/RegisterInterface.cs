@@ -83,6 +83,9 @@ namespace VELRINIX.PEIS.PEClient
                 // Scans the assembly that contains HqMapper for AutoMapper profiles and registers
                 // IMapper, which ViewModelLocator.Initialization resolves.
                 service.AddAutoMapper(typeof(HqMapper));
+                // The view models are built as their ViewModelSource subclasses, so that what a
+                // command loads into a virtual property reaches the page bound to it.
+                service.AddPOCOViewModels();
 
             }
 

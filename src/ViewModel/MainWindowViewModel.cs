@@ -30,8 +30,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
 {
     /// <summary>
     /// The DevExpress attribute makes virtual auto-properties raise change notifications only on
-    /// instances created through ViewModelSource. Instances built with new or by the container get
-    /// no generated notification.
+    /// instances created through ViewModelSource, as the container builds them (RegisterInterface).
+    /// Instances built with new get no generated notification.
     /// </summary>
     [POCOViewModel]
     public class MainWindowViewModel : BaseViewModel
