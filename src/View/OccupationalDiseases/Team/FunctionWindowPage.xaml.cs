@@ -1,6 +1,7 @@
 /*
  * Function window: search registrations, load one by PE code, look up a combination's items and
- * add or remove items for one person or a range of PE codes.
+ * add or remove items for one person or a range of PE codes; the items chosen among the listed ones
+ * become the items to add, and a double-click shows the person's case beside the list.
  */
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -37,6 +38,12 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
         {
             string peCode = viewModel.PECode;
             PageTasks.Run(() => viewModel.InitOccupationalDiseaseSearchDtoAsync(peCode));
+        }
+
+        private void ChooseProjects_Click(object sender, RoutedEventArgs e)
+        {
+            var chosen = SelectedItemsGrid.SelectedItems.Cast<TJProjectCodeDTO>().ToList();
+            PageTasks.Run(() => viewModel.ChooseProjectCodeDtos(chosen));
         }
 
         private void RegisterGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -7,7 +7,8 @@
  * InitOccupationalDiseaseSearchDtoAsync sets RegisterInfoRecordDto, which SearchProjectCode needs.
  * The batch commands take the typed text from SearchSelectedItemsList, the persons from
  * OccupationalDiseaseSearchDtoList, and the items from SelectedItems for removal or from the first
- * entry of ProjectCodeDtos for addition.
+ * entry of ProjectCodeDtos for addition, which ChooseProjectCodeDtos fills from the projects chosen
+ * on the page.
  */
 using System;
 using System.Collections.Generic;
@@ -202,6 +203,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             var projectCode = ParameterKeyWords.IsDetail;//以详情方式进入项目编辑窗口
             OccupationalDiseasesViewModel.Instance.Title = projectCode;
             await OccupationalDiseasesViewModel.Instance.InitPeDetail(e.RegsiterID);
+            DetailedProjectCodes = await _tjProjectCodeClientServices.GetTJProjectCodeByPeid(e.PEID);//此人的项目
 
             OccupationalDiseasesViewModel.Instance.ContentName = NavigatorParameter.IndividualProjectAdjustment;
             OccupationalDiseasesViewModel.Instance.IsOpen = false;
@@ -273,6 +275,20 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             SelectedItemsKeep.Clear();
             CombinationList.Clear();
             ProjectCodeDtos.Clear();
+        }
+
+        /// <summary>
+        /// 选择加项项目：页面上选中的项目按项目目录（第一个客户登记日期时的价格）放入 ProjectCodeDtos；
+        /// 目录中没有的项目原样放入
+        /// </summary>
+        public async Task ChooseProjectCodeDtos(List<TJProjectCodeDTO> chosen)
+        {
+            var projectCodeDtos = new List<TJProjectCodeDTO>();
+            foreach (var item in chosen)
+            {
+                projectCodeDtos.Add(await _projectCodeClientServices.GetProjectInfo(item.ProjectNumber, OccupationalDiseaseSearchDtoList.FirstOrDefault()?.RegsiterDate) ?? item);
+            }
+            ProjectCodeDtos = projectCodeDtos;
         }
 
         /// <summary>
@@ -463,6 +479,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                 // Each add result is appended to kdgResultDtoList before its code
                                 // is checked. On -1 the error is shown and the command ends
                                 // without the reload below, leaving the input text in place.
+                                projectCode.PEID = OccupationalDiseaseSearchDtoList.FirstOrDefault().PEID;//加给此人
                                 var result = await _tjProjectCodeClientServices.Add(projectCode);
                                 kdgResultDtoList.Add(result.kdgResultDto);
                                 if (result.ResultCode == -1)
@@ -571,6 +588,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                         projectCode.ProjectCombinedName = projectCode.ProjectName;
                                         projectCode.Amount = 0;//子项剥离主项后，显示的金额为0
                                     }
+                                    projectCode.PEID = item;//加给此人
                                     var result = await _tjProjectCodeClientServices.Add(projectCode);
                                     kdgResultDtoList.Add(result.kdgResultDto);
                                     if (result.ResultCode == -1)
@@ -632,6 +650,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// 全部体检项目
         /// </summary>
         public virtual List<TJProjectCodeDTO> ProjectCodeDtos { get; set; } = new List<TJProjectCodeDTO>();
+        /// <summary>
+        /// 详情：双击的客户的项目
+        /// </summary>
+        public virtual List<TJProjectCodeDTO> DetailedProjectCodes { get; set; }
         /// <summary>
         /// 左侧检索的项目
         /// </summary>
