@@ -1,8 +1,9 @@
 /*
  * Abandoned registration: search occupational registrations by date, load one person's booked
- * items and mark items as abandoned.
+ * items and mark the items chosen among them as abandoned.
  */
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Input;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
@@ -27,6 +28,11 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
         private void Search_KeyDown(object sender, KeyEventArgs e)
         {
             viewModel.EnterSelectCommand.Execute(e);
+        }
+
+        private void BookedGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            viewModel.SelectedItems = new ObservableCollection<TJProjectCodeDTO>(BookedGrid.SelectedItems.Cast<TJProjectCodeDTO>());
         }
 
         private void RegisterGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)

@@ -96,7 +96,6 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             foreach (var item in Pedepartments)
             {
                 ProjectCodeKeepList.Add(new TJProjectCodeDTO { ProjectCode = item.ProjectCode, ProjectName = $@"{item.ProjectCode}:{item.ProjectName}" });
-                SelectedItemsKeep.Add(new TJProjectCodeDTO { ProjectCode = item.ProjectCode, ProjectName = $@"{item.ProjectCode}:{item.ProjectName}" });
 
 
             }
@@ -144,7 +143,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public virtual ObservableCollection<TJProjectCodeDTO> ProjectCodeKeepList { get; set; }
 
         /// <summary>
-        /// 预约项目信息
+        /// 弃检项目：弃检从 SelectedItems（页面上选中的预约项目）取出的项目；每人载入时为空
         /// </summary>
         public virtual ObservableCollection<TJProjectCodeDTO> SelectedItemsKeep { get; set; }
 
