@@ -12,5 +12,11 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
         public string CompanyName { get; set; }
 
         public string Email { get; set; }
+
+        /// <summary>分组编号</summary>
+        public string UnitGroupNumber { get; set; }
+
+        /// <summary>分组名称</summary>
+        public string UnitGroupName { get; set; }
     }
 }
