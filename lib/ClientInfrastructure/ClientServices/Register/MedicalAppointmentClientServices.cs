@@ -1,10 +1,12 @@
 /*
  * Client service of the examination appointments (bookings): a search by the fields of
- * MedicalAppointmentSearchOption that are set, and a date range on the chosen date field.
+ * MedicalAppointmentSearchOption that are set, and a date range on the chosen date field; and the
+ * save of a list of bookings.
  */
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using VELRINIX.Infrastructure.Common.DataResult;
 using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
 using VELRINIX.PEIS.DTO;
 
@@ -36,6 +38,9 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register
             string dateField = string.IsNullOrWhiteSpace(option.SearchDate) ? "AppointmentDate" : option.SearchDate;
             return Repository.SearchAsync(where, new Dictionary<string, object> { [dateField] = option.StartDate }, new Dictionary<string, object> { [dateField] = option.EndDate });
         }
+
+        /// <summary>保存预约（新预约由服务端给 Id）</summary>
+        public Task<JsonDataResult> SaveAsync(List<MedicalAppointmentDTO> appointments) => Repository.SaveAsync(appointments);
     }
 
     /// <summary>预约查询条件</summary>
