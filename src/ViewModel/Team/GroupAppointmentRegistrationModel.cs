@@ -7,6 +7,7 @@
  * and null makes the search methods do nothing. The search methods read GroupSavemodel, so it must
  * be assigned first, for example by GetAllUnitGroup. InitAsync builds RiskFactorsList, which
  * SelectRiskFactorsCmd later matches against to keep RiskFactorStrs and RiskFactorsText in step.
+ * SaveCmd saves the imported rows as bookings of GroupSavemodel's unit, group and department.
  */
 #region Using Directives
 
@@ -84,6 +85,57 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
             ChargeDetailedClientServices = chargeDetailedClientServices;
             MedicalArchiveClientServices = medicalArchiveClientServices;
             DepartmentClientServices = departmentCodeClientServices;
+            // Saves the imported persons as registered unit bookings of the unit (UnitCode), group
+            // (GroupName) and department (Department) in GroupSavemodel, with the picked hazard
+            // factors, then empties the import and reloads the booking lists. As with the searches,
+            // nothing is saved while no unit code is given.
+            SaveCmd = new RelayCommand<string>(async (p) =>
+            {
+                if (string.IsNullOrEmpty(GroupSavemodel?.UnitCode) || ExcelImports == null || ExcelImports.Count == 0)
+                {
+                    ShowWarning("请先加载单位、填写单位代码并导入人员");
+                    return;
+                }
+                try
+                {
+                    var group = UnitGroupList?.FirstOrDefault(g => g.UnitGroupName == GroupSavemodel.GroupName);
+                    CheckSaveList = new ObservableCollection<MedicalAppointmentDTO>(ExcelImports.Select(e => new MedicalAppointmentDTO
+                    {
+                        Name = e.Name,
+                        IDCard = e.IDCard,
+                        TelePhone = e.PhoneNumber,
+                        // The 17th digit of an 18-digit ID card is odd for a man (1), even for a
+                        // woman (0); otherwise the sex is not stated (9).
+                        Sex = e.IDCard.Length == 18 && char.IsDigit(e.IDCard[16]) ? ((e.IDCard[16] - '0') % 2).ToString() : "9",
+                        PlatformID = ApplicationID,
+                        PEUnitNumber = GroupSavemodel.UnitCode,
+                        UnitGroupNumber = group?.UnitGroupNumber,
+                        UnitGroupName = GroupSavemodel.GroupName,
+                        DepartmentsCode = GroupSavemodel.Department,
+                        IndividualOrUnit = "Unit",
+                        IsRegister = true,
+                        RegistrationNumber = GroupSavemodel.RegistrationNumber,
+                        RiskFactors = RiskFactorsText,
+                        AppointmentDate = DateTime.Now,
+                    }));
+                    var result = await MedicalAppointmentClient.SaveAsync(CheckSaveList.ToList());
+                    if (!result.success)
+                    {
+                        ShowError(result.msg);
+                        return;
+                    }
+                    ExcelImports.Clear();
+                    MedicalAppointmentList = new ObservableCollection<MedicalAppointmentDTO>(await MedicalAppointmentClient.GetListAsync(new MedicalAppointmentSearchOption()));
+                    await GetCondtionGroupSex(Sex);
+                    await GetSearchName(Name);
+                    ShowTipMesage($"已保存 {CheckSaveList.Count} 人的预约");
+                }
+                catch (Exception ex)
+                {
+                    Log.Error(GetType().FullName, ex);
+                    ShowError("保存预约失败！");
+                }
+            });
         }
 
         #region 注入的服务与查询条件
@@ -355,7 +407,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
             // carrying its name as Text and Model, and its children are the entries whose UpDictCode equals its
             // DictCode, with Text, DictType and DictCode copied. Because every entry becomes a top
             // node, a child also appears at the top level: entry A with code 01 and entry B with
-            // UpDictCode 01 give top nodes A and B, with B under A.
+            // UpDictCode 01 give top nodes A and B, with B under A. The children start unticked,
+            // as nothing is picked yet (RiskFactorStrs starts empty).
             var treeMenus = new ObservableCollection<CodeDictTreeModel>();
             var topMenus = query.Where(w => w.DictType == "TJZYRY1").OrderBy(w => w.SortCode);
             foreach (var topMenu in topMenus)
@@ -364,7 +417,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
                 {
                     Text = topMenu.DictName,
                     Model = topMenu,
-                    Children = new ObservableCollection<CodeDictTreeModel>(query.Where(w => w.UpDictCode == topMenu.DictCode).OrderBy(w => w.SortCode).Select(s => new CodeDictTreeModel { Text = s.DictName, DictType = s.DictType, DictCode = s.DictCode, Model = s }))
+                    Children = new ObservableCollection<CodeDictTreeModel>(query.Where(w => w.UpDictCode == topMenu.DictCode).OrderBy(w => w.SortCode).Select(s => new CodeDictTreeModel { Text = s.DictName, DictType = s.DictType, DictCode = s.DictCode, Model = s, IsChecked = false }))
                 };
                 treeMenus.Add(subMenu);
             }
@@ -568,10 +621,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
                 }
                 else
                 {
-                    // The "0" branch filters by the sex argument and the shared search fields.
+                    // The "0" branch filters by the name, the sex argument and the shared search
+                    // fields.
                     SearchMedicalAppointmentCondtionList = new ObservableCollection<MedicalAppointmentDTO>(await MedicalAppointmentClient.GetListAsync(new MedicalAppointmentSearchOption()
                     {
                         Sex = sexNumber,
+                        Name = name,
                         TelePhone = Telphone,
                         IDCard = IDCard,
                         StartDate = StartTime,
@@ -619,11 +674,16 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
 
         /// <summary>
         /// Sets FlagH on every row of SearchMedicalAppointmentCondtionList to match the header
-        /// checkbox. An indeterminate box, where IsChecked is null, counts as unchecked. The list
-        /// must already have been filled by a name search.
+        /// checkbox. An indeterminate box, where IsChecked is null, counts as unchecked. Before a
+        /// name search has filled the list it does nothing; afterwards the list is replaced by
+        /// itself so that the grid shows the new ticks.
         /// </summary>
         public RelayCommand<CheckBox> AllSelectCmd => new RelayCommand<CheckBox>(async (header) =>
         {
+            if (SearchMedicalAppointmentCondtionList == null)
+            {
+                return;
+            }
             if (header.IsChecked == true)
             {
                 foreach (var item in SearchMedicalAppointmentCondtionList)
@@ -638,6 +698,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
                     item.FlagH = false;
                 }
             }
+            SearchMedicalAppointmentCondtionList = new ObservableCollection<MedicalAppointmentDTO>(SearchMedicalAppointmentCondtionList);
         });
 
         #endregion 全选I-N

@@ -1,6 +1,7 @@
 /*
  * Group appointment registration: load a unit's groups and departments by unit number, import
- * personnel from Excel, search bookings, tick hazard factors and save the appointments.
+ * personnel from Excel, search bookings (also by sex), tick hazard factors and save the
+ * appointments to the group and department picked in their grids.
  */
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -53,6 +54,19 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
         {
             string name = NameBox.Text;
             PageTasks.Run(() => viewModel.GetSearchName(name));
+        }
+
+        private void SearchSex_Click(object sender, RoutedEventArgs e)
+        {
+            string sex = SexBox.SelectedValue as string;
+            PageTasks.Run(() => viewModel.GetCondtionGroupSex(sex));
+        }
+
+        private void SearchNameSex_Click(object sender, RoutedEventArgs e)
+        {
+            string name = NameBox.Text;
+            string sex = SexBox.SelectedValue as string;
+            PageTasks.Run(() => viewModel.GetSearchNameSex(name, sex));
         }
     }
 }
