@@ -13,7 +13,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture
         {
         }
 
-        /// <summary>The file relations of one examination code.</summary>
-        public Task<List<DOCFilesRelaDTO>> GetDOCFilesRelaList(string peCode) => Repository.SearchAsync(new { PECode = peCode });
+        /// <summary>The file relations of one examination code (the code itself, not a part of it).</summary>
+        public Task<List<DOCFilesRelaDTO>> GetDOCFilesRelaList(string peCode) => WhereAsync(r => r.PECode == peCode, new { PECode = peCode });
     }
 }
