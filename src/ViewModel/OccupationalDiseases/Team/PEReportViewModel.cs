@@ -2,7 +2,8 @@
  * Drives the occupational report screen. SearchCmd sends the criteria in RegisterInfoSearchDto to
  * a service search and puts the returned rows in RegisterInfoSearchDtoList. Init fills the lookup
  * lists: sex entries, report definitions for the check-up number in the criteria, and units.
- * DetailedCmd loads the project list for one selected row. RegisterInfoSearchDto must be assigned
+ * DetailedCmd loads the project list for one selected row. PrintReportCmd previews and prints the
+ * report of the PE code given. RegisterInfoSearchDto must be assigned
  * before SearchCmd or Init runs, because both read it.
  */
 using GalaSoft.MvvmLight.Command;
@@ -15,6 +16,7 @@ using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.System;
 using VELRINIX.PEIS.PEClient.Model;
+using VELRINIX.PEIS.PEClient.PERes;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -54,6 +56,16 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             //打印报告
             PrintReportCmd = new RelayCommand<string>(async PECode =>
             {
+                // The person of the PE code given: registration, projects and summaries in the report preview.
+                var dataResultReport = await ReportFormHelper.PrintReport(PECode);
+                if (dataResultReport.Success)
+                {
+                    ReportPreview.ShowReport(dataResultReport.Data, ReportPreview.PEReportPath);
+                }
+                else
+                {
+                    ShowTipMesage(dataResultReport.Message);
+                }
             });
 
 
