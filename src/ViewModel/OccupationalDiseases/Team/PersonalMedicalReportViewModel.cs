@@ -1,13 +1,17 @@
 /*
  * Turns the report ids stored on each check-up record into report names for the search and export
- * commands. InitOccupationalDiseaseSearch loads all report information and then rewrites each
- * record's comma-separated ReportInformationName from ids to names. SearchCmd and ExportCmd both
- * run it, and ExportCmd then calls Export. RegisterInfoSearchDtoList must already hold the
- * records, since the method reads it but never loads it. GetCoreType and IsNullable are standalone
- * type helpers.
+ * commands. InitOccupationalDiseaseSearch loads the records of the criteria in
+ * RegisterInfoSearchDto into RegisterInfoSearchDtoList, loads all report information and then
+ * rewrites each record's comma-separated ReportInformationName from ids to names. SearchCmd and
+ * ExportCmd both run it, and ExportCmd then calls Export, which writes the listed records to an
+ * Excel file the user picks. SearchSelectedItemsCmd loads the report information of one PE code's
+ * record into ReportInformations. GetCoreType and IsNullable give the table's column types.
  */
 using System;
+using System.Linq;
 using GalaSoft.MvvmLight.Command;
+using Microsoft.Win32;
+using MiniExcelLibs;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
@@ -49,6 +53,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 await InitOccupationalDiseaseSearch();
                 Export();
             });
+
+            //本人的报告
+            SearchSelectedItemsCmd = new RelayCommand<string>(async PECode =>
+            {
+                var record = (await PEClientService.GetOccupationalDiseaseSearch(new RegisterInfoDTO { PECode = PECode })).FirstOrDefault(r => r.PECode == PECode);
+                var ids = (record?.ReportInformationName ?? "").Split(',');
+                ReportInformations = new ObservableCollection<ReportInformationDTO>((await ReportInformationClientServices.GetReportInformationList()).Where(r => ids.Contains(r.Id.ToString())));
+            });
         }
 
 
@@ -58,6 +70,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <returns></returns>
         public async Task InitOccupationalDiseaseSearch()
         {
+            // The records of the criteria, loaded afresh, so their fields hold ids again.
+            RegisterInfoSearchDtoList = new ObservableCollection<RegisterInfoSearchDTO>(await PEClientService.GetOccupationalDiseaseSearch(RegisterInfoSearchDto));
             // Loads every report definition; the mapping below looks ids up among these items.
             ReportInformation = new ObservableCollection<ReportInformationDTO>(await ReportInformationClientServices.GetReportInformationList());
             // A second collection over the same items, used as the lookup source in the loop.
@@ -69,8 +83,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             {
                 // ReportInformationName holds ids separated by commas, such as "3,7"; Split keeps
                 // empty parts, so a trailing comma gives an empty id that matches nothing, and a
-                // null field would throw here.
-                string[] ReportInformationText = arnInfoSearchDto.ReportInformationName.Split(',');
+                // record without reports (null) maps to an empty text.
+                string[] ReportInformationText = (arnInfoSearchDto.ReportInformationName ?? "").Split(',');
                 string test = "";
 
                 // Names are added in the order the ids appear: with report 3 named A and report 7
@@ -99,9 +113,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                         }
                     }
                 }
-                // Overwrites the field in place, so a second run sees names rather than ids, and
-                // names that equal no Id's text then map to an empty string; ExportCmd runs the
-                // method even if SearchCmd already has.
+                // Overwrites the field in place; each run loads the records again first, so
+                // ExportCmd maps ids, not names, even if SearchCmd already has.
                 arnInfoSearchDto.ReportInformationName = test;
             }
         }
@@ -124,6 +137,20 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// </summary>
         public void Export()
         {
+            var dialog = new SaveFileDialog { Filter = "Excel文件|*.xlsx", FileName = "个人报告.xlsx" };
+            if (dialog.ShowDialog() != true) return;
+            // One column a property, typed by its core type (int? gives int), one row a listed record.
+            var properties = typeof(RegisterInfoSearchDTO).GetProperties();
+            var dt = new DataTable();
+            foreach (var property in properties)
+            {
+                dt.Columns.Add(property.Name, GetCoreType(property.PropertyType));
+            }
+            foreach (var record in RegisterInfoSearchDtoList)
+            {
+                dt.Rows.Add(properties.Select(p => p.GetValue(record) ?? DBNull.Value).ToArray());
+            }
+            TableToExcel(dt, dialog.FileName);
         }
 
 
@@ -175,6 +202,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <param name="file">保存位置</param>
         public void TableToExcel(DataTable dt, string file)
         {
+            MiniExcel.SaveAs(file, dt, overwriteFile: true);
         }
 
         #endregion
