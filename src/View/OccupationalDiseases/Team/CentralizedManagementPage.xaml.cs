@@ -23,6 +23,8 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
             // The search clears these lists first and expects them assigned.
             viewModel.MedicalSummaryDtos ??= new ObservableCollection<MedicalSummaryDTO>();
             viewModel.MedicalRecordDetailDtos ??= new ObservableCollection<MedicalRecordDetailDTO>();
+            // 弃检项目 adds the group's projects to this list, which a double-click otherwise assigns first.
+            viewModel.ProjectInformationList ??= new ObservableCollection<TJProjectCodeDTO>();
             DataContext = viewModel;
         }
 
