@@ -55,10 +55,19 @@ namespace VELRINIX.PEIS.PEClient.Model
         /// </summary>
         public bool IsModified { get; set; }
 
+        /// <summary>载入时的档案：保存时保留它的 Id 与其余字段</summary>
+        private VELRINIX.PEIS.DTO.MedicalArchiveDTO archive;
+
+        /// <summary>
+        /// 由档案建立（健康档案编号、身份证号）
+        /// </summary>
+        public static MedicalArchiveModel From(VELRINIX.PEIS.DTO.MedicalArchiveDTO archive) =>
+            new MedicalArchiveModel { archive = archive, ArchiveCode = archive.MedicalNo, IdCardNo = archive.PID };
+
         /// <summary>
         /// 转为保存用的档案
         /// </summary>
         public VELRINIX.PEIS.DTO.MedicalArchiveDTO GetMedicalArchiveDTO() =>
-            new VELRINIX.PEIS.DTO.MedicalArchiveDTO { PID = IdCardNo, MedicalNo = ArchiveCode };
+            new VELRINIX.PEIS.DTO.MedicalArchiveDTO { Id = archive?.Id, ColumnName = archive?.ColumnName, ReservationNumber = archive?.ReservationNumber, ExamType = archive?.ExamType, PID = IdCardNo, MedicalNo = ArchiveCode };
     }
 }

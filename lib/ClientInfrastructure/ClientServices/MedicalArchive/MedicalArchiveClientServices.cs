@@ -25,6 +25,10 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive
         public async Task<MedicalArchiveDTO> GetOccupationalDiseasesMedicalArchiveAsync(string pid) =>
             string.IsNullOrEmpty(pid) ? null : (await WhereAsync(a => a.PID == pid, new { PID = pid })).FirstOrDefault();
 
+        /// <summary>某人（身份证号）的全部档案</summary>
+        public async Task<List<MedicalArchiveDTO>> GetMedicalArchiveListAsync(string pid) =>
+            string.IsNullOrEmpty(pid) ? new List<MedicalArchiveDTO>() : await WhereAsync(a => a.PID == pid, new { PID = pid });
+
         /// <summary>保存带检查类型的档案；成功时 Data 为保存后的档案</summary>
         public async Task<Result> UpdatePhysicianVisitsDtoElectrocardiogramAsync(OperationResult<MedicalArchiveDTO> archive)
         {

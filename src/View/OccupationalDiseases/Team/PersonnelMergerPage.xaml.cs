@@ -1,6 +1,6 @@
 /*
- * Personnel merger: the archive people to merge, editable in place, and the save that hands the
- * modified ones on.
+ * Personnel merger: a person's archives loaded by ID-card number, editable in place, and the save
+ * that hands the modified ones on.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -25,6 +25,11 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
             if (initialized) return;
             initialized = true;
             PageTasks.Run(() => viewModel.InitAsync());
+        }
+
+        private void Load_Click(object sender, RoutedEventArgs e)
+        {
+            PageTasks.Run(() => viewModel.LoadMedicalArchivesAsync(viewModel.ArchivePID));
         }
     }
 }

@@ -5,13 +5,15 @@
  * CodeDictList for pinyin lookup, and as a parallel list of display names.
  * GetPECodeDictDtoByPidPinyin filters CodeDictList, so before InitAsync has run it logs, shows an
  * error and returns an empty list. SaveCmd gathers the MedicalArchiveModels entries flagged
- * IsModified, converts each to a DTO and hands the list to other view models through the
- * Messenger; it calls no service.
+ * IsModified, converts each to a DTO and hands the list on through the Messenger; this view model
+ * receives it, saves those archives and reloads the person's archives (LoadMedicalArchivesAsync,
+ * by ArchivePID).
  */
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Dict;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases;
 using VELRINIX.PEIS.ClientInfrastructure.Event.Messager;
 using VELRINIX.PEIS.DTO;
@@ -27,10 +29,33 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
     public partial class PersonnelMergerViewModel : BaseViewModel
     {
         private readonly PECodeDictClientServices codeDictClientServices;
+        private readonly MedicalArchiveClientServices medicalArchiveClientServices;
 
-        public PersonnelMergerViewModel(PECodeDictClientServices codeDictClientServices)
+        public PersonnelMergerViewModel(PECodeDictClientServices codeDictClientServices, MedicalArchiveClientServices medicalArchiveClientServices)
         {
             this.codeDictClientServices = codeDictClientServices;
+            this.medicalArchiveClientServices = medicalArchiveClientServices;
+
+            // 保存 hands the modified archives here: save them, then show the person's archives again.
+            // The handler reads only members, so the Messenger's weak reference is to this view model.
+            MessengerInstance.Register<List<MedicalArchiveDTO>>(this, MessageTokens.AfterSaveSignatureMedicalArchiveToken, async archives =>
+            {
+                if (archives.Count == 0) return;
+                var result = await this.medicalArchiveClientServices.UpdatePhysicianVisitsDtoAsync(archives);
+                if (!result.Success)
+                {
+                    ShowError(result.ErrorMessage);
+                    return;
+                }
+                await LoadMedicalArchivesAsync(ArchivePID);
+            });
+        }
+
+        /// <summary>载入某人（身份证号）的档案</summary>
+        public async Task LoadMedicalArchivesAsync(string pid)
+        {
+            MedicalArchiveDtos = await medicalArchiveClientServices.GetMedicalArchiveListAsync(pid);
+            MedicalArchiveModels = MedicalArchiveDtos.Select(MedicalArchiveModel.From).ToList();
         }
 
         /// <summary>某字典代码下的字典项</summary>
@@ -224,6 +249,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             get { return medicalAppointmentDtos; }
             set { Set(ref medicalAppointmentDtos, value); }
         }
+
+        /// <summary>载入档案的身份证号</summary>
+        public virtual string ArchivePID { get; set; }
 
         private List<MedicalArchiveModel> medicalArchiveModels;
 
