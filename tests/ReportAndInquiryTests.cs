@@ -1,7 +1,7 @@
 /*
- * The group report's search and project list, the physical-examination inquiry of a period and
- * the document file of an examination,
- * through the services their view models call.
+ * The group report's search, project list and report data, the personal report's records and
+ * report names, the physical-examination inquiry of a period and the document file of an
+ * examination, through the services their view models call.
  */
 using System;
 using System.Linq;
@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE.PhysicalExaminationInquiry;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.System;
 using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using Xunit;
@@ -38,6 +39,50 @@ namespace PEIS.Tests
         }
 
         [Fact]
+        public async Task PrintedReportHasThePersonsProjectsAndSummaryAndTheSeededReports()
+        {
+            await server.Get<IRestRepository<RegisterInfoDTO>>().SaveAsync(new { PECode = "T28R1", Name = "王五" });
+            await server.Get<IRestRepository<TJProjectCodeDTO>>().SaveAsync(new TJProjectCodeDTO { PECode = "T28R1", ProjectNumber = "XM0001" });
+            await server.Get<IRestRepository<MedicalSummaryDTO>>().SaveAsync(new MedicalSummaryDTO { PECode = "T28R1", CombinationName = "血常规" });
+
+            Assert.Equal("T28R1", Assert.Single(await PEClientService.GetOccupationalDiseaseSearch(new RegisterInfoDTO { PECode = "T28R1" })).PECode);
+            Assert.Equal("XM0001", Assert.Single(await ProjectCodeClientServices.GetProjectInformationList("T28R1")).ProjectNumber);
+            Assert.Equal("血常规", Assert.Single(await MedicalSummaryClientServices.GetMedicalSummaryList("T28R1")).CombinationName);
+            Assert.Empty(await ProjectCodeClientServices.GetProjectInformationList("T28R9"));
+            var reports = await SysReportClientServices.GetSysReportBy(new { QueryPECodeList = "T28R1" });
+            Assert.Contains(reports, r => r.ReportName == "职业健康检查报告" && r.ReportTemplate != null);
+            Assert.Equal(2, reports.Count);
+        }
+
+        [Fact]
+        public async Task PersonalReportRecordsCarryTheirReportIds()
+        {
+            var registers = server.Get<IRestRepository<RegisterInfoDTO>>();
+            await registers.SaveAsync(new { PECode = "T28P1", ReportInformationName = "1,2" });
+            await registers.SaveAsync(new { PECode = "T28P2" });
+
+            var records = await PEClientService.GetOccupationalDiseaseSearch(new RegisterInfoDTO { PECode = "T28P" });
+            Assert.Equal(new[] { "1,2", null }, records.OrderBy(r => r.PECode).Select(r => r.ReportInformationName));
+            var names = (await ReportInformationClientServices.GetReportInformationList()).Where(r => r.Id <= 2).Select(r => r.ReportName);
+            Assert.Equal(new[] { "职业健康检查报告", "复查通知书" }, names);
+        }
+
+        [Fact]
+        public async Task InquiryRowsCarryThePersonAndProgress()
+        {
+            var day = new DateTime(2024, 11, 28);
+            await server.Get<IRestRepository<RegisterInfoDTO>>().SaveAsync(new { PECode = "T28Q1", Name = "赵六", Sex = "男", Age = 40, UnitName = "测试单位", RegsiterDate = day });
+            var projects = server.Get<IRestRepository<TJProjectCodeDTO>>();
+            await projects.SaveAsync(new TJProjectCodeDTO { PECode = "T28Q1", ProjectNumber = "XM0001" });
+            await projects.SaveAsync(new TJProjectCodeDTO { PECode = "T28Q1", ProjectNumber = "XM0002" });
+            await server.Get<IRestRepository<MedicalRecordDetailDTO>>().SaveAsync(new { PECode = "T28Q1", ProjectNumber = "XM0001" });
+
+            var row = Assert.Single(await PhysicalExaminationInquiryClientServices.GetPhysicalExaminationInquiryList(day, day), r => r.PECode == "T28Q1");
+            Assert.Equal(("赵六", "男", 40, "测试单位", day), (row.Name, row.Sex, row.Age, row.UnitName, row.RegsiterDate));
+            Assert.Equal((2, 1, "在检"), (row.ProjectCount, row.FinishedCount, row.Status));
+        }
+
+        [Fact]
         public async Task InquiryListsTheRegistrationsOfThePeriodOnly()
         {
             var registers = server.Get<IRestRepository<RegisterInfoDTO>>();
@@ -60,6 +105,17 @@ namespace PEIS.Tests
             var files = server.Get<DOCFilesClientServices>();
             Assert.Equal("aGVsbG8=", (await files.GetDOCFiles(link.DOC_FILES_ID)).FILE_BASE64);
             Assert.Null(await files.GetDOCFiles("F-DOC2"));
+        }
+
+        [Fact]
+        public async Task DocumentLinksMatchThePECodeExactly()
+        {
+            await server.Get<IRestRepository<DOCFilesRelaDTO>>().SaveAsync(new { PECode = "T28F1", COMBINATION_NUMBER = "TC01", DOC_FILES_ID = "T28-DOC" });
+            var links = server.Get<DOCFilesRelaClientServices>();
+
+            Assert.Single(await links.GetDOCFilesRelaList("T28F1"));
+            Assert.Empty(await links.GetDOCFilesRelaList("T28F"));
+            Assert.Empty(await links.GetDOCFilesRelaList(""));
         }
     }
 }
