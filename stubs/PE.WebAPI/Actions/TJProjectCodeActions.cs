@@ -1,7 +1,8 @@
 /*
  * Actions on the projects of each examined person (resource TJProjectCode): adding a project
  * (refused when the person already has it), removing one, and the pricing of the projects of a
- * record card (Audits confirms them, Reverses withdraws them: DelFlag "1").
+ * record card, by its PE code and project number (Audits confirms them, Reverses withdraws them:
+ * DelFlag "1").
  */
 using System;
 using System.Linq;
@@ -31,7 +32,7 @@ namespace PE.WebAPI
             return removed == 0 ? Result.Fail("此人没有该项目") : Result.Ok(removed, removed, "减项成功");
         }
 
-        /// <summary>项目计价：记录卡（Projectcode）的项目记为有效，批次为 Pici</summary>
+        /// <summary>项目计价：此人（PECode）记录卡上的项目（ProjectNumber）记为有效，批次为 Pici</summary>
         public static Result TJProjectCode_Audits(DataStore store, JObject body) => MarkRecordCard(store, body, "0", "计价成功");
 
         /// <summary>撤销项目计价：记录卡的项目记为撤销</summary>
@@ -39,7 +40,8 @@ namespace PE.WebAPI
 
         private static Result MarkRecordCard(DataStore store, JObject body, string delFlag, string message)
         {
-            var projects = store.All("TJProjectCode").Where(p => !string.IsNullOrEmpty((string)body["Projectcode"]) && FieldTextEquals(p["Projectcode"], body["Projectcode"])).ToList();
+            var projects = store.All("TJProjectCode").Where(p => !string.IsNullOrEmpty((string)body["ProjectNumber"]) && FieldTextEquals(p["ProjectNumber"], body["ProjectNumber"])
+                && FieldTextEquals(p["PECode"], body["PECode"])).ToList();
             if (projects.Count == 0) return Result.Fail("记录卡没有对应的项目");
             foreach (var project in projects)
             {

@@ -19,15 +19,18 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
         {
         }
 
-        /// <summary>项目计价：确认记录卡（Projectcode）对应的项目，成功为 true</summary>
-        public async Task<bool> Audits(TJProjectCodeDTO project) => (await Repository.PostAsync("Audits", project)).success;
+        /// <summary>项目计价：确认此人（PECode）记录卡（Projectcode，即项目的 ProjectNumber）对应的项目，成功为 true</summary>
+        public async Task<bool> Audits(TJProjectCodeDTO project) => (await Repository.PostAsync("Audits", RecordCard(project))).success;
 
         /// <summary>撤销项目计价</summary>
-        public async Task<bool> Reverses(TJProjectCodeDTO project) => (await Repository.PostAsync("Reverses", project)).success;
+        public async Task<bool> Reverses(TJProjectCodeDTO project) => (await Repository.PostAsync("Reverses", RecordCard(project))).success;
 
-        /// <summary>某体检号（TJBH）的项目；IsDimple 不为 true 时不含已撤销的</summary>
+        /// <summary>项目记录所带的名：体检编码与项目编号</summary>
+        private static object RecordCard(TJProjectCodeDTO project) => new { project.PECode, ProjectNumber = project.Projectcode, project.Pici };
+
+        /// <summary>某体检号（TJBH，项目记录以体检编码 PECode 记）的项目；IsDimple 不为 true 时不含已撤销的</summary>
         public Task<List<TJProjectCodeDTO>> Generates(MedicalAdviceDTO advice) =>
-            WhereAsync(p => p.TJBH == advice.TJBH && (advice.IsDimple == true || p.DelFlag != "1"), new { advice.TJBH });
+            WhereAsync(p => p.PECode == advice.TJBH && (advice.IsDimple == true || p.DelFlag != "1"), new { PECode = advice.TJBH });
 
         /// <summary>项目目录中的项目，价格取登记日期时有效的一条</summary>
         public async Task<TJProjectCodeDTO> GetProjectInfo(string projectNumber, DateTime? registerDate)

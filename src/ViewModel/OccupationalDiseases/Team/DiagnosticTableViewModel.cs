@@ -595,12 +595,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                   }
                                                                                   else
                                                                                   {
-                                                                                      // Pici is always sent as "1", with the row's
-                                                                                      // RecordcardNumbers as Projectcode. Audits reports
+                                                                                      // Pici is always sent as "1", with the row's PECode
+                                                                                      // and RecordcardNumbers as Projectcode. Audits reports
                                                                                       // success as a bool, and only true leads to the
                                                                                       // refresh below.
                                                                                       var dto2 = new TJProjectCodeDTO
                                                                                       {
+                                                                                          PECode = header.PECode,
                                                                                           Pici = "1",
                                                                                           Projectcode = header.RecordcardNumbers
                                                                                       };
@@ -620,12 +621,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           MedicalAdvices.Clear();
 
                                                                                           // MedicalAdvices is rebuilt from the generated
-                                                                                          // projects with only TJBH and ExamItemName (taken
-                                                                                          // from XMMC) set. It is then copied into a new
+                                                                                          // projects with only TJBH and ExamItemName (from
+                                                                                          // PECode and ProjectName) set. It is then copied into a new
                                                                                           // MedicalAdvicesList, so the view receives a fresh
                                                                                           // collection.
                                                                                           MedicalAdvices =
-                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.TJBH, ExamItemName = n.XMMC, }).ToList();
+                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, }).ToList();
 
                                                                                           MedicalAdvicesList =
                                                                                               new ObservableCollection<MedicalAdviceDTO>(MedicalAdvices);
@@ -660,6 +661,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                   {
                                                                                       var dto2 = new TJProjectCodeDTO
                                                                                       {
+                                                                                          PECode = header.PECode,
                                                                                           Pici = "1",
                                                                                           Projectcode = header.RecordcardNumbers
                                                                                       };
@@ -677,7 +679,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           MedicalAdvices.Clear();
 
                                                                                           MedicalAdvices =
-                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.TJBH, ExamItemName = n.XMMC, }).ToList();
+                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, }).ToList();
 
                                                                                           MedicalAdvicesList =
                                                                                               new ObservableCollection<MedicalAdviceDTO>(MedicalAdvices);
