@@ -13,6 +13,8 @@ namespace VELRINIX.PEIS.DTO
 
         public string FindJP { get; set; }
 
+        public long Id { get; set; }
+
         public bool? IsDimple { get; set; }
 
         public string MedicalAdvices { get; set; }

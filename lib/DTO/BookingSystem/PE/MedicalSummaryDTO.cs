@@ -17,6 +17,8 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
 
         public string FunctionName { get; set; }
 
+        public long Id { get; set; }
+
         public string InspectionName { get; set; }
 
         public bool IsEditPE { get; set; }
