@@ -24,8 +24,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
         /// <summary>Saves an abandoned (IsMedical cleared) summary back to the server.</summary>
         public Task<JsonDataResult> Sibra(MedicalSummaryDTO dto) => Repository.SaveAsync(dto);
 
-        /// <summary>Every project result of one examination code.</summary>
-        public Task<List<AllProjectresultsDTO>> GetAllProjectresults(string peCode) =>
-            new RestRepository<AllProjectresultsDTO>().SearchAsync(new { PECode = peCode });
+        /// <summary>Every project result of one examination code: its result rows (MedicalRecordDetail).</summary>
+        public async Task<List<AllProjectresultsDTO>> GetAllProjectresults(string peCode) =>
+            (await ListAsync<AllProjectresultsDTO>("MedicalRecordDetail", "Search", new { Where = new { PECode = peCode } })).Where(r => r.PECode == peCode).ToList();
     }
 }
