@@ -24,6 +24,7 @@ using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.DTO.BookingSystem.PE.Dict;
 using VELRINIX.PEIS.PEClient.Common;
 using VELRINIX.PEIS.PEClient.View.OccupationalDiseases;
+using VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -139,6 +140,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             _headPortraitClientServices = headPortraitClientServices;
             _hisApplyClientServices = hisApplyClientServices;
             _chargeDetailedClientServices = chargeDetailedClientServices;
+
+            // The advice picked in the guidance window (SelectdiagnosisViewModel) or the suggested
+            // description window (SuggestedDescriptionViewModel) joins the advice list.
+            GalaSoft.MvvmLight.Messaging.Messenger.Default.Register<MedicalAdviceDTO>(this, advice => (MedicalAdvicesList ??= new ObservableCollection<MedicalAdviceDTO>()).Add(advice));
         }
 
         /// <summary>
@@ -704,8 +709,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// Prepares one result row when the user opens it. It chooses the visible result panels
         /// from JianchaJieguo, ReferenceValue and ReferenceValueCheck and sets the result's text
-        /// colour. It then toggles VisibilityResult and loads the row's selectable diagnoses
-        /// through BTerms. A null row does nothing.
+        /// colour. It then toggles VisibilityResult, loads the row's selectable diagnoses
+        /// through BTerms and opens the project detailed results. A null row does nothing.
         /// </summary>
         public RelayCommand<MedicalRecordDetailDTO> DetailedResultCmd => _detailedResultCmd ??
                                                                          (_detailedResultCmd = new RelayCommand<MedicalRecordDetailDTO>(
@@ -848,6 +853,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                       // closing.
                                                                                       header.GetSelectdiagnosis =
                                                                                           await _projectResultsClientServices.BTerms(header.Selectdiagnosis);
+
+                                                                                      // The project detailed results of the row's examination open beside the table.
+                                                                                      var page = new ProjectDetailedResultsPage();
+                                                                                      var detailed = (ProjectDetailedResultsViewModle)page.DataContext;
+                                                                                      detailed.PECode = header.PECode;
+                                                                                      detailed.InvokePirvateMethod("Init", header.PECode);
+                                                                                      ShowPage(page);
                                                                                   }
                                                                               }));
 
@@ -855,7 +867,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// Rebuilds ProjectResultsList from the selected MedicalSummary's comma-separated
         /// CombinationProject codes; the string argument is ignored. With no summary selected, or
-        /// no codes, the current list is kept.
+        /// no codes, the current list is kept. It then opens the window of all project results.
         /// </summary>
         public RelayCommand<string> AllProjectresultsCmd => _allProjectresultsCmd ?? (_allProjectresultsCmd = new RelayCommand<string>(
 
@@ -867,6 +879,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                                ProjectResultsList =
                                                                                                    new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
                                                                                            }
+
+                                                                                           // Every project result of the loaded examination opens in its own window.
+                                                                                           var page = new AllProjectresultsPage();
+                                                                                           page.PECodeBox.Text = PECode;
+                                                                                           if (!string.IsNullOrEmpty(PECode)) ((AllProjectresultsModel)page.DataContext).Init(PECode);
+                                                                                           ShowPage(page);
                                                                                        }));
 
         private RelayCommand<MedicalRecordDetailDTO> _visibilityResultCmd;
@@ -887,7 +905,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
         private RelayCommand<MedicalRecordDetailDTO> _visibilityMedicalAdviceCmd;
         /// <summary>
-        /// Toggles one row's advice panel and leaves the row's other visibility flags as they are.
+        /// Toggles one row's advice panel and leaves the row's other visibility flags as they are,
+        /// and opens the suggested description window.
         /// </summary>
         public RelayCommand<MedicalRecordDetailDTO> VisibilityMedicalAdviceCmd => _visibilityMedicalAdviceCmd ?? (_visibilityMedicalAdviceCmd = new RelayCommand<MedicalRecordDetailDTO>(
 
@@ -897,6 +916,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                                                           {
                                                                                                                               header.VisibilityMedicalAdvice = header.VisibilityMedicalAdvice == Visibility.Hidden ? Visibility.Visible
                                                                                                                                   : Visibility.Hidden;
+                                                                                                                              // The suggested description window: the advice picked there joins the advice list.
+                                                                                                                              ShowPage(new SuggestedDescriptionPage());
                                                                                                                           }
                                                                                                                       }));
 
@@ -1340,6 +1361,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             await viewModel.InitAsync();
             view.DataContext = viewModel;
             view.Show();
+        }
+
+        /// <summary>Shows a dialog page in a window of its own, which the page's view model may close.</summary>
+        private static void ShowPage(Page page)
+        {
+            var window = new Window { Title = page.Title, Content = page, Width = 900, Height = 600, WindowStartupLocation = WindowStartupLocation.CenterScreen };
+            (page.DataContext as BaseViewModel)?.SetWindow(window);
+            window.Show();
         }
 
         private RelayCommand<string> _combinationNameCmd;
