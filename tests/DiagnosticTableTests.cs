@@ -1,0 +1,47 @@
+/*
+ * Diagnostic table: a seeded person's summaries and result rows load by barcode, an abandoned
+ * summary is saved in place, and billing confirms and withdraws the person's projects, through
+ * the services its view model calls.
+ */
+using System.Linq;
+using System.Threading.Tasks;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
+using VELRINIX.PEIS.DTO;
+using VELRINIX.PEIS.DTO.BookingSystem.PE;
+using Xunit;
+
+namespace PEIS.Tests
+{
+    [Collection("server")]
+    public class DiagnosticTableTests
+    {
+        private readonly ServerFixture server;
+
+        public DiagnosticTableTests(ServerFixture server) => this.server = server;
+
+        [Fact]
+        public async Task BarcodeLoadsTheSummariesAbandoningSavesInPlaceAndBillingAddsAndReverses()
+        {
+            var summaries = server.Get<MedicalSummaryClientServices>();
+            var found = await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "T27001" });
+            Assert.Equal(2, found.Count);
+            Assert.Equal(2, (await server.Get<MedicalRecordDetailClientServices>().QueryListMedicalRecordDetail(new MedicalRecordDetailDTO { TJBH = "T27001" })).Count);
+            Assert.Contains(await summaries.GetAllProjectresults("T27001"), r => r.ItemName == "双耳高频平均听阈(dB)" && r.ActualValue == "45");
+            Assert.Empty(await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "T27-NONE" }));
+
+            var abandoned = found.Single(s => s.RecordcardNumbers == "XM0002");
+            abandoned.IsMedical = null;
+            Assert.True((await summaries.Sibra(abandoned)).success);
+            var again = await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "T27001" });
+            Assert.Equal(2, again.Count);
+            Assert.Null(again.Single(s => s.Id == abandoned.Id).IsMedical);
+
+            var projects = server.Get<ProjectCodeClientServices>();
+            Assert.True(await projects.Audits(new TJProjectCodeDTO { PECode = "T27001", Pici = "1", Projectcode = "XM0002" }));
+            Assert.True(await projects.Reverses(new TJProjectCodeDTO { PECode = "T27001", Pici = "1", Projectcode = "XM0001" }));
+            Assert.False(await projects.Audits(new TJProjectCodeDTO { PECode = "T27-NONE", Pici = "1", Projectcode = "XM0001" }));
+            var billed = await projects.Generates(new MedicalAdviceDTO { TJBH = "T27001", IsDimple = false });
+            Assert.Equal("纯音听阈测试", Assert.Single(billed).ProjectName);
+        }
+    }
+}
