@@ -265,6 +265,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                     // The green-channel reply is handed to SetGreenChannelPersonInfo together with
                     // the current record.
                     greenChannelPersonBasicInfo.SetGreenChannelPersonInfo(RegisterInfoRecordDto);
+                    RaisePropertyChanged(nameof(RegisterInfoRecordDto));
                 });
             }
         }
@@ -296,6 +297,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                         // When the card has no hospital record, the number is cleared so the user
                         // must enter it again.
                         RegisterInfoRecordDto.VisitCardNo = null;
+                        RaisePropertyChanged(nameof(RegisterInfoRecordDto));
                         MessageBox.Show("该号码未建档!");
                         return;
                     }
@@ -310,6 +312,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                         // of replacing it. Groups, dictionaries and items are then reloaded from
                         // its UnitNumber and GroupNumber.
                         Mapper.Map(registerInfoDto, RegisterInfoRecordDto);
+                        RaisePropertyChanged(nameof(RegisterInfoRecordDto));
                         await GetAllUnitGroup(RegisterInfoRecordDto.UnitNumber);
                         await GetAllDepartment(RegisterInfoRecordDto.UnitNumber);
                         await GetAllUnitGroupDetails(RegisterInfoRecordDto.GroupNumber);
@@ -319,6 +322,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                     {
                         //将获取到的HIS病人信息赋值到体检人员上 
                         RegisterInfoRecordDto.SickBasicInfoSetRegisterInfoDTO(sickBasicInfo);
+                        RaisePropertyChanged(nameof(RegisterInfoRecordDto));
                         // Only groups and dictionaries are reloaded here. The group items are not
                         // loaded on this path.
                         await GetAllUnitGroup(RegisterInfoRecordDto.UnitNumber);
@@ -345,6 +349,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                         }
                         //将插入返回的体检人员插入到界面
                         Mapper.Map(resultInsert.Data, RegisterInfoRecordDto);
+                        RaisePropertyChanged(nameof(RegisterInfoRecordDto));
                         MessageBox.Show("病人建档成功!");
                     }
                 });
@@ -406,6 +411,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                         }
                         //插入成功，回到界面上，主要是体检编码
                         Mapper.Map(resultInsert.Data, RegisterInfoRecordDto);
+                        RaisePropertyChanged(nameof(RegisterInfoRecordDto));
                         // Reloads the register list so the saved person shows up in it.
                         await GetAllRegisterInfo();
                         //发票打印
@@ -438,9 +444,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         public virtual List<MedicalRecordDetailDTO> DataRecordDetails { get; set; } = new List<MedicalRecordDetailDTO>();
         /// <summary>
         /// The record being edited. Some commands replace this instance and others map into it, so
-        /// the same object is kept.
+        /// the same object is kept. It is not a virtual auto-property, so its setter raises the change
+        /// itself, also when the same instance is assigned back; commands that only fill it in place
+        /// raise it after filling.
         /// </summary>
-        public RegisterInfoDTO RegisterInfoRecordDto { get; set; } = new RegisterInfoDTO();
+        public RegisterInfoDTO RegisterInfoRecordDto { get => registerInfoRecordDto; set { registerInfoRecordDto = value; RaisePropertyChanged(nameof(RegisterInfoRecordDto)); } }
+        private RegisterInfoDTO registerInfoRecordDto = new RegisterInfoDTO();
         public virtual bool Sex { get; set; }
         public RelayCommand<string> AddCmd
         {
@@ -641,6 +650,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                             // number that was typed is not carried over.
                             AddCmd.Execute(null);
                             RegisterInfoRecordDto.IdType = ((int)EnumCertificateType.IdCard).ToString();
+                            RaisePropertyChanged(nameof(RegisterInfoRecordDto));
                         }
                     }
                 });
