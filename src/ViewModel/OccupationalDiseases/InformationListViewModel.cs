@@ -361,15 +361,16 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             {
                 return new RelayCommand<string>(async (parameter) =>
                 {
-                    // The external reader's path comes from the ReadICCodePath setting. This
-                    // command only starts that program and reads nothing back from it.
+                    // The external reader's path comes from the ReadICCodePath setting, taken from
+                    // the program's folder when relative. This command only starts that program
+                    // and reads nothing back from it.
                     var formPath = ConfigReader.GetValue("ReadICCodePath");
                     if (string.IsNullOrEmpty(formPath))
                     {
                         MessageBox.Show("配置文件中取不到路径配置(ReadICCodePath)!");
                         return;
                     }
-                    FileHelper.ProcessStart(formPath);
+                    FileHelper.ProcessStart(System.IO.Path.Combine(AppContext.BaseDirectory, formPath));
                 });
             }
         }
