@@ -1,9 +1,10 @@
 /*
  * Physician visits: search registrations, pick one to load its archive, work and past history,
- * open, revoke and save history entries.
+ * open, revoke and save history entries. The page gives 查询 its criteria object.
  */
 using System.Windows.Controls;
 using System.Windows.Input;
+using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.PEClient.ViewModel;
 using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team;
 
@@ -17,6 +18,7 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
         {
             InitializeComponent();
             DataContext = viewModel = ViewModelLocator.PhysicianVisitsViewModel;
+            viewModel.RegisterInfoSearchDto = new RegisterInfoDTO();
         }
 
         private void PECode_KeyDown(object sender, KeyEventArgs e)

@@ -808,12 +808,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             return;
                         }
 
-                        // RegisterInfoSearchDto only gates the lookup; the record is fetched by
-                        // the typed PENumber, not from that object. If the service returns null,
-                        // InitAsync fails on the null record and shows its init error.
-                        if (RegisterInfoSearchDto != null)
+                        // RegisterInfoSearchDto, the criteria object the page gives, only gates
+                        // the lookup; the record is fetched by the typed PENumber, not from that
+                        // object. An unknown code is refused and the current person stays.
+                        var registerInfoDto = RegisterInfoSearchDto != null ? await occupationalDiseasesClientServices.GetOccupationalDiseasesRegisterInfoRegisterInfoRecordAsync(OccupationalDiseasesRequest.PENumber) : null;
+                        if (registerInfoDto != null)
                         {
-                            RegisterInfoRecordDto = await occupationalDiseasesClientServices.GetOccupationalDiseasesRegisterInfoRegisterInfoRecordAsync(OccupationalDiseasesRequest.PENumber);
+                            RegisterInfoRecordDto = registerInfoDto;
                         }
                         else
                         {
