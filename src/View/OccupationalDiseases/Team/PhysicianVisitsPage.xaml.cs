@@ -1,7 +1,9 @@
 /*
  * Physician visits: search registrations, pick one to load its archive, work and past history,
- * open, revoke and save history entries. The page gives 查询 its criteria object.
+ * open, revoke and save history entries. The page gives 查询 its criteria object, and the view
+ * model answers its messages (editors, card) while the page is shown.
  */
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
@@ -19,6 +21,16 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
             InitializeComponent();
             DataContext = viewModel = ViewModelLocator.PhysicianVisitsViewModel;
             viewModel.RegisterInfoSearchDto = new RegisterInfoDTO();
+        }
+
+        private void Page_Loaded(object sender, RoutedEventArgs e)
+        {
+            viewModel.RegisterMessages();
+        }
+
+        private void Page_Unloaded(object sender, RoutedEventArgs e)
+        {
+            viewModel.Cleanup();
         }
 
         private void PECode_KeyDown(object sender, KeyEventArgs e)

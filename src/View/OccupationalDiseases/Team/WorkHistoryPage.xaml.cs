@@ -1,7 +1,8 @@
 /*
  * Work history: edits the view model's current work-history record, or adds a new one when none
  * is loaded. SaveCmd closes the window it is given once the save succeeds; here that is a window
- * that is never shown, whose closing tells the page the save went through.
+ * that is never shown, whose closing tells the page the save went through and closes the window
+ * the page is shown in, if it is one's content.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -31,7 +32,11 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
         private void Save_Click(object sender, RoutedEventArgs e)
         {
             Window saved = new Window();
-            saved.Closed += (s, args) => MessageBox.Show("保存成功");
+            saved.Closed += (s, args) =>
+            {
+                MessageBox.Show("保存成功");
+                (Parent as Window)?.Close();
+            };
             viewModel.SaveCmd.Execute(saved);
         }
     }

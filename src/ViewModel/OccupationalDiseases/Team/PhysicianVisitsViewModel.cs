@@ -24,6 +24,8 @@ using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.DTO.BookingSystem.MedicalHistory;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using VELRINIX.PEIS.PEClient.Model;
+using VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team;
+using VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -1082,6 +1084,82 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 }));
             }
         }
+        #endregion
+
+        #region 消息接收 打开职业史、既往史编辑窗口 读卡人员
+
+        /// <summary>
+        /// Registers this view model for the messages its commands send; the page calls it when
+        /// shown and Cleanup when left, so only the shown page's view model answers them.
+        /// </summary>
+        public void RegisterMessages()
+        {
+            MessengerInstance.Unregister(this);
+            MessengerInstance.Register<WorkHistoryRecordDTO>(this, MessageTokens.OccupationHistoryDTO, OpenWorkHistory);
+            MessengerInstance.Register<PastHistoryRecordDTO>(this, MessageTokens.PastHistoryDTO, OpenPastHistory);
+            MessengerInstance.Register<string>(this, OpenHistory);
+            MessengerInstance.Register<string>(this, MessageTokens.SendMVVMValueTypeToken, text =>
+            {
+                _ = GetWorkHistoryDtoAsync();
+                _ = GetPastHistoryDtoAsync();
+            });
+            MessengerInstance.Register<ReadFromCardResponse>(this, MessageTokens.ReadCardInformationToken, OpenCardPerson);
+        }
+
+        /// <summary>职业史详细、生活习惯详细：为当前人员新的一行打开编辑</summary>
+        private void OpenHistory(string token)
+        {
+            if (RegisterInfoRecordDto == null) return;
+            if (token == MessageTokens.OpenOccupationHistoryToken) OpenWorkHistory(employmentHistoryDtoRowAdd(1)[0]);
+            if (token == MessageTokens.OpenPastHistoryToken) OpenPastHistory(pastHistoryDatailsDtoRow(1)[0]);
+        }
+
+        /// <summary>在窗口中编辑职业史的这一行</summary>
+        private async void OpenWorkHistory(WorkHistoryRecordDTO workHistoryRecordDto)
+        {
+            var page = new WorkHistoryPage();
+            await ((WorkHistoryViewModel)page.DataContext).InitAsync(workHistoryRecordDto);
+            ShowHistoryWindow(page);
+        }
+
+        /// <summary>在窗口中编辑既往史的这一行</summary>
+        private async void OpenPastHistory(PastHistoryRecordDTO pastHistoryRecordDto)
+        {
+            var page = new PastHistoryPage();
+            await ((PastHistoryViewModel)page.DataContext).InitAsync(pastHistoryRecordDto);
+            ShowHistoryWindow(page);
+        }
+
+        /// <summary>编辑窗口关闭（保存后或放弃）时通知表格刷新</summary>
+        private void ShowHistoryWindow(Page page)
+        {
+            var window = new Window { Title = page.Title, Content = page, SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.CenterScreen };
+            window.Closed += (s, e) => SendMelder();
+            window.Show();
+        }
+
+        /// <summary>读卡：打开卡上人员的登记（MedicalNo 为其体检编号）</summary>
+        private async void OpenCardPerson(ReadFromCardResponse card)
+        {
+            try
+            {
+                var registerInfoDto = await occupationalDiseasesClientServices.GetOccupationalDiseasesRegisterInfoRegisterInfoRecordAsync(card.patientRegisterDto?.MedicalNo);
+                if (registerInfoDto == null)
+                {
+                    ShowError("卡中的信息未匹配到登记人员!");
+                    return;
+                }
+                RegisterInfoRecordDto = registerInfoDto;
+                await GetElectrocardiograme();
+                await InitAsync();
+            }
+            catch (Exception ex)
+            {
+                Log.Error(this.GetType().FullName, ex);
+                ShowError("读取人员卡信息失败!");
+            }
+        }
+
         #endregion
 
         #region 水平滚动多个按键摆放 保存或取消 按钮事件
