@@ -1,9 +1,10 @@
 /*
- * Edits or creates one past-illness record for the person currently open in
- * OccupationalDiseasesViewModel.Instance. InitAsync() loads the dictionary entries of groups 221
- * and 223 into CodeDictList, and the overload that takes a record stores the record to edit. If no
- * record is stored, SaveCmd creates a new one instead of updating. The window closes only when the
- * service result code is not -1.
+ * Edits or creates one past-illness record. InitAsync() loads the dictionary entries of groups 221
+ * and 223 into CodeDictList, and the overload that takes a record stores the person's row to edit
+ * (a new row of the physician visits grid carries the person's PECode and Id 0, and is stored as a
+ * new record). If no row is stored, SaveCmd creates a new one for the case open in
+ * OccupationalDiseasesViewModel.Instance, if any. The window closes only when the service result
+ * code is not -1.
  */
 using System;
 using System.Collections.Generic;
@@ -38,6 +39,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
             // DiseaseList filters back to group 221, while the pinyin lookup searches both.
             CodeDictList = await _codeDictClientServices.GetPECodeDictDto("221");
             CodeDictList.AddRange(await _codeDictClientServices.GetPECodeDictDto("223"));
+            RaisePropertyChanged(nameof(DiseaseList));
         }
 
         public RelayCommand<System.Windows.Window> SaveCmd => new RelayCommand<System.Windows.Window>(async header =>
@@ -54,11 +56,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
             }
             else
             {
-                // The new record carries only the current person's case ID. It is assigned before
-                // the service call, so if the add fails the property stays set and a second save
-                // takes the update branch.
-                PastHistoryRecordDto = new PastHistoryRecordDTO();
-                PastHistoryRecordDto.TCaseID = OccupationalDiseasesViewModel.Instance.TCasePersonDto.TCaseID;
+                // The new record carries the open case's ID and PECode, if a case is open. It is
+                // assigned before the service call, so if the add fails the property stays set and
+                // a second save takes the update branch.
+                PastHistoryRecordDto = new PastHistoryRecordDTO { PECode = OccupationalDiseasesViewModel.Instance.TCasePersonDto?.RegisterInfo?.PECode };
+                PastHistoryRecordDto.TCaseID = OccupationalDiseasesViewModel.Instance.TCasePersonDto?.TCaseID;
                 var result = await _pastHistoryClientServices.Add(PastHistoryRecordDto);
                 if (result.ResultCode == -1)
                 {

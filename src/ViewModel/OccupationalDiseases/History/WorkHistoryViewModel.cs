@@ -1,11 +1,12 @@
 /*
- * Edits or creates one work-history record for the person currently open in
- * OccupationalDiseasesViewModel.Instance. InitAsync() fills CodeDictList from dictionary group
- * 222, and the overload that takes a record stores the record to edit. SaveCmd updates that record
- * when one was given, or creates a new record carrying only the case ID when none was. The window
- * closes only when the service result code is not -1. RiskFactorsText gates the update path:
- * SelectRiskFactorsCmd sets it to empty, and an empty text stops the update before any call is
- * made.
+ * Edits or creates one work-history record. InitAsync() fills CodeDictList from dictionary group
+ * 222, and the overload that takes a record stores the person's row to edit (a new row of the
+ * physician visits grid carries the person's PECode and Id 0, and is stored as a new record) and
+ * shows its hazard in RiskFactorsText. SaveCmd saves that row with the hazard text, or, with no
+ * row, creates a new record for the case open in OccupationalDiseasesViewModel.Instance, if any.
+ * The window closes only when the service result code is not -1. RiskFactorsText gates the update
+ * path: SelectRiskFactorsCmd sets it to empty, and an empty text stops the update before any call
+ * is made.
  */
 using System;
 using System.Collections.Generic;
@@ -69,6 +70,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
         public async Task InitAsync(WorkHistoryRecordDTO workHistoryRecordDto)
         {
             WorkHistoryRecordDto = workHistoryRecordDto;
+            RiskFactorsText = workHistoryRecordDto?.WorkHazardFactor;
         }
 
         public RelayCommand<Window> SaveCmd => new RelayCommand<Window>(async header =>
@@ -78,6 +80,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
                 // With no risk-factor text the update path returns without a message and the
                 // window stays open; the add branch below has no such check.
                 if (string.IsNullOrEmpty(RiskFactorsText)) return;
+                WorkHistoryRecordDto.WorkHazardFactor = RiskFactorsText;
                 var result = await _workHistoryClientServices.Update(WorkHistoryRecordDto);
                 if (result.ResultCode == -1)
                 {
@@ -90,8 +93,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
             {
                 // The record is assigned before the call, so if the add fails a second save takes
                 // the update branch.
-                WorkHistoryRecordDto = new WorkHistoryRecordDTO();
-                WorkHistoryRecordDto.TCaseID = OccupationalDiseasesViewModel.Instance.TCasePersonDto.TCaseID;
+                WorkHistoryRecordDto = new WorkHistoryRecordDTO { PECode = OccupationalDiseasesViewModel.Instance.TCasePersonDto?.RegisterInfo?.PECode, WorkHazardFactor = RiskFactorsText };
+                WorkHistoryRecordDto.TCaseID = OccupationalDiseasesViewModel.Instance.TCasePersonDto?.TCaseID;
                 var result = await _workHistoryClientServices.Add(WorkHistoryRecordDto);
                 if (result.ResultCode == -1)
                 {
