@@ -1,6 +1,6 @@
 /*
  * Work and past history of a person (physician visits): saved records are read back by the examination number,
- * and revoked once.
+ * and revoked once; a revoked record is left out of the lists.
  */
 using System.Threading.Tasks;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases;
@@ -37,6 +37,25 @@ namespace PEIS.Tests
             Assert.True((await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new WorkHistoryRecordDTO { FixesToClearText = id.ToString() })).Success);
             Assert.Equal("该记录已撤销", (await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new WorkHistoryRecordDTO { FixesToClearText = id.ToString() })).ErrorMessage);
             Assert.False((await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new WorkHistoryRecordDTO { FixesToClearText = "999999" })).Success);
+        }
+
+        [Fact]
+        public async Task EditorSavesShowInTheListsUntilRevoked()
+        {
+            // The editors save the grid's new row (the person's PECode, Id 0) through Update.
+            var work = server.Get<WorkHistoryClientServices>();
+            var past = server.Get<PastHistoryClientServices>();
+            Assert.Equal(0, (await work.Update(new WorkHistoryRecordDTO { PECode = "T26-1", CompanyName = "钢厂", WorkHazardFactor = "噪声" })).ResultCode);
+            Assert.Equal(0, (await past.Update(new PastHistoryRecordDTO { PECode = "T26-1", OccupationalDisease = "高血压" })).ResultCode);
+            var workRow = Assert.Single(await work.GetOccupationalDiseasesWorkHistoryRecordAsync("T26-1"));
+            var pastRow = Assert.Single(await past.GetOccupationalDiseasesPastHisihistoryRecordAsync("T26-1"));
+            Assert.Equal(("噪声", "高血压"), (workRow.WorkHazardFactor, pastRow.OccupationalDisease));
+
+            var revoke = server.Get<OccupationalDiseasesClientServices>();
+            Assert.True((await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new WorkHistoryRecordDTO { FixesToClearText = workRow.Id.ToString() })).Success);
+            Assert.True((await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new PastHistoryRecordDTO { FixesToClearText = pastRow.Id.ToString() })).Success);
+            Assert.Empty(await work.GetOccupationalDiseasesWorkHistoryRecordAsync("T26-1"));
+            Assert.Empty(await past.GetOccupationalDiseasesPastHisihistoryRecordAsync("T26-1"));
         }
     }
 }
