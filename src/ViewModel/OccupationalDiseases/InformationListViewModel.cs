@@ -337,6 +337,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                             }
                         }
                         //将数据插入到体检人员表中
+                        RegisterInfoRecordDto.IsOccupationalDiseases |= IsOccupationalDiseases;
                         JsonDataResult resultInsert = await HttpGroupRegister.Insert(new POSTRegisterModel() { RegisterInfoDto = RegisterInfoRecordDto, OutpatientData = new List<MedicalRecordDetailDTO>() });
                         if (resultInsert.Success == false)
                         {
@@ -376,7 +377,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             get
             {
                 // The selected tree node is ignored. Any selection only sets
-                // IsOccupationalDiseases to true.
+                // IsOccupationalDiseases to true, which the saves hand to the record so that the
+                // server gives an occupational PE code (ZY…).
                 return new RelayCommand<CodeDictTreeModel>((value) =>
                 {
                     IsOccupationalDiseases = true;
@@ -397,6 +399,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                         this.IsEnabled = false;
                         //1、进行插入或更新
                         //1.1先保存预约人员，再保存体检人员流程检查
+                        RegisterInfoRecordDto.IsOccupationalDiseases |= IsOccupationalDiseases;
                         var resultInsert = await Http.PostAsync<JsonDataResult>("Insert", RegisterInfoRecordDto);
                         if (resultInsert.Success == false)
                         {

@@ -1,6 +1,7 @@
 /*
  * Actions of the registration screen: registrations (resource RegisterInfo) found by exact fields,
- * removed by PE code or number, inserted with a PE code and number given here; and the hospital
+ * removed by PE code or number, inserted with a PE code, number, ids and dates given here (and the
+ * person's archive, MedicalArchive, when they have none); and the hospital
  * system's calls (resource HIS) answered from its stores: patients by card (SickBasicInfo),
  * green-channel persons (GreenChannelPersonBasicInfo), the age for a generated PE number, and the
  * registration insert.
@@ -50,14 +51,17 @@ namespace PE.WebAPI
         /// <summary>医院系统的登记入库</summary>
         public static Result HIS_Insert(DataStore store, JObject body) => Result.Ok(SaveRegister(store, body), 1, "登记成功");
 
-        /// <summary>新登记给体检编码（日期+序号）和登记号；体检编码已有的替换原登记</summary>
+        /// <summary>
+        /// 新登记给体检编码（日期+序号，职业病登记 IsOccupationalDiseases 前加 ZY）和登记号，及后续各屏所读的
+        /// PEID、登记编号、病历号、登记与到检日期；体检编码已有的替换原登记并留其所给；此人（身份证号）无档案时建档
+        /// </summary>
         private static JObject SaveRegister(DataStore store, JObject register)
         {
             var list = store.All("RegisterInfo");
             register.Remove("Id");
             if (string.IsNullOrEmpty((string)register["PECode"]))
             {
-                string prefix = DateTime.Now.ToString("yyyyMMdd");
+                string prefix = ((bool?)register["IsOccupationalDiseases"] == true ? "ZY" : "") + DateTime.Now.ToString("yyyyMMdd");
                 int next = list.Select(r => (string)r["PECode"]).Where(c => c != null && c.StartsWith(prefix) && c.Length > prefix.Length)
                     .Select(c => int.TryParse(c.Substring(prefix.Length), out int n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
                 register["PECode"] = prefix + next.ToString("D4");
@@ -68,6 +72,16 @@ namespace PE.WebAPI
                 register["RegNumber"] = existing?["RegNumber"] ?? list.Select(r => (long?)r["RegNumber"] ?? 0).DefaultIfEmpty(0).Max() + 1;
             }
             if (existing != null) register["Id"] = DataStore.IdOf(existing);
+            static JToken Given(JToken token) => string.IsNullOrEmpty(token?.ToString()) ? null : token;
+            string id = register["RegNumber"].ToString();
+            foreach (var (name, made) in new (string, JToken)[] { ("PEID", register["RegNumber"]), ("IdRegisterInfo", id), ("RegsiterID", id), ("MedicalNo", register["PECode"]), ("RegsiterDate", DateTime.Now), ("RealityDate", DateTime.Now) })
+            {
+                register[name] = Given(register[name]) ?? Given(existing?[name]) ?? made;
+            }
+            if (Given(register["IdNumber"]) != null && !store.All("MedicalArchive").Any(a => FieldTextEquals(a["PID"], register["IdNumber"])))
+            {
+                store.Save("MedicalArchive", new JObject { ["PID"] = register["IdNumber"], ["MedicalNo"] = register["PECode"], ["ReservationNumber"] = register["ReservationNumber"] });
+            }
             return (JObject)store.Save("RegisterInfo", register);
         }
 

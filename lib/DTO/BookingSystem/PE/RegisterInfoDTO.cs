@@ -21,6 +21,11 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
 
         public int IfHYLC { get; set; }
 
+        /// <summary>职业病登记：服务端给的体检编码前加 ZY</summary>
+        public bool IsOccupationalDiseases { get; set; }
+
+        public string Name { get; set; }
+
         public string PECode { get; set; }
 
         public RegisterInfoDTO PatientRegister { get; set; }
