@@ -26,7 +26,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases
             var from = new JObject { ["RegsiterDate"] = where["BeginDate"] };
             var to = new JObject { ["RegsiterDate"] = where["EndDate"] };
             where["PECode"] = where["PENumber"];
-            foreach (var name in new[] { "PENumber", "BeginDate", "EndDate" })
+            where["IdNumber"] = where["IDCard"];
+            foreach (var name in new[] { "PENumber", "IDCard", "BeginDate", "EndDate" })
             {
                 where.Remove(name);
             }
@@ -37,11 +38,17 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases
         public Task<RegisterInfoDTO> GetOccupationalDiseasesRegisterInfoRecordAsync(RegisterInfoSearchDTO row) =>
             GetOccupationalDiseasesRegisterInfoRegisterInfoRecordAsync(row?.PECode);
 
-        /// <summary>体检编号对应的登记，没有时为 null</summary>
+        /// <summary>体检编号对应的登记（PatientRegister、Person 取自其体检编号与证件号），没有时为 null</summary>
         public async Task<RegisterInfoDTO> GetOccupationalDiseasesRegisterInfoRegisterInfoRecordAsync(object peNumber)
         {
             string peCode = peNumber?.ToString();
-            return string.IsNullOrEmpty(peCode) ? null : (await WhereAsync(r => r.PECode == peCode, new { PECode = peCode })).FirstOrDefault();
+            var register = string.IsNullOrEmpty(peCode) ? null : (await WhereAsync(r => r.PECode == peCode, new { PECode = peCode })).FirstOrDefault();
+            if (register != null)
+            {
+                register.PatientRegister ??= new RegisterInfoDTO { PECode = register.PECode };
+                register.Person ??= new MedicalRegisterDTO { PID = register.IdNumber, Name = register.Name, Age = register.Age };
+            }
+            return register;
         }
 
         /// <summary>撤销一条职业史或既往史（记录的 Id 在 FixesToClearText 中）</summary>

@@ -43,9 +43,9 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register
         public async Task<MedicalRegisterDTO> GetCondtionAsync(Func<MedicalRegisterDTO, bool> predicate) =>
             (await ListAsync<MedicalRegisterDTO>("Search", new { Where = (object)null })).FirstOrDefault(predicate);
 
-        /// <summary>按身份证号（PID）查登记人员</summary>
+        /// <summary>按身份证号（PID，登记中为 IdNumber）查登记人员</summary>
         public async Task<PatientRegisterQueryResponse> QueryPatientDtoByPidAsync(PatientRegisterQueryRequest request) =>
-            new PatientRegisterQueryResponse { entities = await FindAsync<MedicalRegisterDTO>("PID", request?.PID) };
+            new PatientRegisterQueryResponse { entities = await FindAsync<MedicalRegisterDTO>("IdNumber", request?.PID) };
     }
 
     /// <summary>登记人员查询条件</summary>
