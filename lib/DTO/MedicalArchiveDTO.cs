@@ -5,6 +5,8 @@ namespace VELRINIX.PEIS.DTO
 {
     public class MedicalArchiveDTO
     {
+        public string Id { get; set; }
+
         public string ColumnName { get; set; }
 
         public string MedicalNo { get; set; }
