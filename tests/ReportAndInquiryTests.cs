@@ -75,7 +75,7 @@ namespace PEIS.Tests
             var projects = server.Get<IRestRepository<TJProjectCodeDTO>>();
             await projects.SaveAsync(new TJProjectCodeDTO { PECode = "T28Q1", ProjectNumber = "XM0001" });
             await projects.SaveAsync(new TJProjectCodeDTO { PECode = "T28Q1", ProjectNumber = "XM0002" });
-            await server.Get<IRestRepository<MedicalRecordDetailDTO>>().SaveAsync(new { PECode = "T28Q1", ProjectNumber = "XM0001" });
+            await server.Get<IRestRepository<MedicalRecordDetailDTO>>().SaveAsync(new { PECode = "T28Q1", TJBH = "T28Q1", ProjectNumber = "XM0001" });
 
             var row = Assert.Single(await PhysicalExaminationInquiryClientServices.GetPhysicalExaminationInquiryList(day, day), r => r.PECode == "T28Q1");
             Assert.Equal(("赵六", "男", 40, "测试单位", day), (row.Name, row.Sex, row.Age, row.UnitName, row.RegsiterDate));
