@@ -71,14 +71,14 @@ namespace PEIS.Tests
         public async Task InquiryRowsCarryThePersonAndProgress()
         {
             var day = new DateTime(2024, 11, 28);
-            await server.Get<IRestRepository<RegisterInfoDTO>>().SaveAsync(new { PECode = "T28Q1", Name = "赵六", Sex = "男", Age = 40, UnitName = "测试单位", RegsiterDate = day });
+            await server.Get<IRestRepository<RegisterInfoDTO>>().SaveAsync(new { PECode = "T28Q1", Name = "赵六", Sex = "男", Age = 40, UnitNumber = "DW0001", RegsiterDate = day });
             var projects = server.Get<IRestRepository<TJProjectCodeDTO>>();
             await projects.SaveAsync(new TJProjectCodeDTO { PECode = "T28Q1", ProjectNumber = "XM0001" });
             await projects.SaveAsync(new TJProjectCodeDTO { PECode = "T28Q1", ProjectNumber = "XM0002" });
             await server.Get<IRestRepository<MedicalRecordDetailDTO>>().SaveAsync(new { PECode = "T28Q1", TJBH = "T28Q1", ProjectNumber = "XM0001" });
 
             var row = Assert.Single(await PhysicalExaminationInquiryClientServices.GetPhysicalExaminationInquiryList(day, day), r => r.PECode == "T28Q1");
-            Assert.Equal(("赵六", "男", 40, "测试单位", day), (row.Name, row.Sex, row.Age, row.UnitName, row.RegsiterDate));
+            Assert.Equal(("赵六", "男", 40, "华东精密机械制造有限公司", day), (row.Name, row.Sex, row.Age, row.UnitName, row.RegsiterDate));
             Assert.Equal((2, 1, "在检"), (row.ProjectCount, row.FinishedCount, row.Status));
         }
 

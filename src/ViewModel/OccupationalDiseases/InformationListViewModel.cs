@@ -153,7 +153,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             // GetAllDepartment runs.
             RiskFactorsList = rootCode;
 
-            DepartmentCodeList = Mapper.Map<List<DepartmentCodeDTO>>(CodeDictList.Where(m => m.Pid == ((int)EnumDictType.DepartmentType).ToString()).ToList());
+            DepartmentCodeList = await HttpDepartment.QueryList();
             // The employer-specific department list comes from the server and is keyed by the
             // UnitNumber argument.
             UnitDeptCodeList = await HttpUnitDept.GetByUnitNumber(UnitNumber);//科室
@@ -465,6 +465,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                     // command without awaiting it, such as CertificatesNoCommand, therefore see
                     // the new instance as soon as Execute returns.
                     RegisterInfoRecordDto = new RegisterInfoDTO();
+                    IsOccupationalDiseases = false;
                     // Reloads the dictionaries and passes today's date, formatted as yyyyMMdd, as
                     // the employer-number argument.
                     await GetAllDepartment(DateTime.Now.ToString("yyyyMMdd"));

@@ -72,7 +72,8 @@ namespace PE.WebAPI
                 register["RegNumber"] = existing?["RegNumber"] ?? list.Select(r => (long?)r["RegNumber"] ?? 0).DefaultIfEmpty(0).Max() + 1;
             }
             if (existing != null) register["Id"] = DataStore.IdOf(existing);
-            static JToken Given(JToken token) => string.IsNullOrEmpty(token?.ToString()) ? null : token;
+            // 空值与未给的编号 0 都算没给
+            static JToken Given(JToken token) => string.IsNullOrEmpty(token?.ToString()) || token.ToString() == "0" ? null : token;
             string id = register["RegNumber"].ToString();
             foreach (var (name, made) in new (string, JToken)[] { ("PEID", register["RegNumber"]), ("IdRegisterInfo", id), ("RegsiterID", id), ("MedicalNo", register["PECode"]), ("RegsiterDate", DateTime.Now), ("RealityDate", DateTime.Now) })
             {

@@ -1,6 +1,6 @@
 /*
  * Action of the physical-examination inquiry: the registrations of a period with the progress of
- * each, computed from its projects (TJProjectCode, withdrawn ones aside) and the result rows
+ * each (its unit's name from UnitCode), computed from its projects (TJProjectCode, withdrawn ones aside) and the result rows
  * (MedicalRecordDetail) that exist for them.
  */
 using System;
@@ -28,7 +28,7 @@ namespace PE.WebAPI
                     ["Name"] = r["Name"],
                     ["Sex"] = r["Sex"],
                     ["Age"] = r["Age"],
-                    ["UnitName"] = r["UnitName"],
+                    ["UnitName"] = store.All("UnitCode").FirstOrDefault(u => (string)u["UnitNumber"] == (string)r["UnitNumber"])?["UnitName"],
                     ["RegsiterDate"] = r["RegsiterDate"],
                     ["ProjectCount"] = projects.Count,
                     ["FinishedCount"] = finished,

@@ -28,6 +28,9 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
 
         public string PECode { get; set; }
 
+        /// <summary>服务端给的体检人员号，功能窗口以此认人</summary>
+        public long PEID { get; set; }
+
         public RegisterInfoDTO PatientRegister { get; set; }
 
         public string PatientStatus { get; set; }
@@ -37,6 +40,10 @@ namespace VELRINIX.PEIS.DTO.BookingSystem.PE
         public string ProfessionID { get; set; }
 
         public long? RegNumber { get; set; }
+
+        public string RegsiterID { get; set; }
+
+        public DateTime? RegsiterDate { get; set; }
 
         public string UnitNumber { get; set; }
 
