@@ -1,5 +1,5 @@
 /*
- * Examination result: loads one examinee by PE code and lists the examination-result entries.
+ * Examination result: loads one examinee by PE code and shows the person, the archive and the examination-result entries as a tree.
  */
 using System.Windows;
 using System.Windows.Controls;
