@@ -31,13 +31,7 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
 
         private void Save_Click(object sender, RoutedEventArgs e)
         {
-            Window saved = new Window();
-            saved.Closed += (s, args) =>
-            {
-                MessageBox.Show("保存成功");
-                (Parent as Window)?.Close();
-            };
-            viewModel.SaveCmd.Execute(saved);
+            PageTasks.SaveThenClose(this, viewModel.SaveCmd);
         }
     }
 }
