@@ -53,7 +53,7 @@ namespace PE.WebAPI
 
         /// <summary>
         /// 新登记给体检编码（日期+序号，职业病登记 IsOccupationalDiseases 前加 ZY）和登记号，及后续各屏所读的
-        /// PEID、登记编号、病历号、组别（TeamCode）、登记与到检日期；体检编码已有的替换原登记并留其所给；此人（身份证号）无档案时建档
+        /// PEID、登记编号、病历号、组别（GroupNumber 与 UnitGroupNumber 同值，TeamCode）、登记与到检日期；体检编码已有的替换原登记并留其所给；此人（身份证号）无档案时建档
         /// </summary>
         private static JObject SaveRegister(DataStore store, JObject register)
         {
@@ -75,6 +75,9 @@ namespace PE.WebAPI
             // 空值与未给的编号 0 都算没给
             static JToken Given(JToken token) => string.IsNullOrEmpty(token?.ToString()) || token.ToString() == "0" ? null : token;
             string id = register["RegNumber"].ToString();
+            // 登记列表的分组编号名为 GroupNumber，功能窗口等读 UnitGroupNumber：只给了其一的两名都带上
+            register["UnitGroupNumber"] = Given(register["UnitGroupNumber"]) ?? register["GroupNumber"];
+            register["GroupNumber"] = Given(register["GroupNumber"]) ?? register["UnitGroupNumber"];
             foreach (var (name, made) in new (string, JToken)[] { ("PEID", register["RegNumber"]), ("IdRegisterInfo", id), ("RegsiterID", id), ("MedicalNo", register["PECode"]), ("TeamCode", register["UnitGroupNumber"]), ("RegsiterDate", DateTime.Now), ("RealityDate", DateTime.Now) })
             {
                 register[name] = Given(register[name]) ?? Given(existing?[name]) ?? made;
