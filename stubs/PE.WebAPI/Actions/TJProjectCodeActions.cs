@@ -14,7 +14,7 @@ namespace PE.WebAPI
     {
         private static bool FieldTextEquals(JToken a, JToken b) => (a?.ToString() ?? string.Empty) == (b?.ToString() ?? string.Empty);
 
-        /// <summary>加项：body 为项目（PEID、ProjectNumber…）；此人已有（未撤销的）同一项目时失败</summary>
+        /// <summary>加项：body 为项目（PEID、ProjectNumber…），存时带项目编码与此人登记的体检编码；此人已有（未撤销的）同一项目时失败</summary>
         public static Result TJProjectCode_Add(DataStore store, JObject body)
         {
             var existing = store.All("TJProjectCode").FirstOrDefault(p => FieldTextEquals(p["PEID"], body["PEID"])
@@ -22,6 +22,9 @@ namespace PE.WebAPI
             if (existing != null) return Result.Fail($"{body["ProjectName"]}项目已经存在");
             body["DelFlag"] = "0";
             body["CreatedOn"] = DateTime.Now;
+            // 项目记录带其项目编码，并属于此人（PEID）那次登记的体检编码
+            if (string.IsNullOrEmpty((string)body["ProjectCode"])) body["ProjectCode"] = body["ProjectNumber"];
+            if (string.IsNullOrEmpty((string)body["PECode"])) body["PECode"] = store.All("RegisterInfo").FirstOrDefault(r => FieldTextEquals(r["PEID"], body["PEID"]))?["PECode"];
             return Result.Ok(store.Save("TJProjectCode", body), 1, "加项成功");
         }
 
