@@ -63,6 +63,7 @@ namespace PEIS.Tests
 
             var records = await PEClientService.GetOccupationalDiseaseSearch(new RegisterInfoDTO { PECode = "T28P" });
             Assert.Equal(new[] { "1,2", null }, records.OrderBy(r => r.PECode).Select(r => r.ReportInformationName));
+            Assert.Equal("1,2", Assert.Single(await PEClientService.GetOccupationalDiseaseSearch(new RegisterInfoDTO { PECode = "T27001" })).ReportInformationName);
             var names = (await ReportInformationClientServices.GetReportInformationList()).Where(r => r.Id <= 2).Select(r => r.ReportName);
             Assert.Equal(new[] { "职业健康检查报告", "复查通知书" }, names);
         }
