@@ -1,7 +1,7 @@
 /*
  * Registration (saved, then found by its examination number), the examination result's person and
  * archive, and the summary of a person's
- * examination (saved, then found by the criteria filled in), through the services their view models call.
+ * examination (saved, then found by its examination code), through the services their view models call.
  */
 using System.Threading.Tasks;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive;
@@ -48,14 +48,13 @@ namespace PEIS.Tests
         }
 
         [Fact]
-        public async Task SavedSummaryIsSearchedByTheFilledCriteria()
+        public async Task SavedSummaryIsFoundByItsExaminationCode()
         {
             var summaries = server.Get<MedicalSummaryClientServices>();
             Assert.True((await summaries.Sibra(new MedicalSummaryDTO { PECode = "PE-S1", CheckDoctor = "张医生", IsMedical = false })).success);
             Assert.True((await summaries.Sibra(new MedicalSummaryDTO { PECode = "PE-S2", CheckDoctor = "李医生" })).success);
             var found = await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "PE-S1" });
             Assert.Equal("张医生", Assert.Single(found).CheckDoctor);
-            Assert.Empty(await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "PE-S1", CheckDoctor = "李医生" }));
         }
     }
 }

@@ -17,9 +17,16 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
         public static Task<List<MedicalSummaryDTO>> GetMedicalSummaryList(string peCode) =>
             NewRepository().SearchAsync(new { PECode = peCode });
 
-        /// <summary>The summaries matching the filled fields of the record.</summary>
-        public Task<List<MedicalSummaryDTO>> QueryListMedicalDiagnosis(MedicalSummaryDTO dto) =>
-            Repository.SearchAsync(SetFields(dto));
+        /// <summary>
+        /// The summaries of the record's examination, by its examination code(s) (PECode / TJBH)
+        /// alone; none for a record without a code.
+        /// </summary>
+        public async Task<List<MedicalSummaryDTO>> QueryListMedicalDiagnosis(MedicalSummaryDTO dto)
+        {
+            var codes = SetFields(new { dto?.PECode, dto?.TJBH });
+            return !codes.HasValues ? new List<MedicalSummaryDTO>() : await WhereAsync(s =>
+                (string.IsNullOrEmpty(dto.PECode) || s.PECode == dto.PECode) && (string.IsNullOrEmpty(dto.TJBH) || s.TJBH == dto.TJBH), codes);
+        }
 
         /// <summary>Saves an abandoned (IsMedical cleared) summary back to the server.</summary>
         public Task<JsonDataResult> Sibra(MedicalSummaryDTO dto) => Repository.SaveAsync(dto);

@@ -1005,8 +1005,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                           await _medicalSummaryClientServices.Sibra(AbandonedMedicalSummary);
 
                           // The reload uses MedicalSummary as its query, not
-                          // AbandonedMedicalSummary, so the list reflects whichever summary is
-                          // currently selected.
+                          // AbandonedMedicalSummary, so the list is that of the examination of
+                          // whichever summary is currently selected.
                           MedicalSummaryList =
                               new ObservableCollection<MedicalSummaryDTO>(await _medicalSummaryClientServices.QueryListMedicalDiagnosis(MedicalSummary));
 
