@@ -1,11 +1,13 @@
 /*
- * Diagnostic table: a seeded person's summaries and result rows load by barcode, an abandoned
- * summary is saved in place, and billing confirms and withdraws the person's projects, through
+ * Diagnostic table: a seeded person's summaries and result rows load by barcode, a person's advices
+ * are theirs alone (not the catalogue), an abandoned summary is saved in place and the reload by it
+ * lists all of its examination's summaries, and billing confirms and withdraws the person's projects, through
  * the services its view model calls.
  */
 using System.Linq;
 using System.Threading.Tasks;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
+using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
 using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
 using Xunit;
@@ -28,11 +30,16 @@ namespace PEIS.Tests
             Assert.Equal(2, (await server.Get<MedicalRecordDetailClientServices>().QueryListMedicalRecordDetail(new MedicalRecordDetailDTO { TJBH = "T27001" })).Count);
             Assert.Contains(await summaries.GetAllProjectresults("T27001"), r => r.ItemName == "双耳高频平均听阈(dB)" && r.ActualValue == "45");
             Assert.Empty(await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "T27-NONE" }));
+            Assert.Empty(await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO()));
+            var advices = server.Get<MedicalAdvicesClientServices>();
+            Assert.Empty(await advices.Query(new MedicalAdviceDTO { TJBH = "T27001" }));
+            await server.Get<IRestRepository<MedicalAdviceDTO>>().SaveAsync(new MedicalAdviceDTO { TJBH = "T36A", MedicalAdvices = "复查" });
+            Assert.Equal("复查", Assert.Single(await advices.Query(new MedicalAdviceDTO { TJBH = "T36A" })).MedicalAdvices);
 
             var abandoned = found.Single(s => s.RecordcardNumbers == "XM0002");
             abandoned.IsMedical = null;
             Assert.True((await summaries.Sibra(abandoned)).success);
-            var again = await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "T27001" });
+            var again = await summaries.QueryListMedicalDiagnosis(abandoned);
             Assert.Equal(2, again.Count);
             Assert.Null(again.Single(s => s.Id == abandoned.Id).IsMedical);
 
