@@ -1,5 +1,5 @@
 /*
- * Group appointment registration: load a unit's groups and departments by unit number, import
+ * Group appointment registration: load the groups and departments of the unit picked by name, import
  * personnel from Excel, search bookings (also by sex), tick hazard factors and save the
  * appointments to the group and department picked in their grids.
  */
@@ -37,7 +37,7 @@ namespace VELRINIX.PEIS.PEClient.View.OccupationalDiseases.Team
 
         private void LoadUnit_Click(object sender, RoutedEventArgs e)
         {
-            string unitNumber = UnitNumberBox.Text;
+            string unitNumber = UnitNumberBox.SelectedValue as string;
             PageTasks.Run(async () =>
             {
                 await viewModel.GetAllUnitGroup(unitNumber);
