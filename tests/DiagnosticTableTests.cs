@@ -1,12 +1,13 @@
 /*
- * Diagnostic table: a seeded person's summaries and result rows load by barcode, a person's advices
- * are theirs alone (not the catalogue), an abandoned summary is saved in place and the reload by it
- * lists all of its examination's summaries, and billing confirms and withdraws the person's projects, through
- * the services its view model calls.
+ * Diagnostic table: a seeded person's summaries, result rows and registration load by barcode, a
+ * person's advices are theirs alone (not the catalogue), an abandoned summary is saved in place and
+ * the reload by it lists all of its examination's summaries, and billing confirms and withdraws the
+ * person's projects, through the services its view model calls.
  */
 using System.Linq;
 using System.Threading.Tasks;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE;
+using VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register;
 using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
 using VELRINIX.PEIS.DTO;
 using VELRINIX.PEIS.DTO.BookingSystem.PE;
@@ -27,6 +28,10 @@ namespace PEIS.Tests
             var summaries = server.Get<MedicalSummaryClientServices>();
             var found = await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "T27001" });
             Assert.Equal(2, found.Count);
+            var registers = server.Get<PatientRegisterClientServices>();
+            var shown = await registers.QueryEntityRegisterInfo(found[0].TJBH);
+            Assert.Equal(("T27001", "赵德明", 39), (shown.PECode, shown.Name, shown.Age));
+            Assert.Null(await registers.QueryEntityRegisterInfo("T27-NONE"));
             Assert.Equal(2, (await server.Get<MedicalRecordDetailClientServices>().QueryListMedicalRecordDetail(new MedicalRecordDetailDTO { TJBH = "T27001" })).Count);
             Assert.Contains(await summaries.GetAllProjectresults("T27001"), r => r.ItemName == "双耳高频平均听阈(dB)" && r.ActualValue == "45");
             Assert.Empty(await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "T27-NONE" }));

@@ -1,7 +1,7 @@
 /*
  * Client service of the examination registrations (one record per person and examination,
- * resource RegisterInfo): look-ups by examination number (PECode), physical-examination number
- * (TJBH), medical number or the person's ID (PID, e.g. read from an ID card).
+ * resource RegisterInfo): look-ups by examination number (PECode, which summaries and result
+ * rows carry as TJBH), medical number or the person's ID (PID, e.g. read from an ID card).
  */
 using System;
 using System.Collections.Generic;
@@ -33,8 +33,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Register
         /// <summary>按登记编号（IdRegisterInfo）取登记信息</summary>
         public async Task<RegisterInfoDTO> GetRegisterInfoAsync(string idRegisterInfo) => (await FindAsync<RegisterInfoDTO>("IdRegisterInfo", idRegisterInfo)).FirstOrDefault();
 
-        /// <summary>按体检号（TJBH）取登记信息</summary>
-        public async Task<RegisterInfoDTO> QueryEntityRegisterInfo(string tjbh) => (await FindAsync<RegisterInfoDTO>("TJBH", tjbh)).FirstOrDefault();
+        /// <summary>按体检号（小结等的 TJBH，即登记的 PECode）取登记信息</summary>
+        public Task<RegisterInfoDTO> QueryEntityRegisterInfo(string tjbh) => GetPatientRegisterInfoByPECodeAsync(tjbh);
 
         /// <summary>按体检编号取登记信息（无注入实例时）</summary>
         public static Task<RegisterInfoDTO> QueryRegisterInfoRecord(string peCode) => new PatientRegisterClientServices(NewRepository()).GetPatientRegisterInfoByPECodeAsync(peCode);
