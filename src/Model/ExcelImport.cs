@@ -59,7 +59,7 @@ namespace VELRINIX.PEIS.PEClient.Model
         /// <summary>
         /// 电子邮箱
         /// </summary>
-        public char Mailbox { get; set; }
+        public string Mailbox { get; set; }
         /// <summary>
         /// 单位内部编号
         /// </summary>

@@ -194,10 +194,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
                     {
                         continue;
                     }
-                    // Row 0 is taken as the header and data starts at index 1. Column order is
+                    // Row 0 is taken as the header and data runs from index 1 to the last row,
+                    // empty rows between included. Column order is
                     // fixed: 0 is the name, 1 the ID card and 2 the phone, followed by the
                     // measurement, occupational, smoking and drinking fields up to column 17.
-                    for (int j = 1; j < sheet.PhysicalNumberOfRows; j++)
+                    for (int j = 1; j <= sheet.LastRowNum; j++)
                     {
                         // Counts how many of the 18 columns, 0 to 17, have a cell object; the
                         // total decides Flag below.
@@ -221,11 +222,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
                             flagCount++;
                         }
                         // Cells that are not string typed are read through NumericCellValue, so a
-                        // number-formatted ID card is converted from its double value rather than
-                        // from the cell's display text.
+                        // number-formatted ID card is converted from its double value, written out
+                        // in whole digits, rather than from the cell's display text.
                         if (row.GetCell(1) != null && row.GetCell(1).CellType != CellType.String)
                         {
-                            importGroup.IDCard = row.GetCell(1).NumericCellValue.ToString();
+                            importGroup.IDCard = row.GetCell(1).NumericCellValue.ToString("0");
                             flagCount++;
                         }
                         else if (row.GetCell(1) != null)
