@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using VELRINIX.PEIS.ClientInfrastructure.ClientServices.BasicSettings;
+using VELRINIX.PEIS.PEClient.Model;
 using Xunit;
 
 namespace PEIS.Tests
@@ -26,6 +27,15 @@ namespace PEIS.Tests
             Assert.False((await users.LoginAsync("nobody", "admin123")).success);
             Assert.True((await users.LoginAsync("admin", "admin123")).success);
             Assert.True((await server.Get<SysLogClientServices>().AddLogAsync("admin", "登录", "用户登录")).success);
+        }
+
+        [Fact]
+        public void UserInfoLineNamesTheSignedInUser()
+        {
+            UserInstanceModel.UserCode = "admin";
+            UserInstanceModel.UserName = "管理员";
+            Assert.Contains("UserCode=admin;", UserInstanceModel.GetUserInfo());
+            Assert.Contains("UserName=管理员;", UserInstanceModel.GetUserInfo());
         }
 
         [Fact]

@@ -1,7 +1,7 @@
 /*
  * Keeps the logged-in user's identity, role and system settings in static properties, so one copy
  * is shared by the whole process and is read without an instance. GetUserInfo turns the public
- * fields it finds into a text line.
+ * properties it finds into a text line.
  */
 using VELRINIX.PEIS.DTO;
 using System.Collections.Generic;
@@ -37,13 +37,13 @@ namespace VELRINIX.PEIS.PEClient.Model
         public static string GetUserInfo()
         {
             string userInfo = "";
-            FieldInfo[] fieldInfos = typeof(UserInstanceModel).GetFields();
+            PropertyInfo[] fieldInfos = typeof(UserInstanceModel).GetProperties();
             foreach(var field in fieldInfos)
             {
-                // GetValue(null) works only for static fields; an instance field would throw for
-                // lack of a target.
+                // GetValue(null) works only for static properties; an instance property would throw
+                // for lack of a target.
                 var value= field.GetValue(null);
-                // Each field adds "Name=value;", for example "X=5;"; a null value adds "X=;".
+                // Each property adds "Name=value;", for example "X=5;"; a null value adds "X=;".
                 userInfo+=field.Name +"="+value+";";
             }
             return userInfo;
