@@ -401,15 +401,24 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                     if (RegisterInfoRecordDto != null)
                     {
                         // Disables the form while saving. It is re-enabled on an insert failure
-                        // and after the invoice step.
+                        // (no answer or an unreachable server included) and after the invoice step.
                         this.IsEnabled = false;
                         //1、进行插入或更新
                         //1.1先保存预约人员，再保存体检人员流程检查
                         RegisterInfoRecordDto.IsOccupationalDiseases |= IsOccupationalDiseases;
-                        var resultInsert = await Http.PostAsync<JsonDataResult>("Insert", RegisterInfoRecordDto);
-                        if (resultInsert.Success == false)
+                        JsonDataResult resultInsert;
+                        try
                         {
-                            MessageBox.Show(resultInsert.Message);
+                            resultInsert = await Http.PostAsync<JsonDataResult>("Insert", RegisterInfoRecordDto);
+                        }
+                        catch (HttpRequestException ex)
+                        {
+                            // An unreachable server is an insert failure too.
+                            resultInsert = new JsonDataResult { Success = false, Message = ex.Message };
+                        }
+                        if (resultInsert?.Success != true)
+                        {
+                            MessageBox.Show(resultInsert?.Message);
                             IsEnabled = true;
                             return;
                         }
@@ -697,9 +706,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         public virtual RegisterInfoDTO RegisterInfoSearchDto { get; set; } = new RegisterInfoDTO();
         public async Task SearchProjectCode(string searchName)
         {
-            // The guard checks ProjectCodeDtos, but the filter below runs over the kept items in
-            // ProjectCodeKeepList. The results go to SelectedItemsKeep.
-            if (ProjectCodeDtos.Count <= 0)
+            // Nothing to search while no items are kept; the filter below runs over the kept
+            // items in ProjectCodeKeepList. The results go to SelectedItemsKeep.
+            if (ProjectCodeKeepList.Count <= 0)
                 return;
 
             SearchItemsList = searchName;
