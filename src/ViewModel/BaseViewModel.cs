@@ -28,7 +28,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         /// </summary>
         public static List<BaseViewModel> OpenViewModelList { get; } = new List<BaseViewModel>();
 
-        public new event PropertyChangedEventHandler PropertyChanged;
+        /// <summary>The base class's change event, so a subscriber through this type hears the changes too.</summary>
+        public new event PropertyChangedEventHandler PropertyChanged { add => base.PropertyChanged += value; remove => base.PropertyChanged -= value; }
 
         private bool isLoading;
         private bool isShowNotification;

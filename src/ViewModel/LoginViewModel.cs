@@ -128,8 +128,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         }
 
         /// <summary>
-        /// This property hides BaseViewModel.Window. Init sets this one, while the base SetWindow
-        /// and CloseWindow read and write the base one.
+        /// This property hides BaseViewModel.Window. Init sets this one and, through SetWindow,
+        /// the base one that CloseWindow reads.
         /// </summary>
         public virtual Window Window { get; set; }
 
@@ -224,6 +224,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         public void Init(Window window)
         {
             Window = window;
+            SetWindow(window);
             // Throws NullReferenceException if the configured name is null. A null window argument
             // makes Window.Hide throw in either branch.
             if (SoftName.Equals("0"))

@@ -2,7 +2,7 @@
  * Drives the main window: the open function tabs, the top-level menus fetched from the server, the
  * left menu chosen among them, and the signed-in user and time text. CloseCommand removes a tab
  * and GetTopMenus loads TopMenus asynchronously. GetLeftMenus searches that list by name, so it
- * can only succeed after the load has completed. Closing the window clears the shared examination
+ * finds a menu only after the load has completed. Closing the window clears the shared examination
  * context.
  */
 using GalaSoft.MvvmLight;
@@ -117,9 +117,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
 
         public SysMenuModel GetLeftMenus(string Name)
         {
-            // Returns the first menu whose Name matches exactly, or null. Where throws
-            // ArgumentNullException while TopMenus is still null.
-            return TopMenus.Where(t => t.MenuName == Name).FirstOrDefault();
+            // Returns the first menu whose Name matches exactly, or null, also while TopMenus is
+            // still null (not loaded yet, or the load failed).
+            return TopMenus?.Where(t => t.MenuName == Name).FirstOrDefault();
         }
 
         public override void OnWindowClosed()
