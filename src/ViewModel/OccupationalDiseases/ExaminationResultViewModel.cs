@@ -86,9 +86,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             {
                 //异步获取检查结果
                 var getPersonalHistoryDictionaries = await PersonalHistoryDictionariesClientServices.GetListAsync();
-                // The else branch repeats the same service call when the first one returned null.
-                ExaminationResultDtoTreeList = new ObservableCollection<PersonalHistoryDictionariesDTO>(getPersonalHistoryDictionaries.Where(p => p.DictionaryCode == "ExaminationResult"));
-                ExaminationResultDtoTree = treeSelects(ExaminationResultDtoTreeList.ToList());
+                // The else branch repeats the same service call when the first one returned null;
+                // a second null leaves the tree unfilled.
+                if (getPersonalHistoryDictionaries != null)
+                {
+                    ExaminationResultDtoTreeList = new ObservableCollection<PersonalHistoryDictionariesDTO>(getPersonalHistoryDictionaries.Where(p => p.DictionaryCode == "ExaminationResult"));
+                    ExaminationResultDtoTree = treeSelects(ExaminationResultDtoTreeList.ToList());
+                }
             }
         }
 

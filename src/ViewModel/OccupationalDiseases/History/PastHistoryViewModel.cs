@@ -57,13 +57,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
             else
             {
                 // The new record carries the open case's ID and PECode, if a case is open. It is
-                // assigned before the service call, so if the add fails the property stays set and
-                // a second save takes the update branch.
+                // assigned before the service call and cleared again if the add fails, so a second
+                // save adds it once more.
                 PastHistoryRecordDto = new PastHistoryRecordDTO { PECode = OccupationalDiseasesViewModel.Instance.TCasePersonDto?.RegisterInfo?.PECode };
                 PastHistoryRecordDto.TCaseID = OccupationalDiseasesViewModel.Instance.TCasePersonDto?.TCaseID;
                 var result = await _pastHistoryClientServices.Add(PastHistoryRecordDto);
                 if (result.ResultCode == -1)
                 {
+                    PastHistoryRecordDto = null;
                     return;
                 }
 

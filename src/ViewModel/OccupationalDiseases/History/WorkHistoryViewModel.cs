@@ -91,13 +91,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
             }
             else
             {
-                // The record is assigned before the call, so if the add fails a second save takes
-                // the update branch.
+                // The record is assigned before the call and cleared again if the add fails, so a
+                // second save adds it once more.
                 WorkHistoryRecordDto = new WorkHistoryRecordDTO { PECode = OccupationalDiseasesViewModel.Instance.TCasePersonDto?.RegisterInfo?.PECode, WorkHazardFactor = RiskFactorsText };
                 WorkHistoryRecordDto.TCaseID = OccupationalDiseasesViewModel.Instance.TCasePersonDto?.TCaseID;
                 var result = await _workHistoryClientServices.Add(WorkHistoryRecordDto);
                 if (result.ResultCode == -1)
                 {
+                    WorkHistoryRecordDto = null;
                     return;
                 }
 
