@@ -78,13 +78,15 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public async Task InitOccupationalDiseaseSearchDtoAsync(string peCode)
         {
 
-            OccupationalDiseaseSearchDto = await GeneralMedicalExaminationContentClientServices.GetPERegisterInfoAsync(peCode);
-            PECode = OccupationalDiseaseSearchDto.PECode;
+            // The opened record is kept apart from the search criteria, so later searches keep the user's dates.
+            var registerInfo = await GeneralMedicalExaminationContentClientServices.GetPERegisterInfoAsync(peCode);
+            PECode = registerInfo.PECode;
 
-            var AllUnitGroupDetail = await UnitGroupClientServices.GetUnitGroupDetailsListByUnitGroupCode(OccupationalDiseaseSearchDto.TeamCode);
+            var AllUnitGroupDetail = await UnitGroupClientServices.GetUnitGroupDetailsListByUnitGroupCode(registerInfo.TeamCode);
             ProjectCodeKeepList = new ObservableCollection<TJProjectCodeDTO>();
             SelectedItemsKeep = new ObservableCollection<TJProjectCodeDTO>();
             CombinationList = new ObservableCollection<TJProjectCodeDTO>();
+            ProjectInformationList.Clear();
             foreach (var item in AllUnitGroupDetail)
             {
 
@@ -92,7 +94,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 ProjectInformationList.Add(new TJProjectCodeDTO { ProjectCode = item.ProjectCode, ProjectName = $@"{item.ProjectCode}:{item.ProjectName}" });
 
             }
-            var Pedepartments = await GeneralMedicalExaminationContentClientServices.GetPEDepartmentsAsync(OccupationalDiseaseSearchDto.PECode);
+            var Pedepartments = await GeneralMedicalExaminationContentClientServices.GetPEDepartmentsAsync(registerInfo.PECode);
             foreach (var item in Pedepartments)
             {
                 ProjectCodeKeepList.Add(new TJProjectCodeDTO { ProjectCode = item.ProjectCode, ProjectName = $@"{item.ProjectCode}:{item.ProjectName}" });
