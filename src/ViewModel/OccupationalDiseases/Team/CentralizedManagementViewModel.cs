@@ -57,8 +57,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         {
             MedicalSummaryDtos.Clear();
             MedicalRecordDetailDtos.Clear();
+            OccupationalDiseaseSearchList.Clear();
             var timeSearch = $@"SELECT * FROM [dbo].[RegisterInfo_OccupationalDiseaseView] WHERE  IdSarchType='ProjectCodeFilter' AND ( CONVERT(VARCHAR(100),RealityDate, 23)>='{OccupationalDiseaseSearchDto.DateStart.ToString("yyyy-MM-dd")}') AND
-                        (CONVERT(VARCHAR(100),RealityDate, 23)<='{OccupationalDiseaseSearchDto.DateEnd.AddDays(1).ToString("yyyy-MM-dd")}') AND PECode LIKE 'ZY%'";
+                        (CONVERT(VARCHAR(100),RealityDate, 23)<='{OccupationalDiseaseSearchDto.DateEnd.ToString("yyyy-MM-dd")}') AND PECode LIKE 'ZY%'";
             var result = await GeneralMedicalExaminationContentClientServices1.GetAllRegisterInfoAsync(timeSearch);
             foreach (var RegisterInfo in result)
             {
