@@ -248,12 +248,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             //去除已选中的项目编号，得到源单位的项目
             //将预约记录表中获取到的项目编码去除单位维护表中已经添加的项目
             var valuesInfo = unitGroupDetails.ToList().Select(p => p.ProjectCodeList).FirstOrDefault()?.Split(',').Where(value => !string.IsNullOrWhiteSpace(value)).ToList() ?? new List<string>();
+            // Each search shows only this combination's items.
+            SelectedItems.Clear();
+            CombinationDetails.Clear();
 
             foreach (var combinationDetailedDTO in combinationDetails)
             {
                 // Each combination item that appears in the group's list becomes a new
-                // SelectedItems entry holding only its project number. Entries from earlier
-                // searches are kept, so repeated searches can add the same number again.
+                // SelectedItems entry holding only its project number.
                 valuesInfo.ForEach(projectInfo =>
                 {
                     if (combinationDetailedDTO.ProjectItemNumber == projectInfo)
@@ -265,12 +267,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 //将IsExistDb设置为True
                 combinationDetailedDTO.IsExistDb = true;
                 // Every combination item is appended to CombinationDetails, matched or not, and
-                // marked as already stored; this list is not cleared first either.
+                // marked as already stored.
                 CombinationDetails.Add(combinationDetailedDTO);
             }
 
             // These four lists are cleared after the search, so any earlier addition choices are
-            // discarded, while SelectedItems and CombinationDetails keep their contents.
+            // discarded.
             ProjectCodeKeepList.Clear();
             SelectedItemsKeep.Clear();
             CombinationList.Clear();
@@ -309,9 +311,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             if (dataResult == DevExpress.Xpf.Core.MessageBoxResult.OK)
             {
                 // Splits on full-width or ASCII commas and keeps empty parts, so the part count
-                // picks the mode: one or two parts act on the first listed person and three parts
-                // act on a range. Any other count removes nothing but still reloads below.
-                var inputInfo = SearchSelectedItemsList.Split(new[] { '，', ',' }, StringSplitOptions.None);
+                // picks the mode: one or two parts (or no text) act on the first listed person and
+                // three parts act on a range. Any other count removes nothing but still reloads below.
+                var inputInfo = (SearchSelectedItemsList ?? string.Empty).Split(new[] { '，', ',' }, StringSplitOptions.None);
                 switch (inputInfo.Length)
                 {
                     case 1:
@@ -370,16 +372,21 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 DevExpress.Xpf.Core.DXMessageBox.Show("客户列表无客户不可操作！");
                 return;
             }
-
+            // Both modes add the first entry of ProjectCodeDtos, so at least one must be chosen.
+            if (ProjectCodeDtos.Count == 0)
+            {
+                DevExpress.Xpf.Core.DXMessageBox.Show("加项项目为空不可操作！");
+                return;
+            }
 
             var dataResult =
                 await App.ShowMessageAsync("提示", $"加项后体检编号为：{SearchSelectedItemsList}的人加项为：{ProjectCodeDtos.Count}", Core.Enums.GrowlType.Confirm);
             if (dataResult == DevExpress.Xpf.Core.MessageBoxResult.OK)
             {
                 // This split uses the default options, which also keep empty parts, so the part
-                // counts mean the same as for removal: one or two parts add to the first listed
-                // person, and three parts add to a range.
-                var inputInfoList = SearchSelectedItemsList.Split(new[] { '，', ',' }).ToList();
+                // counts mean the same as for removal: one or two parts (or no text) add to the
+                // first listed person, and three parts add to a range.
+                var inputInfoList = (SearchSelectedItemsList ?? string.Empty).Split(new[] { '，', ',' }).ToList();
                 switch (inputInfoList.Count)
                 {
                     case 1:
@@ -393,14 +400,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             var sumAmounts = tJProjectCodeDTOList.Sum(p => p.Amount);
 
                             //去重
-                            var projectCode = ProjectCodeDtos.FirstOrDefault();
-                            // Only the first entry of ProjectCodeDtos is added. If the person
+                            var projectCode = _mapper.Map<TJProjectCodeDTO>(ProjectCodeDtos.FirstOrDefault());
+                            // Only a copy of the first entry of ProjectCodeDtos is added. If the person
                             // already has an item with the same project number, nothing is stored
                             // and a warning is shown instead.
                             if (tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectCode.ProjectNumber) == null)
                             {
-                                // Applies the entry's percentage discount to its amount; the
-                                // ProjectCodeDtos entry itself is changed in place.
+                                // Applies the entry's percentage discount to its amount; only the
+                                // copy is changed, so the ProjectCodeDtos entry keeps its amount.
                                 projectCode.Amount = projectCode.Amount * (1 - projectCode.Discount / 100);
                                 protectProjectProtection(projectCode);//保项逻辑
                                 // An entry whose class name and project name are both the subtotal
@@ -525,14 +532,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             {
 
                                 // Each person's own items are loaded, so the duplicate check and
-                                // the existing total apply per person. However, projectCode is the
-                                // same ProjectCodeDtos entry for every person and carries the
-                                // amount and remark changes made for earlier persons.
+                                // the existing total apply per person. projectCode is a fresh copy
+                                // of the ProjectCodeDtos entry for each person, so the amount and
+                                // remark changes made for earlier persons do not carry over.
                                 var tJProjectCodeDTOList = await _tjProjectCodeClientServices.GetTJProjectCodeByPeid(item);
                                 //判断是否和个人体检项目重复；同时添加的时候，是否进行了金额拆分
                                 var sumAmounts = tJProjectCodeDTOList.Sum(p => p.Amount);
                                 //去重
-                                var projectCode = ProjectCodeDtos.FirstOrDefault();
+                                var projectCode = _mapper.Map<TJProjectCodeDTO>(ProjectCodeDtos.FirstOrDefault());
                                 if (tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectCode.ProjectNumber) == null)
                                 {
                                     projectCode.Amount = projectCode.Amount * (1 - projectCode.Discount / 100);
@@ -554,9 +561,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                     if (projectCode.Display == 0 && projectCode.IsAmountcombined == 1)//项目隐藏数小计主项
                                     {
                                         var amountInformation = 0.0m;
-                                        // The registration date comes from the first listed
-                                        // person, not from the person in this pass.
-                                        var projectInfo = await _projectCodeClientServices.GetProjectInfo(projectCode.ProjectNumber, OccupationalDiseaseSearchDtoList.FirstOrDefault()?.RegsiterDate);
+                                        // The registration date comes from the person in this pass.
+                                        var projectInfo = await _projectCodeClientServices.GetProjectInfo(projectCode.ProjectNumber, OccupationalDiseaseSearchDtoList.FirstOrDefault(p => p.PEID == item)?.RegsiterDate);
                                         var projectCodeSubtraction = tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectInfo.ProjectNumber);
                                         if (projectCodeSubtraction != null)
                                         {
@@ -595,8 +601,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                     {
                                         ErrorNotificationAsync(result.ResultMessage);
                                         // A failed add stops the range at this person: later
-                                        // persons are not processed and the list is not reloaded.
-                                        return;
+                                        // persons are not processed, and the list is reloaded below,
+                                        // which also ends the loading count.
+                                        break;
                                     }
 
 
@@ -636,7 +643,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public virtual RegisterInfoDTO RegisterInfoSearchDto { get; set; } = new RegisterInfoDTO();
 
         /// <summary>
-        /// SearchProjectCode appends to this list, and BatchBeductionCmd removes each of its
+        /// SearchProjectCode refills this list, and BatchBeductionCmd removes each of its
         /// entries from the chosen persons.
         /// </summary>
         public virtual ObservableCollection<TJProjectCodeDTO> SelectedItems { get; set; } = new ObservableCollection<TJProjectCodeDTO>();//存储左移查询的项目
