@@ -97,11 +97,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// 报告初始化详细报告方法
         /// </summary>
-        public void DetailedReport()
+        public async Task DetailedReport()
         {
-            // Starts Init without awaiting it, so DetailedReport returns before the lists are
-            // filled.
-            Init();
+            // Awaits Init, so DetailedReport ends after the lists are filled and a failed service
+            // call reaches its caller.
+            await Init();
         }
 
 

@@ -358,10 +358,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
                         RegisterInfoRecordDto = registerInfoDTO;
 
-                        // InitAsync is started without being awaited, and its own try/catch logs
-                        // and reports its failures, so none reach this command's handlers. This
-                        // command's finally can therefore run while InitAsync is still loading.
-                        _ = InitAsync();
+                        // InitAsync is awaited, and its own try/catch logs and reports its
+                        // failures, so none reach this command's handlers. This command's finally
+                        // runs only after InitAsync has finished loading.
+                        await InitAsync();
                     }
                     catch (TaskCanceledException)
                     {
