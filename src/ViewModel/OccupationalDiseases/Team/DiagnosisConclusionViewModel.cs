@@ -64,6 +64,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         {
             try
             {
+                // 新载入的人员从空白结论开始，不沿用上一人员的勾选与文本
+                IsNoabnormal = Reviewcheck = OtherDiseasescheck = false;
+                OtherDiseasesText = ContraindicationsNameTxt = SuspectedTxt = null;
                 RegisterInfoRecordDto = await _patientRegisterClientServices.GetPatientRegisterInfoByPECodeAsync(registerInfoDto.PECode);
                 MedicalRegisterDTO = await _medicalRegisterClientServices.GetPatientRegisterInfoByPECodeAsync(registerInfoDto.PECode);
                 //请求病历档案
@@ -220,15 +223,15 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                         var codeid = CodeDictList.FirstOrDefault(x => x.Name == itemInfo);
                         if (codeid != null)
                         {
-                            var SelectTrees = treeSelects(CodeDictList).SelectMany(x => x.Children.Where(r => r.Code == codeid.Code)).ToList();
+                            var SelectTrees = ContraindicationsList.Children.Where(r => r.Code == codeid.Code).ToList();
                             foreach (var SelectTree in SelectTrees)
                             {
                                 SelectTree.IsChcek = true;
                             }
                         }
-                        else
+                        else if (!string.IsNullOrWhiteSpace(itemInfo))
                         {
-                            ContraindicationsIliness += ";" + item;
+                            ContraindicationsIliness += ";" + itemInfo;
                         }
                     }
                 }
@@ -261,15 +264,15 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                         var codeid = CodeDictList.FirstOrDefault(x => x.Name == itemInfo.Trim());
                         if (codeid != null)
                         {
-                            var SelectTrees = treeSelects(CodeDictList).SelectMany(x => x.Children.Where(r => r.Code == codeid.Code)).ToList();
+                            var SelectTrees = SuspectedList.Children.Where(r => r.Code == codeid.Code).ToList();
                             foreach (var SelectTree in SelectTrees)
                             {
                                 SelectTree.IsChcek = true;
                             }
                         }
-                        else
+                        else if (!string.IsNullOrWhiteSpace(itemInfo))
                         {
-                            suspectedIliness += ";" + item;
+                            suspectedIliness += ";" + itemInfo;
                         }
                     }
                 }
