@@ -227,12 +227,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                      // CombinationProject holds comma-separated
                                                                      // combination codes, so "C01,C07" becomes two codes
                                                                      // for BTerms. When it is empty, ProjectResultsList
-                                                                     // keeps whatever an earlier load or command left in
-                                                                     // it.
+                                                                     // is set to null, so no earlier record's projects
+                                                                     // stay on screen.
                                                                      var strings = MedicalSummaryList[0].CombinationProject.Split(',');
                                                                      ProjectResultsList =
                                                                          new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
                                                                  }
+                                                                 else ProjectResultsList = null;
 
                                                                  // ExaminationDoctor is overwritten only when a
                                                                  // doctor code exists and resolves to an employee.
@@ -385,6 +386,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                          ProjectResultsList =
                                                                              new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
                                                                      }
+                                                                     else ProjectResultsList = null;
 
                                                                      if (MedicalSummaryList[0].CheckDoctor != null)
                                                                      {
@@ -469,6 +471,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                          ProjectResultsList =
                                                                                              new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
                                                                                      }
+                                                                                     else ProjectResultsList = null;
 
                                                                                      if (MedicalSummaryList[0].CheckDoctor != null)
                                                                                      {
@@ -937,10 +940,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                  // Duplicates are detected by CombinationCode only.
                                                                                  // Entries with a null code never match, so a project
                                                                                  // without a code is always treated as new.
-                                                                                 // ProjectResultsList must already exist, as created
-                                                                                 // by a load with codes or by a rebuild.
+                                                                                 // A record loaded without codes has no list yet, so
+                                                                                 // an empty one is created for the first project.
                                                                                  var result =
-                                                                                     ProjectResultsList.FirstOrDefault(x =>
+                                                                                     (ProjectResultsList ??= new ObservableCollection<ProjectResultsDTO>()).FirstOrDefault(x =>
                                                                                          x.CombinationCode != null &&
                                                                                          x.CombinationCode == header.CombinationCode);
                                                                                  if (result == null)
@@ -1071,7 +1074,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// Builds the diagnosis text. "1" joins the names in ProjectResultsList, "2" reloads the
         /// details and reruns the diagnosis pass, and "3" empties ProjectResultsList. With a
-        /// summary list loaded, the result goes to the selected MedicalSummary. Otherwise "1" fills
+        /// summary list loaded and a row selected, the result goes to the selected MedicalSummary. Otherwise "1" fills
         /// only CombinationName and "2" reloads by PECode. Nothing happens while ProjectResultsList
         /// is null, for any argument.
         /// </summary>
@@ -1081,10 +1084,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                               {
                                                                                   if (ProjectResultsList != null)
                                                                                   {
-                                                                                      // A loaded list means a selected MedicalSummary is
-                                                                                      // expected, since every path below reads or writes
-                                                                                      // it.
-                                                                                      if (MedicalSummaryList.Count != 0)
+                                                                                      // Every path below reads or writes the selected
+                                                                                      // MedicalSummary, so a loaded list with no row
+                                                                                      // selected takes the no-list path.
+                                                                                      if (MedicalSummaryList.Count != 0 && MedicalSummary != null)
                                                                                       {
                                                                                           if (header == "1")
                                                                                           {
@@ -1171,7 +1174,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                       {
                                                                                           if (header == "1")
                                                                                           {
-                                                                                              // With no summary list loaded, the joined names stay
+                                                                                              // With no summary selected, the joined names stay
                                                                                               // in the shared CombinationName, where
                                                                                               // CombinationNameCmd can append them to a summary
                                                                                               // later.
@@ -1239,10 +1242,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                                               }
                                                                                                           }
 
-                                                                                                          // Even in this branch the result is written to
-                                                                                                          // MedicalSummary, so a selected summary is needed
-                                                                                                          // whenever a match is found.
-                                                                                                          MedicalSummary.CombinationName = CombinationName;
+                                                                                                          // A selected summary also receives the result; with
+                                                                                                          // none, it stays in the shared CombinationName as
+                                                                                                          // "1" leaves it.
+                                                                                                          if (MedicalSummary != null)
+                                                                                                              MedicalSummary.CombinationName = CombinationName;
                                                                                                       }
                                                                                                   }
                                                                                               }
@@ -1320,11 +1324,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
                                                                          RegisterInfoRecordDto = null;
                                                                          PECode = null;
-                                                                         // The list is cleared in place rather than set to
-                                                                         // null, so the same instance stays bound and later
-                                                                         // Add calls in ProjectResultsCmd still have a list
-                                                                         // to add to.
-                                                                         ProjectResultsList.Clear();
+                                                                         // An existing list is cleared in place rather than
+                                                                         // set to null, so the same instance stays bound and
+                                                                         // later Add calls in ProjectResultsCmd add to it.
+                                                                         ProjectResultsList?.Clear();
                                                                          AllMedicalRecordDetail = null;
 
                                                                          await MessageBoxServices.ShowMessage("清除成功!");
@@ -1708,7 +1711,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// Accumulator for automatic-diagnosis names. It is reset at the start of each pass and
         /// read by CombinationNameCmd, and it also receives AutoSummaryCmd "1" output when no
-        /// summary list is loaded.
+        /// summary is selected.
         /// </summary>
         public virtual string CombinationName { get; set; }
 
