@@ -629,12 +629,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           MedicalAdvices.Clear();
 
                                                                                           // MedicalAdvices is rebuilt from the generated
-                                                                                          // projects with only TJBH and ExamItemName (from
-                                                                                          // PECode and ProjectName) set. It is then copied into a new
+                                                                                          // projects with TJBH, ExamItemName and RecordcardNumbers
+                                                                                          // (from PECode, ProjectName and the ProjectNumber that
+                                                                                          // Audits sent), so the duplicate check above finds a
+                                                                                          // project already added. It is then copied into a new
                                                                                           // MedicalAdvicesList, so the view receives a fresh
                                                                                           // collection.
                                                                                           MedicalAdvices =
-                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, }).ToList();
+                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, RecordcardNumbers = n.ProjectNumber }).ToList();
 
                                                                                           MedicalAdvicesList =
                                                                                               new ObservableCollection<MedicalAdviceDTO>(MedicalAdvices);
@@ -687,7 +689,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           MedicalAdvices.Clear();
 
                                                                                           MedicalAdvices =
-                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, }).ToList();
+                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, RecordcardNumbers = n.ProjectNumber }).ToList();
 
                                                                                           MedicalAdvicesList =
                                                                                               new ObservableCollection<MedicalAdviceDTO>(MedicalAdvices);
