@@ -767,22 +767,25 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                               else
                                                                                               {
                                                                                                   // The numeric case starts black. The reference is
-                                                                                                  // split on "-": two or more parts are read as a
-                                                                                                  // low-high range, one part as a single limit.
+                                                                                                  // split on a "-" that follows a digit, so a negative
+                                                                                                  // bound keeps its sign ("-5-10" gives -5 and 10): two
+                                                                                                  // or more parts are read as a low-high range, one part
+                                                                                                  // as a single limit.
                                                                                                   header.ForegroundColor = new SolidColorBrush(Colors.Black);
                                                                                                   var strings = Regex.Split(header.ReferenceValue,
-                                                                                                      "-", RegexOptions.IgnoreCase);
+                                                                                                      @"(?<=\d)-", RegexOptions.IgnoreCase);
                                                                                                   if (strings.Length > 1)
                                                                                                   {
                                                                                                       // Range example: reference "3.5-5.5" with result
                                                                                                       // "6.0" gives bounds 3.5 and 5.5, and 6.0 is above
                                                                                                       // 5.5, so the text turns red. Result "4.2" stays
-                                                                                                      // black. A result that does not parse stays black.
-                                                                                                      // Only parts 0 and 1 are used as bounds.
-                                                                                                      if (double.TryParse(header.JianchaJieguo, out var number))
+                                                                                                      // black. A result or bound that does not parse stays
+                                                                                                      // black. Only parts 0 and 1 are used as bounds.
+                                                                                                      if (double.TryParse(header.JianchaJieguo, out var number) &&
+                                                                                                          double.TryParse(strings[0], out var low) && double.TryParse(strings[1], out var high))
                                                                                                       {
                                                                                                           header.ForegroundColor = new SolidColorBrush(Colors.Black);
-                                                                                                          if (double.Parse(strings[0]) > number || number > double.Parse(strings[1]))
+                                                                                                          if (low > number || number > high)
                                                                                                               header.ForegroundColor = new SolidColorBrush(Colors.Red);
                                                                                                       }
                                                                                                   }
