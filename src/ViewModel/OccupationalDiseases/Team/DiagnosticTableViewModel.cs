@@ -1470,8 +1470,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             get
             {
                 // Shows an exam image for the project code passed as the argument; a null code
-                // does nothing. Only two cases load anything: F008 sets Picture from one fixed
-                // file, and F002_MA builds a file name under the application path. Every other
+                // does nothing. Only two cases load anything: F008 sets Picture from the current
+                // PECode's X-ray file, and F002_MA finds a file under the application path. Every other
                 // listed code, and any unknown code, leaves Picture unchanged.
                 return this._viewImages ??
                        (this._viewImages =
@@ -1518,12 +1518,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
                                        case "F008":
                                            // X线。
-                                           var file = @"\\imageserver.example\2067661027774934024\F013\2067661027774934024_F013_1_CR_2.jpg";
+                                           var file = $@"\\imageserver.example\{PECode}\F013\{PECode}_F013_1_CR_2.jpg";
 
                                            // DelayCreation asks WPF to postpone creating the frame
                                            // until it is needed, and the absolute Uri is required
-                                           // for a file path.
-                                           Picture = BitmapFrame.Create(new Uri(@file, UriKind.Absolute), BitmapCreateOptions.DelayCreation, BitmapCacheOption.Default);
+                                           // for a file path. A person without the file keeps the
+                                           // current Picture.
+                                           if (File.Exists(file)) Picture = BitmapFrame.Create(new Uri(@file, UriKind.Absolute), BitmapCreateOptions.DelayCreation, BitmapCacheOption.Default);
   
                                            break;
 
@@ -1575,12 +1576,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                            // below embeds.
                                            var projectCode = accessCode == "F002" ? "MA" : accessCode;
 
-                                           var image =
-                                               @$"{MedicalryConfigHelper.AppPath}\Pacs\**\**\ImageDownload\*****{projectCode}*****.jpg";
-                                           // The image loads only when File.Exists reports the
-                                           // built path as an existing file; otherwise Picture
-                                           // keeps its current value.
-                                           if (System.IO.File.Exists(image)) ReadImageFileCreateShow(image);
+                                           // The first file named *{projectCode}*.jpg in an
+                                           // ImageDownload folder under Pacs is shown; with
+                                           // none, Picture keeps its current value.
+                                           var pacs = @$"{MedicalryConfigHelper.AppPath}\Pacs";
+                                           var image = Directory.Exists(pacs)
+                                               ? Directory.GetFiles(pacs, $"*{projectCode}*.jpg", SearchOption.AllDirectories).FirstOrDefault(f => Path.GetFileName(Path.GetDirectoryName(f)) == "ImageDownload")
+                                               : null;
+                                           if (image != null) ReadImageFileCreateShow(image);
                                            break;
 
                                        default:
