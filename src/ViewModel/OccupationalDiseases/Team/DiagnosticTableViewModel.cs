@@ -227,12 +227,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                      // CombinationProject holds comma-separated
                                                                      // combination codes, so "C01,C07" becomes two codes
                                                                      // for BTerms. When it is empty, ProjectResultsList
-                                                                     // keeps whatever an earlier load or command left in
-                                                                     // it.
+                                                                     // is set to null, so no earlier record's projects
+                                                                     // stay on screen.
                                                                      var strings = MedicalSummaryList[0].CombinationProject.Split(',');
                                                                      ProjectResultsList =
                                                                          new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
                                                                  }
+                                                                 else ProjectResultsList = null;
 
                                                                  // ExaminationDoctor is overwritten only when a
                                                                  // doctor code exists and resolves to an employee.
@@ -385,6 +386,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                          ProjectResultsList =
                                                                              new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
                                                                      }
+                                                                     else ProjectResultsList = null;
 
                                                                      if (MedicalSummaryList[0].CheckDoctor != null)
                                                                      {
@@ -469,6 +471,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                          ProjectResultsList =
                                                                                              new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
                                                                                      }
+                                                                                     else ProjectResultsList = null;
 
                                                                                      if (MedicalSummaryList[0].CheckDoctor != null)
                                                                                      {
@@ -626,12 +629,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           MedicalAdvices.Clear();
 
                                                                                           // MedicalAdvices is rebuilt from the generated
-                                                                                          // projects with only TJBH and ExamItemName (from
-                                                                                          // PECode and ProjectName) set. It is then copied into a new
+                                                                                          // projects with TJBH, ExamItemName and RecordcardNumbers
+                                                                                          // (from PECode, ProjectName and the ProjectNumber that
+                                                                                          // Audits sent), so the duplicate check above finds a
+                                                                                          // project already added. It is then copied into a new
                                                                                           // MedicalAdvicesList, so the view receives a fresh
                                                                                           // collection.
                                                                                           MedicalAdvices =
-                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, }).ToList();
+                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, RecordcardNumbers = n.ProjectNumber }).ToList();
 
                                                                                           MedicalAdvicesList =
                                                                                               new ObservableCollection<MedicalAdviceDTO>(MedicalAdvices);
@@ -684,7 +689,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           MedicalAdvices.Clear();
 
                                                                                           MedicalAdvices =
-                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, }).ToList();
+                                                                                              ProjectInformationList.Select(n => new MedicalAdviceDTO { TJBH = n.PECode, ExamItemName = n.ProjectName, RecordcardNumbers = n.ProjectNumber }).ToList();
 
                                                                                           MedicalAdvicesList =
                                                                                               new ObservableCollection<MedicalAdviceDTO>(MedicalAdvices);
@@ -762,22 +767,25 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                               else
                                                                                               {
                                                                                                   // The numeric case starts black. The reference is
-                                                                                                  // split on "-": two or more parts are read as a
-                                                                                                  // low-high range, one part as a single limit.
+                                                                                                  // split on a "-" that follows a digit, so a negative
+                                                                                                  // bound keeps its sign ("-5-10" gives -5 and 10): two
+                                                                                                  // or more parts are read as a low-high range, one part
+                                                                                                  // as a single limit.
                                                                                                   header.ForegroundColor = new SolidColorBrush(Colors.Black);
                                                                                                   var strings = Regex.Split(header.ReferenceValue,
-                                                                                                      "-", RegexOptions.IgnoreCase);
+                                                                                                      @"(?<=\d)-", RegexOptions.IgnoreCase);
                                                                                                   if (strings.Length > 1)
                                                                                                   {
                                                                                                       // Range example: reference "3.5-5.5" with result
                                                                                                       // "6.0" gives bounds 3.5 and 5.5, and 6.0 is above
                                                                                                       // 5.5, so the text turns red. Result "4.2" stays
-                                                                                                      // black. A result that does not parse stays black.
-                                                                                                      // Only parts 0 and 1 are used as bounds.
-                                                                                                      if (double.TryParse(header.JianchaJieguo, out var number))
+                                                                                                      // black. A result or bound that does not parse stays
+                                                                                                      // black. Only parts 0 and 1 are used as bounds.
+                                                                                                      if (double.TryParse(header.JianchaJieguo, out var number) &&
+                                                                                                          double.TryParse(strings[0], out var low) && double.TryParse(strings[1], out var high))
                                                                                                       {
                                                                                                           header.ForegroundColor = new SolidColorBrush(Colors.Black);
-                                                                                                          if (double.Parse(strings[0]) > number || number > double.Parse(strings[1]))
+                                                                                                          if (low > number || number > high)
                                                                                                               header.ForegroundColor = new SolidColorBrush(Colors.Red);
                                                                                                       }
                                                                                                   }
@@ -937,10 +945,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                  // Duplicates are detected by CombinationCode only.
                                                                                  // Entries with a null code never match, so a project
                                                                                  // without a code is always treated as new.
-                                                                                 // ProjectResultsList must already exist, as created
-                                                                                 // by a load with codes or by a rebuild.
+                                                                                 // A record loaded without codes has no list yet, so
+                                                                                 // an empty one is created for the first project.
                                                                                  var result =
-                                                                                     ProjectResultsList.FirstOrDefault(x =>
+                                                                                     (ProjectResultsList ??= new ObservableCollection<ProjectResultsDTO>()).FirstOrDefault(x =>
                                                                                          x.CombinationCode != null &&
                                                                                          x.CombinationCode == header.CombinationCode);
                                                                                  if (result == null)
@@ -1071,7 +1079,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// Builds the diagnosis text. "1" joins the names in ProjectResultsList, "2" reloads the
         /// details and reruns the diagnosis pass, and "3" empties ProjectResultsList. With a
-        /// summary list loaded, the result goes to the selected MedicalSummary. Otherwise "1" fills
+        /// summary list loaded and a row selected, the result goes to the selected MedicalSummary. Otherwise "1" fills
         /// only CombinationName and "2" reloads by PECode. Nothing happens while ProjectResultsList
         /// is null, for any argument.
         /// </summary>
@@ -1081,10 +1089,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                               {
                                                                                   if (ProjectResultsList != null)
                                                                                   {
-                                                                                      // A loaded list means a selected MedicalSummary is
-                                                                                      // expected, since every path below reads or writes
-                                                                                      // it.
-                                                                                      if (MedicalSummaryList.Count != 0)
+                                                                                      // Every path below reads or writes the selected
+                                                                                      // MedicalSummary, so a loaded list with no row
+                                                                                      // selected takes the no-list path.
+                                                                                      if (MedicalSummaryList.Count != 0 && MedicalSummary != null)
                                                                                       {
                                                                                           if (header == "1")
                                                                                           {
@@ -1171,7 +1179,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                       {
                                                                                           if (header == "1")
                                                                                           {
-                                                                                              // With no summary list loaded, the joined names stay
+                                                                                              // With no summary selected, the joined names stay
                                                                                               // in the shared CombinationName, where
                                                                                               // CombinationNameCmd can append them to a summary
                                                                                               // later.
@@ -1239,10 +1247,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                                               }
                                                                                                           }
 
-                                                                                                          // Even in this branch the result is written to
-                                                                                                          // MedicalSummary, so a selected summary is needed
-                                                                                                          // whenever a match is found.
-                                                                                                          MedicalSummary.CombinationName = CombinationName;
+                                                                                                          // A selected summary also receives the result; with
+                                                                                                          // none, it stays in the shared CombinationName as
+                                                                                                          // "1" leaves it.
+                                                                                                          if (MedicalSummary != null)
+                                                                                                              MedicalSummary.CombinationName = CombinationName;
                                                                                                       }
                                                                                                   }
                                                                                               }
@@ -1320,11 +1329,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
                                                                          RegisterInfoRecordDto = null;
                                                                          PECode = null;
-                                                                         // The list is cleared in place rather than set to
-                                                                         // null, so the same instance stays bound and later
-                                                                         // Add calls in ProjectResultsCmd still have a list
-                                                                         // to add to.
-                                                                         ProjectResultsList.Clear();
+                                                                         // An existing list is cleared in place rather than
+                                                                         // set to null, so the same instance stays bound and
+                                                                         // later Add calls in ProjectResultsCmd add to it.
+                                                                         ProjectResultsList?.Clear();
                                                                          AllMedicalRecordDetail = null;
 
                                                                          await MessageBoxServices.ShowMessage("清除成功!");
@@ -1462,8 +1470,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             get
             {
                 // Shows an exam image for the project code passed as the argument; a null code
-                // does nothing. Only two cases load anything: F008 sets Picture from one fixed
-                // file, and F002_MA builds a file name under the application path. Every other
+                // does nothing. Only two cases load anything: F008 sets Picture from the current
+                // PECode's X-ray file, and F002_MA finds a file under the application path. Every other
                 // listed code, and any unknown code, leaves Picture unchanged.
                 return this._viewImages ??
                        (this._viewImages =
@@ -1510,12 +1518,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
                                        case "F008":
                                            // X线。
-                                           var file = @"\\imageserver.example\2067661027774934024\F013\2067661027774934024_F013_1_CR_2.jpg";
+                                           var file = $@"\\imageserver.example\{PECode}\F013\{PECode}_F013_1_CR_2.jpg";
 
                                            // DelayCreation asks WPF to postpone creating the frame
                                            // until it is needed, and the absolute Uri is required
-                                           // for a file path.
-                                           Picture = BitmapFrame.Create(new Uri(@file, UriKind.Absolute), BitmapCreateOptions.DelayCreation, BitmapCacheOption.Default);
+                                           // for a file path. A person without the file keeps the
+                                           // current Picture.
+                                           if (File.Exists(file)) Picture = BitmapFrame.Create(new Uri(@file, UriKind.Absolute), BitmapCreateOptions.DelayCreation, BitmapCacheOption.Default);
   
                                            break;
 
@@ -1567,12 +1576,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                            // below embeds.
                                            var projectCode = accessCode == "F002" ? "MA" : accessCode;
 
-                                           var image =
-                                               @$"{MedicalryConfigHelper.AppPath}\Pacs\**\**\ImageDownload\*****{projectCode}*****.jpg";
-                                           // The image loads only when File.Exists reports the
-                                           // built path as an existing file; otherwise Picture
-                                           // keeps its current value.
-                                           if (System.IO.File.Exists(image)) ReadImageFileCreateShow(image);
+                                           // The first file named *{projectCode}*.jpg in an
+                                           // ImageDownload folder under Pacs is shown; with
+                                           // none, Picture keeps its current value.
+                                           var pacs = @$"{MedicalryConfigHelper.AppPath}\Pacs";
+                                           var image = Directory.Exists(pacs)
+                                               ? Directory.GetFiles(pacs, $"*{projectCode}*.jpg", SearchOption.AllDirectories).FirstOrDefault(f => Path.GetFileName(Path.GetDirectoryName(f)) == "ImageDownload")
+                                               : null;
+                                           if (image != null) ReadImageFileCreateShow(image);
                                            break;
 
                                        default:
@@ -1708,7 +1719,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// Accumulator for automatic-diagnosis names. It is reset at the start of each pass and
         /// read by CombinationNameCmd, and it also receives AutoSummaryCmd "1" output when no
-        /// summary list is loaded.
+        /// summary is selected.
         /// </summary>
         public virtual string CombinationName { get; set; }
 
