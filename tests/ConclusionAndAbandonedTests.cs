@@ -49,7 +49,9 @@ namespace PEIS.Tests
             var types = await dictionaries.GetPECodeDictClientListAsync("DIAGNOSIS_TYPE");
             Assert.Contains(types, t => t.SuperiorCode == "-1");
             Assert.All(types, t => Assert.Equal("DIAGNOSIS_TYPE", t.DictType));
-            Assert.NotEmpty(await dictionaries.GetTestDiagnosisBookMarkAsync(7, "DIAGNOSIS_ITEM"));
+            var items = await dictionaries.GetTestDiagnosisBookMarkAsync(7, "DIAGNOSIS_ITEM");
+            // The conclusion's save names each ticked tree node by the item of the same code.
+            Assert.All(types.Where(t => t.SuperiorCode != "-1"), t => Assert.Contains(items, i => i.Code == t.Code));
             Assert.Empty(await dictionaries.GetTestDiagnosisBookMarkAsync(99, "DIAGNOSIS_ITEM"));
         }
 
