@@ -33,10 +33,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         /// <param name="combinationNumber"></param>
         public async Task GetPictures(string peCode, string combinationNumber)
         {
+            // The previous examination's picture is cleared first, so it is never shown under
+            // another code.
+            Picture = null;
             List<DOCFilesRelaDTO> relaList = await _docFilesRelaClientServices.GetDOCFilesRelaList(peCode);
             DOCFilesRelaDTO rela = relaList?.FirstOrDefault(t => t.COMBINATION_NUMBER == combinationNumber);
             // Any missing link (a null list, no matching relation, no file or empty content)
-            // returns early and leaves the previous Picture in place.
+            // returns early and leaves no picture.
             if (rela == null) return;
 
             DOCFilesDTO docFile = await _docFilesClientServices.GetDOCFiles(rela.DOC_FILES_ID);

@@ -1657,6 +1657,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 }
                 else
                 {
+                    // The open window is handed the fresh model, so it shows this person's ECG.
+                    imageEditForm.ViewModel = model;
+                    imageEditForm.PECode = PECode;
                     await model.GetImageFileBitmapFrameO(model.TaskId);
                 }
 
