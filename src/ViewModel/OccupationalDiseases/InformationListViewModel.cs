@@ -401,7 +401,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                     if (RegisterInfoRecordDto != null)
                     {
                         // Disables the form while saving. It is re-enabled on an insert failure
-                        // (no answer or an unreachable server included) and after the invoice step.
+                        // (an unreachable server included) and after the invoice step.
                         this.IsEnabled = false;
                         //1、进行插入或更新
                         //1.1先保存预约人员，再保存体检人员流程检查
@@ -416,9 +416,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                             // An unreachable server is an insert failure too.
                             resultInsert = new JsonDataResult { Success = false, Message = ex.Message };
                         }
-                        if (resultInsert?.Success != true)
+                        if (resultInsert.Success == false)
                         {
-                            MessageBox.Show(resultInsert?.Message);
+                            MessageBox.Show(resultInsert.Message);
                             IsEnabled = true;
                             return;
                         }
