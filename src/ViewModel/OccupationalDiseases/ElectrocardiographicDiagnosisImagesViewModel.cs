@@ -43,7 +43,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         }
 
         /// <summary>加载全部关联文件的图片</summary>
-        public async Task GetElectrocardiograme4Gdcircs()
+        public async Task ShowAllImagesAsync()
         {
             Images.Clear();
             foreach (var rela in _relaList)
@@ -54,7 +54,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         }
 
         /// <summary>只显示一个文件的图片</summary>
-        public async Task GetImageFileBitmapFrameO(string taskId)
+        public async Task ShowImageAsync(string taskId)
         {
             Images.Clear();
             var image = await LoadImage(taskId);

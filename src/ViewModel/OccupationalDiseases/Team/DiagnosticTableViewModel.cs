@@ -1614,7 +1614,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// Loads the ECG for the current PECode. A stored image path from ReadEditors goes straight
         /// into Picture and no window opens. Without one, an ECG window is shown: a new, disabled
-        /// window fetched through GetElectrocardiograme4Gdcircs, or the already open one, refreshed
+        /// window fetched through ShowAllImagesAsync, or the already open one, refreshed
         /// with the model's TaskId. It reads Application.Current.Windows and creates windows, so it
         /// must run on the UI thread.
         /// </summary>
@@ -1653,14 +1653,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     // A new window gets the fresh model, PECode and FilesCode, and IsEnabled
                     // false, so it displays the ECG without accepting input.
                     imageEditForm = new ElectrocardiographicDiagnosisImages { ViewModel = model, PECode = PECode, FilesCode = dto4.FilesCode, IsEnabled = false };
-                    await model.GetElectrocardiograme4Gdcircs();
+                    await model.ShowAllImagesAsync();
                 }
                 else
                 {
                     // The open window is handed the fresh model, so it shows this person's ECG.
                     imageEditForm.ViewModel = model;
                     imageEditForm.PECode = PECode;
-                    await model.GetImageFileBitmapFrameO(model.TaskId);
+                    await model.ShowImageAsync(model.TaskId);
                 }
 
                 imageEditForm.Show();
