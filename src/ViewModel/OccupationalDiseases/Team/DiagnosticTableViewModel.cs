@@ -482,7 +482,6 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                      }
                                                                                      RegisterInfoRecordDto = await _patientRegisterClientServices.QueryEntityRegisterInfo(MedicalSummaryList[0].TJBH);
 
-                                                                                     var totalResults = new StringBuilder();
                                                                                      // Same reset and joining rules as in DetailedCmd, so
                                                                                      // both entry points produce the same name format for
                                                                                      // the same matches.
@@ -1480,9 +1479,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                if (header != null)
                                {
                                    // 确认该项目代码。
-                                   var nowProjectCode = header;
 
-                                   switch (nowProjectCode)
+                                   switch (header)
                                    {
                                        case "F001":
                                            // 一级检查：身高、体重。
