@@ -331,10 +331,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                  // replace MedicalAdvicesList only. The
                                                                  // MedicalAdvices list that ProjectCmd checks for
                                                                  // duplicates is not touched here.
-                                                                 var dto11 = new MedicalAdviceDTO();
-                                                                 dto11.TJBH = MedicalSummaryList[0].TJBH;
+                                                                 var adviceQuery = new MedicalAdviceDTO();
+                                                                 adviceQuery.TJBH = MedicalSummaryList[0].TJBH;
                                                                  MedicalAdvicesList =
-                                                                     new ObservableCollection<MedicalAdviceDTO>(await _medicalAdvicesClientServices.Query(dto11));
+                                                                     new ObservableCollection<MedicalAdviceDTO>(await _medicalAdvicesClientServices.Query(adviceQuery));
 
                                                                  // Resets the four table visibilities so the
                                                                  // inspection table shows after a load, then loads
@@ -532,10 +532,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                      // Advices for the loaded TJBH replace
                                                                                      // MedicalAdvicesList; MedicalAdvices keeps its
                                                                                      // earlier content.
-                                                                                     var dto12 = new MedicalAdviceDTO();
-                                                                                     dto12.TJBH = MedicalSummaryList[0].TJBH;
+                                                                                     var adviceQuery = new MedicalAdviceDTO();
+                                                                                     adviceQuery.TJBH = MedicalSummaryList[0].TJBH;
                                                                                      MedicalAdvicesList =
-                                                                                         new ObservableCollection<MedicalAdviceDTO>(await _medicalAdvicesClientServices.Query(dto12));
+                                                                                         new ObservableCollection<MedicalAdviceDTO>(await _medicalAdvicesClientServices.Query(adviceQuery));
 
                                                                                      try
                                                                                      {
@@ -794,11 +794,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                                       // Reference "10" with result "-12" turns red because
                                                                                                       // 12 >= 10, and result "9" stays black. If either
                                                                                                       // side fails to parse, the colour stays black.
-                                                                                                      if (double.TryParse(strings[0], out var number) &&
-                                                                                                          double.TryParse(header.JianchaJieguo, out var results))
+                                                                                                      if (double.TryParse(strings[0], out var limit) &&
+                                                                                                          double.TryParse(header.JianchaJieguo, out var value))
                                                                                                       {
                                                                                                           header.ForegroundColor = new SolidColorBrush(Colors.Black);
-                                                                                                          if (Math.Abs(results) >= Math.Abs(number))
+                                                                                                          if (Math.Abs(value) >= Math.Abs(limit))
                                                                                                               header.ForegroundColor = new SolidColorBrush(Colors.Red);
                                                                                                       }
                                                                                                   }
@@ -1630,12 +1630,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
             // FilesCode "F014" selects the ECG entry for ReadEditors, and the same code is handed
             // to a newly created window.
-            var dto4 = new HeadPortraitDTO
+            var ecgQuery = new HeadPortraitDTO
             {
                 PECode = PECode,
                 FilesCode = "F014"
             };
-            var result = await _headPortraitClientServices.ReadEditors(dto4);
+            var result = await _headPortraitClientServices.ReadEditors(ecgQuery);
            
             // A null or empty ImagePath means no stored image and leads to the window path;
             // otherwise the converter builds the frame from that path.
@@ -1650,7 +1650,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 {
                     // A new window gets the fresh model, PECode and FilesCode, and IsEnabled
                     // false, so it displays the ECG without accepting input.
-                    imageEditForm = new ElectrocardiographicDiagnosisImages { ViewModel = model, PECode = PECode, FilesCode = dto4.FilesCode, IsEnabled = false };
+                    imageEditForm = new ElectrocardiographicDiagnosisImages { ViewModel = model, PECode = PECode, FilesCode = ecgQuery.FilesCode, IsEnabled = false };
                     await model.ShowAllImagesAsync();
                 }
                 else
