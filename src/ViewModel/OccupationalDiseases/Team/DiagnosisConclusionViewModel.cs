@@ -308,8 +308,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 //身体检查异常提示
                 if (string.IsNullOrEmpty(OtherDiseasesText))
                 {
-                    var results = MessageBoxResult.None;
-                    results = ShowMessageBoxYesOrNo("身体检查异常提示", "未选择其他疾病或异常，暂时不能确定正常结果提示。");
+                    var results = ShowMessageBoxYesOrNo("身体检查异常提示", "未选择其他疾病或异常，暂时不能确定正常结果提示。");
                     if (results != MessageBoxResult.OK)
                     {
                         return;
