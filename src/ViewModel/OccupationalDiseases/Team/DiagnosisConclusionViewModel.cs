@@ -86,9 +86,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 RiskFactorsList.Add(new BadrsnsDTO { Badrsnsdict = "0", Badrsnex = "苯胺" });
                 RiskFactorsList.Add(new BadrsnsDTO { Badrsnsdict = "0", Badrsnex = "高温" });
                 var codeDictList = await _codeDictClientServices.GetPECodeDictClientListAsync("DIAGNOSIS_TYPE");
-                string[] result = { "4" };
-                ContraindicationsList = treeSelects(codeDictList.Where(x => !(result).Contains(x.Code.Substring(0, 1))).ToList()).First();
-                SuspectedList = treeSelects(codeDictList.Where(x => !(result).Contains(x.Code.Substring(0, 1))).ToList()).First();
+                string[] excludedPrefixes = { "4" };
+                ContraindicationsList = treeSelects(codeDictList.Where(x => !excludedPrefixes.Contains(x.Code.Substring(0, 1))).ToList()).First();
+                SuspectedList = treeSelects(codeDictList.Where(x => !excludedPrefixes.Contains(x.Code.Substring(0, 1))).ToList()).First();
                 CodeDictList = await _codeDictClientServices.GetTestDiagnosisBookMarkAsync(7, "DIAGNOSIS_ITEM");
                 //职业病结论主表
 
@@ -174,8 +174,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 codeDictTreeModel.Children = new ObservableCollection<CodeDictTreeModel>();
 
 
-                List<PECodeDictDTO> mybook = query.Where(x => x.SuperiorCode == leftClasses[i].Code).OrderByDescending(x => x.Sortord).ToList();
-                if (mybook.Count == 0)
+                List<PECodeDictDTO> children = query.Where(x => x.SuperiorCode == leftClasses[i].Code).OrderByDescending(x => x.Sortord).ToList();
+                if (children.Count == 0)
                 {
                     codeDictTreeModel.Children.Add(new CodeDictTreeModel()
                     {
@@ -188,12 +188,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     });
 
                 }
-                for (int m = 0; m < mybook.Count; m++)
+                for (int m = 0; m < children.Count; m++)
                 {
                     CodeDictTreeModel codeDictTreeModel1 = new CodeDictTreeModel();
-                    codeDictTreeModel1.PEDepartmentBookMarkDTO = mybook[m];
-                    codeDictTreeModel1.Code = mybook[m].Code;
-                    codeDictTreeModel1.Name = mybook[m].Name;
+                    codeDictTreeModel1.PEDepartmentBookMarkDTO = children[m];
+                    codeDictTreeModel1.Code = children[m].Code;
+                    codeDictTreeModel1.Name = children[m].Name;
                     codeDictTreeModel1.Children = new ObservableCollection<CodeDictTreeModel>();
 
                     codeDictTreeModel.Children.Add(codeDictTreeModel1);
@@ -220,10 +220,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     List<string> iliness = item.Split(';').ToList();
                     foreach (var itemInfo in iliness)
                     {
-                        var codeid = CodeDictList.FirstOrDefault(x => x.Name == itemInfo);
-                        if (codeid != null)
+                        var dictEntry = CodeDictList.FirstOrDefault(x => x.Name == itemInfo);
+                        if (dictEntry != null)
                         {
-                            var SelectTrees = ContraindicationsList.Children.Where(r => r.Code == codeid.Code).ToList();
+                            var SelectTrees = ContraindicationsList.Children.Where(r => r.Code == dictEntry.Code).ToList();
                             foreach (var SelectTree in SelectTrees)
                             {
                                 SelectTree.IsChcek = true;
@@ -248,23 +248,23 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// 疑似职业病
         /// </summary>
-        /// <param name="tabooName"></param>
-        public void Suspected(string tabooName)
+        /// <param name="suspectedNames"></param>
+        public void Suspected(string suspectedNames)
         {
             try
             {
                 var suspectedIliness = "";
 
-                string[] info = tabooName.Split(' ');
+                string[] info = suspectedNames.Split(' ');
                 foreach (var item in info)
                 {
                     List<string> iliness = item.Split(';').ToList();
                     foreach (var itemInfo in iliness)
                     {
-                        var codeid = CodeDictList.FirstOrDefault(x => x.Name == itemInfo.Trim());
-                        if (codeid != null)
+                        var dictEntry = CodeDictList.FirstOrDefault(x => x.Name == itemInfo.Trim());
+                        if (dictEntry != null)
                         {
-                            var SelectTrees = SuspectedList.Children.Where(r => r.Code == codeid.Code).ToList();
+                            var SelectTrees = SuspectedList.Children.Where(r => r.Code == dictEntry.Code).ToList();
                             foreach (var SelectTree in SelectTrees)
                             {
                                 SelectTree.IsChcek = true;
