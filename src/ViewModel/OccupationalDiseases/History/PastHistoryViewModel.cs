@@ -42,7 +42,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
             RaisePropertyChanged(nameof(DiseaseList));
         }
 
-        public RelayCommand<System.Windows.Window> SaveCmd => new RelayCommand<System.Windows.Window>(async header =>
+        public RelayCommand<System.Windows.Window> SaveCmd => new RelayCommand<System.Windows.Window>(async window =>
         {
             if (PastHistoryRecordDto != null)
             {
@@ -52,7 +52,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
                     return;
                 }
 
-                header.Close();
+                window.Close();
             }
             else
             {
@@ -68,7 +68,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
                     return;
                 }
 
-                header.Close();
+                window.Close();
             }
         });
 

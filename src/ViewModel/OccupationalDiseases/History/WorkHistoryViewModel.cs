@@ -73,7 +73,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
             RiskFactorsText = workHistoryRecordDto?.WorkHazardFactor;
         }
 
-        public RelayCommand<Window> SaveCmd => new RelayCommand<Window>(async header =>
+        public RelayCommand<Window> SaveCmd => new RelayCommand<Window>(async window =>
         {
             if (WorkHistoryRecordDto != null)
             {
@@ -87,7 +87,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
                     return;
                 }
 
-                header.Close();
+                window.Close();
             }
             else
             {
@@ -102,7 +102,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.History
                     return;
                 }
 
-                header.Close();
+                window.Close();
             }
         });
     }
