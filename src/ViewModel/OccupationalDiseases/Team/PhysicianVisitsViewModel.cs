@@ -408,7 +408,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             waitPanelVM.Message = "数据加载中...";
                             waitPanelVM.IsBusy = true;
 
-                            await GetElectrocardiograme();
+                            await GetHeadPortraitAsync();
 
                             // InitAsync dereferences RegisterInfoRecordDto directly, so it is
                             // called only when a record is loaded.
@@ -449,7 +449,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             set { Set(ref picture, value); }
         }
 
-        public async Task GetElectrocardiograme()
+        public async Task GetHeadPortraitAsync()
         {
             try
             {
@@ -1150,7 +1150,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     return;
                 }
                 RegisterInfoRecordDto = registerInfoDto;
-                await GetElectrocardiograme();
+                await GetHeadPortraitAsync();
                 await InitAsync();
             }
             catch (Exception ex)
