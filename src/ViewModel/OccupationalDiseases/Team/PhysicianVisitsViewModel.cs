@@ -1191,9 +1191,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                         if (jsonDataResult.Data != null)
                         {
                             // Step one sends the record with ExamType filled from
-                            // ElectrocardiogramMemberDtoExamTypes; step two runs only if step one
+                            // SelectedExamTypes; step two runs only if step one
                             // succeeds.
-                            jsonDataResult.Data.ExamType = ElectrocardiogramMemberDtoExamTypes();
+                            jsonDataResult.Data.ExamType = SelectedExamTypes();
                             result = await medicalArchiveClientServices.UpdatePhysicianVisitsDtoElectrocardiogramAsync(jsonDataResult);
 
                             if (result.Success)
@@ -1666,7 +1666,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         private void SendMelder() => Messenger.Default.Send("OpenOccupationHistory", MessageTokens.SendMVVMValueTypeToken);
 
         /// <summary>所选项目编号（逗号分隔）；未选时为档案原有的检查类型</summary>
-        private string ElectrocardiogramMemberDtoExamTypes() =>
+        private string SelectedExamTypes() =>
             SelectedItems != null && SelectedItems.Count > 0 ? string.Join(",", SelectedItems.Select(p => p.ProjectNumber)) : MedicalArchive?.ExamType;
 
         /// <summary>两份档案内容是否不同</summary>
