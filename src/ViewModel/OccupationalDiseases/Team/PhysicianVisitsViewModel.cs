@@ -1202,10 +1202,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                 // The first call's Data is reused only if it is a
                                 // MedicalArchiveDTO; otherwise the as-cast yields null and an
                                 // empty list is still passed to UpdatePhysicianVisitsDtoAsync.
-                                var physicianVisitsDtoAsync = result.Data as MedicalArchiveDTO;
-                                if (physicianVisitsDtoAsync != null)
+                                var savedArchive = result.Data as MedicalArchiveDTO;
+                                if (savedArchive != null)
                                 {
-                                    dtos.Add(physicianVisitsDtoAsync);
+                                    dtos.Add(savedArchive);
                                 }
                                 result = await medicalArchiveClientServices.UpdatePhysicianVisitsDtoAsync(dtos);
 
@@ -1346,11 +1346,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             var dtos = new List<MedicalArchiveDTO>();
                             // PhysicianVisitsDtoAsync derives the DTO from the first Result; if it
                             // yields null, the list stays empty and is still sent.
-                            var taskPhysicianVisitsDtoAsync = PhysicianVisitsDtoAsync(resultMedicalArchive);
-                            var physicianVisitsDtoAsync = await taskPhysicianVisitsDtoAsync;
-                            if (physicianVisitsDtoAsync != null)
+                            var savedArchive = await PhysicianVisitsDtoAsync(resultMedicalArchive);
+                            if (savedArchive != null)
                             {
-                                dtos.Add(physicianVisitsDtoAsync);
+                                dtos.Add(savedArchive);
                             }
 
                             Result result = new Result();
