@@ -144,9 +144,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 // The dictionary is loaded before the archive. As a result, CodeDictList and
                 // PersonalHistoryCodeList are already set even when the archive lookup below ends
                 // the method early.
-                var taskPECodeDictDto = TaskPECodeDictDto(accordingToERPTablename('I'));
-
-                var query = await taskPECodeDictDto;
+                var query = await TaskPECodeDictDto(accordingToERPTablename('I'));
                 var listPECodeDictDtoDynamic = listPECodeDictDto.Concat(query).ToList();
 
                 this.PersonalHistoryCodeList = listPECodeDictDtoDynamic;
@@ -461,10 +459,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 // is not left on screen while loading. The default remains if the lookup returns
                 // null or throws.
                 Picture = ImageHelper.DefaultHeadPictureAvatar;
-                var request = RegisterInfoRecordDto.Person.PID;
                 // The photo is looked up by the person's PID, and the HeadPortraitUrl value of the
                 // result is passed to ImageSourceFromBytes to build the ImageSource.
-                var imageResult = await headPortraitClientServices.GetHeadPortraitByPidAsync(request);
+                var imageResult = await headPortraitClientServices.GetHeadPortraitByPidAsync(RegisterInfoRecordDto.Person.PID);
                 if (imageResult != null)
                 {
                     this.Picture = imageResult.HeadPortraitUrl.ImageSourceFromBytes();
