@@ -35,7 +35,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             OccupationalDiseaseSearchList.Clear();
             var timeSearch = $@"SELECT * FROM [dbo].[RegisterInfo_OccupationalDiseaseView] WHERE   RealityDate>='{OccupationalDiseaseSearchDto.DateStart.ToString("yyyy-MM-dd")}' AND
                         RealityDate<='{OccupationalDiseaseSearchDto.DateEnd.AddDays(1).ToString("yyyy-MM-dd")}'";
-            var result = await GeneralMedicalExaminationContentClientServices1.GetAllRegisterInfoAsync(timeSearch);
+            var result = await GeneralMedicalExaminationContentClientServices.GetAllRegisterInfoAsync(timeSearch);
             foreach (var item in result)
             {
                 OccupationalDiseaseSearchList.Add(item);
@@ -163,10 +163,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public AbandonedRegistrationViewModel(GeneralMedicalExaminationContentClientServices generalMedicalExaminationContentClientServices)
         {
             GeneralMedicalExaminationContentClientServices = generalMedicalExaminationContentClientServices;
-            GeneralMedicalExaminationContentClientServices1 = generalMedicalExaminationContentClientServices;
         }
 
-        /// <summary>登记查询服务（与 GeneralMedicalExaminationContentClientServices1 同一个）</summary>
+        /// <summary>登记查询服务</summary>
         public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices { get; }
 
         /// <summary>检索条件（到检日期起止、体检编号、单位分组）</summary>
@@ -174,9 +173,6 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
         /// <summary>检索到的登记</summary>
         public virtual ObservableCollection<RegisterInfoSearchDTO> OccupationalDiseaseSearchList { get; set; } = new ObservableCollection<RegisterInfoSearchDTO>();
-
-        /// <summary>登记查询服务</summary>
-        public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices1 { get; }
 
         /// <summary>单位分组的项目</summary>
         public virtual ObservableCollection<TJProjectCodeDTO> ProjectInformationList { get; set; } = new ObservableCollection<TJProjectCodeDTO>();

@@ -28,7 +28,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
     {
         public CentralizedManagementViewModel(PatientRegisterClientServices medicalRegisterClientServices, MedicalArchiveClientServices medicalArchiveClientServices, PECodeDictClientServices codeDictClientServices, WorkHistoryClientServices workHistoryClientServices, PastHistoryClientServices pastHistoryClientServices, PatientRegisterClientServices patientRegisterClientServices, PersonalHistoryRecordClientServices personalHistoryRecordClientServices, PersonalHistoryDictionariesClientServices personalHistoryDictionariesClientServices, MedicalSummaryClientServices medicalSummaryClientServices, MedicalRecordDetailClientServices medicalRecordDetailClientServices, ProjectCodeClientServices projectCodeClientServices, GeneralMedicalExaminationContentClientServices generalMedicalExaminationContentClientServices)
         {
-            GeneralMedicalExaminationContentClientServices1 = generalMedicalExaminationContentClientServices;
+            GeneralMedicalExaminationContentClientServices = generalMedicalExaminationContentClientServices;
 
             MessengerInstance.Register<NotificationMessage<RegisterInfoDTO>>(this, (updateInfo) =>
             {
@@ -60,7 +60,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             OccupationalDiseaseSearchList.Clear();
             var timeSearch = $@"SELECT * FROM [dbo].[RegisterInfo_OccupationalDiseaseView] WHERE  IdSarchType='ProjectCodeFilter' AND ( CONVERT(VARCHAR(100),RealityDate, 23)>='{OccupationalDiseaseSearchDto.DateStart.ToString("yyyy-MM-dd")}') AND
                         (CONVERT(VARCHAR(100),RealityDate, 23)<='{OccupationalDiseaseSearchDto.DateEnd.ToString("yyyy-MM-dd")}') AND PECode LIKE 'ZY%'";
-            var result = await GeneralMedicalExaminationContentClientServices1.GetAllRegisterInfoAsync(timeSearch);
+            var result = await GeneralMedicalExaminationContentClientServices.GetAllRegisterInfoAsync(timeSearch);
             foreach (var RegisterInfo in result)
             {
                 OccupationalDiseaseSearchList.Add(RegisterInfo);
@@ -85,7 +85,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             }
 
             ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await ProjectCodeClientServices.GetAllTJProjectCodeListAsync());
-            var Pedepartments = await GeneralMedicalExaminationContentClientServices1.GetPEDepartmentsAsync(RegisterInfoDTO.PECode);
+            var Pedepartments = await GeneralMedicalExaminationContentClientServices.GetPEDepartmentsAsync(RegisterInfoDTO.PECode);
         } );
 
         public RelayCommand<string> SearchCmd => new RelayCommand<string>(async (parameter) =>
@@ -108,7 +108,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 ProjectInformationList.Add(new TJProjectCodeDTO { ProjectCode = item.ProjectCode, ProjectName = $@"{item.ProjectName}" });
 
             }
-            var Pedepartments = await GeneralMedicalExaminationContentClientServices1.GetPEDepartmentsAsync(OccupationalDiseaseSearchDto.PECode);
+            var Pedepartments = await GeneralMedicalExaminationContentClientServices.GetPEDepartmentsAsync(OccupationalDiseaseSearchDto.PECode);
             foreach (var item in Pedepartments)
             {
                 ProjectCodeKeepList.Add(new TJProjectCodeDTO { ProjectCode = item.ProjectCode, ProjectName = $@"{item.ProjectName}" });
@@ -165,7 +165,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public virtual ObservableCollection<RegisterInfoSearchDTO> OccupationalDiseaseSearchList { get; set; } = new ObservableCollection<RegisterInfoSearchDTO>();
 
         /// <summary>登记查询服务</summary>
-        public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices1 { get; }
+        public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices { get; }
 
         /// <summary>预约项目信息列表</summary>
         public virtual ObservableCollection<TJProjectCodeDTO> ProjectCodeKeepList { get; set; }
