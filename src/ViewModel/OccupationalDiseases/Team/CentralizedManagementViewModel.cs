@@ -68,24 +68,24 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         }
 
 
-        public RelayCommand<RegisterInfoSearchDTO> DetailedCmd => new RelayCommand<RegisterInfoSearchDTO>(async (RegisterInfoDTO) =>
+        public RelayCommand<RegisterInfoSearchDTO> DetailedCmd => new RelayCommand<RegisterInfoSearchDTO>(async (registerInfo) =>
         {
             MedicalSummaryList = new ObservableCollection<MedicalSummaryDTO>();
             MedicalRecordDetailDtos = new ObservableCollection<MedicalRecordDetailDTO>();
-            var list = await MedicalRecordDetailClientServices.GetMedicalSummaryList(RegisterInfoDTO.PECode);
+            var list = await MedicalRecordDetailClientServices.GetMedicalSummaryList(registerInfo.PECode);
             foreach (var item in list)
             {
                 MedicalRecordDetailDtos.Add(item);
             }
             MedicalSummaryList.Clear();
-            var medicals = await MedicalSummaryClientServices.GetMedicalSummaryList(RegisterInfoDTO.PECode);
+            var medicals = await MedicalSummaryClientServices.GetMedicalSummaryList(registerInfo.PECode);
             foreach (var item in medicals)
             {
                 MedicalSummaryList.Add(item);
             }
 
             ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await ProjectCodeClientServices.GetAllTJProjectCodeListAsync());
-            var Pedepartments = await GeneralMedicalExaminationContentClientServices.GetPEDepartmentsAsync(RegisterInfoDTO.PECode);
+            var Pedepartments = await GeneralMedicalExaminationContentClientServices.GetPEDepartmentsAsync(registerInfo.PECode);
         } );
 
         public RelayCommand<string> SearchCmd => new RelayCommand<string>(async (parameter) =>
