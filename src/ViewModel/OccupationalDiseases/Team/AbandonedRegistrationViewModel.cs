@@ -62,8 +62,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                  var timeSearch = $@"  ( RealityDate > ='{OccupationalDiseaseSearchDto.DateStart.ToString("yyyy-MM-dd")}' and RealityDate < ='{OccupationalDiseaseSearchDto.DateEnd.AddDays(1).ToString("yyyy-MM-dd")}' ) ";
                  var result = await GeneralMedicalExaminationContentClientServices.GetAllRegisterInfoAsync(timeSearch);
                  result = result.Where(o => o.PECode.Contains("ZY") || o.PECode.Contains("zy") || o.PECode.Contains("Zy") || o.PECode.Contains("zY")).ToList();
-                 var data = result;
-                 foreach (var item in data)
+                 foreach (var item in result)
                  {
                      OccupationalDiseaseSearchList.Add(item);
                  }
