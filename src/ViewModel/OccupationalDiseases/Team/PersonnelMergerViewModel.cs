@@ -82,12 +82,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 // with no de-duplication, so a server row that repeats a fixed Code appears twice.
                 var query = await TaskPECodeDictDto("M-000007");
 
-                var listPECodeDictDtoFz = listPECodeDictDto.Concat(query).ToList();
+                var maritalStatuses = listPECodeDictDto.Concat(query).ToList();
 
                 // Both properties receive the same list instance, so a change made through one is
                 // visible through the other.
-                this.MaritalStatusList = listPECodeDictDtoFz;
-                this.CodeDictList = listPECodeDictDtoFz;
+                this.MaritalStatusList = maritalStatuses;
+                this.CodeDictList = maritalStatuses;
 
 
                 // Names are copied in list order, so index i of MaritalStatusListText names the
