@@ -144,9 +144,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 // The dictionary is loaded before the archive. As a result, CodeDictList and
                 // PersonalHistoryCodeList are already set even when the archive lookup below ends
                 // the method early.
-                var taskPECodeDictDto = TaskPECodeDictDto(accordingToERPTablename('I'));
-
-                var query = await taskPECodeDictDto;
+                var query = await TaskPECodeDictDto(accordingToERPTablename('I'));
                 var listPECodeDictDtoDynamic = listPECodeDictDto.Concat(query).ToList();
 
                 this.PersonalHistoryCodeList = listPECodeDictDtoDynamic;
@@ -408,7 +406,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             waitPanelVM.Message = "数据加载中...";
                             waitPanelVM.IsBusy = true;
 
-                            await GetElectrocardiograme();
+                            await GetHeadPortraitAsync();
 
                             // InitAsync dereferences RegisterInfoRecordDto directly, so it is
                             // called only when a record is loaded.
@@ -449,7 +447,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             set { Set(ref picture, value); }
         }
 
-        public async Task GetElectrocardiograme()
+        public async Task GetHeadPortraitAsync()
         {
             try
             {
@@ -461,10 +459,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 // is not left on screen while loading. The default remains if the lookup returns
                 // null or throws.
                 Picture = ImageHelper.DefaultHeadPictureAvatar;
-                var request = RegisterInfoRecordDto.Person.PID;
                 // The photo is looked up by the person's PID, and the HeadPortraitUrl value of the
                 // result is passed to ImageSourceFromBytes to build the ImageSource.
-                var imageResult = await headPortraitClientServices.GetHeadPortraitByPidAsync(request);
+                var imageResult = await headPortraitClientServices.GetHeadPortraitByPidAsync(RegisterInfoRecordDto.Person.PID);
                 if (imageResult != null)
                 {
                     this.Picture = imageResult.HeadPortraitUrl.ImageSourceFromBytes();
@@ -1150,7 +1147,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     return;
                 }
                 RegisterInfoRecordDto = registerInfoDto;
-                await GetElectrocardiograme();
+                await GetHeadPortraitAsync();
                 await InitAsync();
             }
             catch (Exception ex)
@@ -1191,9 +1188,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                         if (jsonDataResult.Data != null)
                         {
                             // Step one sends the record with ExamType filled from
-                            // ElectrocardiogramMemberDtoExamTypes; step two runs only if step one
+                            // SelectedExamTypes; step two runs only if step one
                             // succeeds.
-                            jsonDataResult.Data.ExamType = ElectrocardiogramMemberDtoExamTypes();
+                            jsonDataResult.Data.ExamType = SelectedExamTypes();
                             result = await medicalArchiveClientServices.UpdatePhysicianVisitsDtoElectrocardiogramAsync(jsonDataResult);
 
                             if (result.Success)
@@ -1202,10 +1199,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                 // The first call's Data is reused only if it is a
                                 // MedicalArchiveDTO; otherwise the as-cast yields null and an
                                 // empty list is still passed to UpdatePhysicianVisitsDtoAsync.
-                                var physicianVisitsDtoAsync = result.Data as MedicalArchiveDTO;
-                                if (physicianVisitsDtoAsync != null)
+                                var savedArchive = result.Data as MedicalArchiveDTO;
+                                if (savedArchive != null)
                                 {
-                                    dtos.Add(physicianVisitsDtoAsync);
+                                    dtos.Add(savedArchive);
                                 }
                                 result = await medicalArchiveClientServices.UpdatePhysicianVisitsDtoAsync(dtos);
 
@@ -1346,11 +1343,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             var dtos = new List<MedicalArchiveDTO>();
                             // PhysicianVisitsDtoAsync derives the DTO from the first Result; if it
                             // yields null, the list stays empty and is still sent.
-                            var taskPhysicianVisitsDtoAsync = PhysicianVisitsDtoAsync(resultMedicalArchive);
-                            var physicianVisitsDtoAsync = await taskPhysicianVisitsDtoAsync;
-                            if (physicianVisitsDtoAsync != null)
+                            var savedArchive = await PhysicianVisitsDtoAsync(resultMedicalArchive);
+                            if (savedArchive != null)
                             {
-                                dtos.Add(physicianVisitsDtoAsync);
+                                dtos.Add(savedArchive);
                             }
 
                             Result result = new Result();
@@ -1666,7 +1662,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         private void SendMelder() => Messenger.Default.Send("OpenOccupationHistory", MessageTokens.SendMVVMValueTypeToken);
 
         /// <summary>所选项目编号（逗号分隔）；未选时为档案原有的检查类型</summary>
-        private string ElectrocardiogramMemberDtoExamTypes() =>
+        private string SelectedExamTypes() =>
             SelectedItems != null && SelectedItems.Count > 0 ? string.Join(",", SelectedItems.Select(p => p.ProjectNumber)) : MedicalArchive?.ExamType;
 
         /// <summary>两份档案内容是否不同</summary>
