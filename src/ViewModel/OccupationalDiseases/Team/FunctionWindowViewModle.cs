@@ -123,16 +123,16 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     // The result uses the current culture's default DateTime format, unlike the
                     // end date's fixed yyyy-MM-dd.
                     var year = Convert.ToDateTime(beginDate).Year;
-                    var mouth = Convert.ToDateTime(beginDate).Month;
+                    var month = Convert.ToDateTime(beginDate).Month;
                     var day = Convert.ToDateTime(beginDate).Day;
-                    var time = Convert.ToDateTime(year + "-" + mouth + "-" + day + " " + "00:00:00");
+                    var time = Convert.ToDateTime(year + "-" + month + "-" + day + " " + "00:00:00");
                     parameter["BeginDate"] = time.ToString();//开始时间
                 }
 
-                var progressBarResult = await _teamClientServices.SearchFindListAsync(parameter);
+                var searchResult = await _teamClientServices.SearchFindListAsync(parameter);
                 // A new collection is created on each search, so the handler below is attached to
                 // this instance only.
-                RegisterInfoSearchList = new ObservableCollection<RegisterInfoSearchDTO>(progressBarResult);
+                RegisterInfoSearchList = new ObservableCollection<RegisterInfoSearchDTO>(searchResult);
 
                 // The handler runs only on later changes, such as the Clear and Add in
                 // InitOccupationalDiseaseSearchDtoAsync, not for the items loaded here. It then
