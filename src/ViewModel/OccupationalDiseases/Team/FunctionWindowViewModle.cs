@@ -63,7 +63,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         }
 
         /// <summary>保项：折扣超过 100% 时项目金额保持为 0，不为负</summary>
-        private static void protectProjectProtection(TJProjectCodeDTO projectCode)
+        private static void KeepAmountNonNegative(TJProjectCodeDTO projectCode)
         {
             if (projectCode.Amount < 0) projectCode.Amount = 0;
         }
@@ -409,7 +409,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                 // Applies the entry's percentage discount to its amount; only the
                                 // copy is changed, so the ProjectCodeDtos entry keeps its amount.
                                 projectCode.Amount = projectCode.Amount * (1 - projectCode.Discount / 100);
-                                protectProjectProtection(projectCode);//保项逻辑
+                                KeepAmountNonNegative(projectCode);//保项逻辑
                                 // An entry whose class name and project name are both the subtotal
                                 // label is stored with amount 0.
                                 if (projectCode.ClassName == "小计" && projectCode.ProjectName == "小计")
@@ -543,7 +543,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                 if (tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectCode.ProjectNumber) == null)
                                 {
                                     projectCode.Amount = projectCode.Amount * (1 - projectCode.Discount / 100);
-                                    protectProjectProtection(projectCode);//保项逻辑
+                                    KeepAmountNonNegative(projectCode);//保项逻辑
                                     if (projectCode.ClassName == "小计" && projectCode.ProjectName == "小计")
                                     {
                                         projectCode.Amount = 0; //如果是合同单位下的所有项目小计=0
