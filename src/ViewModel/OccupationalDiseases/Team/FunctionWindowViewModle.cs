@@ -200,8 +200,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             // The title is set before the detail loads, and the content switches only after
             // InitPeDetail completes, so the project-adjustment view opens on the loaded
             // registration; IsOpen is set to false last.
-            var projectCode = ParameterKeyWords.IsDetail;//以详情方式进入项目编辑窗口
-            OccupationalDiseasesViewModel.Instance.Title = projectCode;
+            OccupationalDiseasesViewModel.Instance.Title = ParameterKeyWords.IsDetail;//以详情方式进入项目编辑窗口
             await OccupationalDiseasesViewModel.Instance.InitPeDetail(e.RegsiterID);
             DetailedProjectCodes = await _tjProjectCodeClientServices.GetTJProjectCodeByPeid(e.PEID);//此人的项目
 
@@ -216,8 +215,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public async Task InitOccupationalDiseaseSearchDtoAsync(string peCode)
         {
             // long.Parse throws on an empty or non-numeric exam code, before anything is loaded.
-            var registerInfo = await _registerInfoClientServices.GetRegisterInfo(long.Parse(peCode));
-            RegisterInfoRecordDto = registerInfo;//用于显示数据
+            RegisterInfoRecordDto = await _registerInfoClientServices.GetRegisterInfo(long.Parse(peCode));//用于显示数据
             var unitGroupDetails = await _unitGroupDetailsClientServices.GetEntities(p => p.UnitNumber == RegisterInfoRecordDto.UnitNumber && p.UnitGroupNumber == RegisterInfoRecordDto.UnitGroupNumber);
             // Takes the location of the first unit group detail that matches both the
             // registration's unit and group, or null when none match.
