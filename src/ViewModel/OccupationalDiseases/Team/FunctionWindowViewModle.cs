@@ -186,23 +186,23 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         });
       
 
-        public RelayCommand<string> SearchSelectedItemsCmd => new RelayCommand<string>(async BookingNumber =>
+        public RelayCommand<string> SearchSelectedItemsCmd => new RelayCommand<string>(async combinationNumber =>
         {
             // The command parameter is used as the combination number to look up.
-            await this.SearchProjectCode(BookingNumber);
+            await this.SearchProjectCode(combinationNumber);
         });
 
         /// <summary>
         /// 查看详情事件
         /// </summary>
-        public RelayCommand<RegisterInfoSearchDTO> DetailedCmd => new RelayCommand<RegisterInfoSearchDTO>(async(e) =>
+        public RelayCommand<RegisterInfoSearchDTO> DetailedCmd => new RelayCommand<RegisterInfoSearchDTO>(async(registerInfoSearch) =>
         {
             // The title is set before the detail loads, and the content switches only after
             // InitPeDetail completes, so the project-adjustment view opens on the loaded
             // registration; IsOpen is set to false last.
             OccupationalDiseasesViewModel.Instance.Title = ParameterKeyWords.IsDetail;//以详情方式进入项目编辑窗口
-            await OccupationalDiseasesViewModel.Instance.InitPeDetail(e.RegsiterID);
-            DetailedProjectCodes = await _tjProjectCodeClientServices.GetTJProjectCodeByPeid(e.PEID);//此人的项目
+            await OccupationalDiseasesViewModel.Instance.InitPeDetail(registerInfoSearch.RegsiterID);
+            DetailedProjectCodes = await _tjProjectCodeClientServices.GetTJProjectCodeByPeid(registerInfoSearch.PEID);//此人的项目
 
             OccupationalDiseasesViewModel.Instance.ContentName = NavigatorParameter.IndividualProjectAdjustment;
             OccupationalDiseasesViewModel.Instance.IsOpen = false;
@@ -317,11 +317,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     case 1:
                     case 2:
                         {
-                            foreach (var variable in SelectedItems)
+                            foreach (var selectedItem in SelectedItems)
                             {
                                 // Removes every SelectedItems entry from that one person, with one
                                 // call per item; the call results are not checked.
-                                await _tjProjectCodeClientServices.DeleteTJProjectCode(variable, OccupationalDiseaseSearchDtoList.FirstOrDefault().PEID);
+                                await _tjProjectCodeClientServices.DeleteTJProjectCode(selectedItem, OccupationalDiseaseSearchDtoList.FirstOrDefault().PEID);
                             }
                         }
                         break;
@@ -336,16 +336,16 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             // "x,1005,1001" matches nobody.
                             long.TryParse(inputInfo[2], out var end);
 
-                            var skipList = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
+                            var peidsInRange = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
                                  .Where(p => start <= p && p <= end).ToList();
 
                             //批量操作
-                            foreach (var item in skipList)
+                            foreach (var item in peidsInRange)
                             {
-                                foreach (var variable in SelectedItems)
+                                foreach (var selectedItem in SelectedItems)
                                 {
                                     //删除数据
-                                    await _tjProjectCodeClientServices.DeleteTJProjectCode(variable, item);
+                                    await _tjProjectCodeClientServices.DeleteTJProjectCode(selectedItem, item);
                                 }
                             }
                         }
@@ -520,13 +520,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             // exam-number bounds, and the first part is not read. The loading
                             // count is then set to the number of persons in range, and each loop
                             // pass ends with one SetLoadCount call that has no arguments.
-                            var skipList = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
+                            var peidsInRange = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
                                 .Where(p => start <= p && p <= end).ToList();
 
                             //批量操作--进度条显示
-                            VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount(skipList.Count, "加载中...");
+                            VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount(peidsInRange.Count, "加载中...");
                             //批量操作
-                            foreach (var item in skipList)
+                            foreach (var item in peidsInRange)
                             {
 
                                 // Each person's own items are loaded, so the duplicate check and
