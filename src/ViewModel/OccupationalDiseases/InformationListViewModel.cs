@@ -128,12 +128,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             string strPid = ((int)EnumDictType.ProjCategory).ToString();
             // Makes one dictionary request for three parent ids joined by commas. The lines below
             // split the result by Pid into separate lists.
-            List<PECodeDictDTO> dtos = await HttpDicts.QueryListPost(strPid + ",54," + ((int)EnumDictType.JobType).ToString());
+            List<PECodeDictDTO> dtos = await HttpDicts.QueryListPost(strPid + "," + (int)EnumDictType.CertificateType + "," + ((int)EnumDictType.JobType).ToString());
             //项目分类
             CodeDictList = dtos.Where(m => m.Pid == strPid).ToList();
             // Overwrites the certificate types that InitAsync loaded, using the entries returned
             // by this request.
-            CertificatesTypeList = dtos.Where(m => m.Pid == "54").ToList();
+            CertificatesTypeList = dtos.Where(m => m.Pid == ((int)EnumDictType.CertificateType).ToString()).ToList();
             IEnumerable<PECodeDictDTO> tepmJobTypeList = dtos.Where(m => m.Pid == ((int)EnumDictType.JobType).ToString());
             WorkTypeList = new ObservableCollection<PECodeDictDTO>(tepmJobTypeList);
             // JobList refers to the same collection instance. When AllWorkType or
@@ -144,7 +144,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             CodeDictTreeModel rootCode = new CodeDictTreeModel();
             rootCode.Header = "危害因素";
             rootCode.IsExpanded = true;
-            var rootList = CodeDictList.Where(m => m.Pid == "94");
+            var rootList = CodeDictList.Where(m => m.Pid == strPid);
             foreach (PECodeDictDTO var in rootList)
             {
                 rootCode.Children.Add(new CodeDictTreeModel { Header = var.Name, Code = var.Code });
@@ -186,7 +186,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             // Matches the pinyin text case-insensitively among entries whose Pid is "94". pinyin
             // must be non-null, and so must the Pinyin of those entries, because ToLower is called
             // on both.
-            List<PECodeDictDTO> pecodeDictDtos = CodeDictList.Where(m => m.Pid == "94" && m.Pinyin.ToLower().Contains(pinyin.ToLower())).ToList();
+            List<PECodeDictDTO> pecodeDictDtos = CodeDictList.Where(m => m.Pid == ((int)EnumDictType.ProjCategory).ToString() && m.Pinyin.ToLower().Contains(pinyin.ToLower())).ToList();
             return pecodeDictDtos;
         }
 
