@@ -62,7 +62,6 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         /// </summary>
         public async Task InitAsync()
         {
-            ObservableCollection<CodeDictTreeModel> list = new ObservableCollection<CodeDictTreeModel>();
             UnitCodeList = await HttpUnit.QueryListPost("0");
             CertificatesTypeList = await HttpDicts.QueryListPost((int)EnumDictType.CertificateType);
             MaritalStatusList = await HttpDicts.QueryListPost((int)EnumDictType.Married);
@@ -145,9 +144,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             rootCode.Header = "危害因素";
             rootCode.IsExpanded = true;
             var rootList = CodeDictList.Where(m => m.Pid == strPid);
-            foreach (PECodeDictDTO var in rootList)
+            foreach (PECodeDictDTO hazardFactor in rootList)
             {
-                rootCode.Children.Add(new CodeDictTreeModel { Header = var.Name, Code = var.Code });
+                rootCode.Children.Add(new CodeDictTreeModel { Header = hazardFactor.Name, Code = hazardFactor.Code });
             }
             // Replaces the whole tree object, so the hazard-factor picker is rebuilt every time
             // GetAllDepartment runs.
@@ -194,7 +193,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         /// 获取最新照片
         /// </summary>
         /// <returns></returns>
-        public async Task GetElectrocardiograme()
+        public async Task GetHeadPortrait()
         {
             // Fetches the portrait by the current record's RegNumber, so the record must be loaded
             // first. DetailedCmd calls this only after it fetches the record.
@@ -249,7 +248,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                     // The order matters. The portrait needs RegNumber, the groups and dictionaries
                     // need UnitNumber, and the items need GroupNumber, all taken from the record
                     // loaded above.
-                    await GetElectrocardiograme();
+                    await GetHeadPortrait();
                     await GetAllUnitGroup(RegisterInfoRecordDto.UnitNumber);
                     await GetAllDepartment(RegisterInfoRecordDto.UnitNumber);
 
@@ -334,10 +333,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                             // The server receives the patient number and current age. When it
                             // answers, the returned age replaces the record's Age before the
                             // insert.
-                            ApplyFormInfo applyFormInfo1 = await Http.PostAsync<ApplyFormInfo>("GeneratePENumberHYLC", new { sickBasicInfo.patientNo, Age = RegisterInfoRecordDto.Age });
-                            if (applyFormInfo1 != null)
+                            ApplyFormInfo applyFormInfo = await Http.PostAsync<ApplyFormInfo>("GeneratePENumberHYLC", new { sickBasicInfo.patientNo, Age = RegisterInfoRecordDto.Age });
+                            if (applyFormInfo != null)
                             {
-                                RegisterInfoRecordDto.Age = Convert.ToInt32(applyFormInfo1.age);
+                                RegisterInfoRecordDto.Age = Convert.ToInt32(applyFormInfo.age);
                             }
                         }
                         //将数据插入到体检人员表中
