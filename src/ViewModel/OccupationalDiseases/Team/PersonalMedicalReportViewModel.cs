@@ -79,43 +79,43 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
             // Resets SelectedItems to an empty collection on each run.
             SelectedItems = new ObservableCollection<TJProjectCodeDTO>();
-            foreach (var arnInfoSearchDto in RegisterInfoSearchDtoList)
+            foreach (var registerInfoSearchDto in RegisterInfoSearchDtoList)
             {
                 // ReportInformationName holds ids separated by commas, such as "3,7"; Split keeps
                 // empty parts, so a trailing comma gives an empty id that matches nothing, and a
                 // record without reports (null) maps to an empty text.
-                string[] ReportInformationText = (arnInfoSearchDto.ReportInformationName ?? "").Split(',');
-                string test = "";
+                string[] reportIds = (registerInfoSearchDto.ReportInformationName ?? "").Split(',');
+                string reportNames = "";
 
                 // Names are added in the order the ids appear: with report 3 named A and report 7
                 // named B, "3,7" becomes "A,B" and "7,3" becomes "B,A"; an id with no matching
                 // record adds nothing, and a repeated id adds its name twice.
-                for (int i = 0; i < ReportInformationText.Length; i++)
+                for (int i = 0; i < reportIds.Length; i++)
                 {
                     foreach (ReportInformationDTO record in ReportInformations)
                     {
                         // Compares the text of Id with the id part exactly, so " 7" with a space
                         // does not match report 7.
-                        if (record.Id.ToString() != ReportInformationText[i])
+                        if (record.Id.ToString() != reportIds[i])
                         {
                             continue;
                         }
 
                         // The first match sets the text and later matches add a comma before their
                         // name, so the result never starts with a comma.
-                        if (test == "")
+                        if (reportNames == "")
                         {
-                            test = record.ReportName;
+                            reportNames = record.ReportName;
                         }
                         else
                         {
-                            test = test + "," + record.ReportName;
+                            reportNames = reportNames + "," + record.ReportName;
                         }
                     }
                 }
                 // Overwrites the field in place; each run loads the records again first, so
                 // ExportCmd maps ids, not names, even if SearchCmd already has.
-                arnInfoSearchDto.ReportInformationName = test;
+                registerInfoSearchDto.ReportInformationName = reportNames;
             }
         }
 
