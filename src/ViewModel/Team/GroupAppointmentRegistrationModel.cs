@@ -679,13 +679,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.Team
         /// name search has filled the list it does nothing; afterwards the list is replaced by
         /// itself so that the grid shows the new ticks.
         /// </summary>
-        public RelayCommand<CheckBox> AllSelectCmd => new RelayCommand<CheckBox>(async (header) =>
+        public RelayCommand<CheckBox> AllSelectCmd => new RelayCommand<CheckBox>(async (checkBox) =>
         {
             if (SearchMedicalAppointmentCondtionList == null)
             {
                 return;
             }
-            if (header.IsChecked == true)
+            if (checkBox.IsChecked == true)
             {
                 foreach (var item in SearchMedicalAppointmentCondtionList)
                 {
