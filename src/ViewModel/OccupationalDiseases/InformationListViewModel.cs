@@ -62,7 +62,6 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         /// </summary>
         public async Task InitAsync()
         {
-            ObservableCollection<CodeDictTreeModel> list = new ObservableCollection<CodeDictTreeModel>();
             UnitCodeList = await HttpUnit.QueryListPost("0");
             CertificatesTypeList = await HttpDicts.QueryListPost((int)EnumDictType.CertificateType);
             MaritalStatusList = await HttpDicts.QueryListPost((int)EnumDictType.Married);
@@ -128,12 +127,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             string strPid = ((int)EnumDictType.ProjCategory).ToString();
             // Makes one dictionary request for three parent ids joined by commas. The lines below
             // split the result by Pid into separate lists.
-            List<PECodeDictDTO> dtos = await HttpDicts.QueryListPost(strPid + ",54," + ((int)EnumDictType.JobType).ToString());
+            List<PECodeDictDTO> dtos = await HttpDicts.QueryListPost(strPid + "," + (int)EnumDictType.CertificateType + "," + ((int)EnumDictType.JobType).ToString());
             //项目分类
             CodeDictList = dtos.Where(m => m.Pid == strPid).ToList();
             // Overwrites the certificate types that InitAsync loaded, using the entries returned
             // by this request.
-            CertificatesTypeList = dtos.Where(m => m.Pid == "54").ToList();
+            CertificatesTypeList = dtos.Where(m => m.Pid == ((int)EnumDictType.CertificateType).ToString()).ToList();
             IEnumerable<PECodeDictDTO> tepmJobTypeList = dtos.Where(m => m.Pid == ((int)EnumDictType.JobType).ToString());
             WorkTypeList = new ObservableCollection<PECodeDictDTO>(tepmJobTypeList);
             // JobList refers to the same collection instance. When AllWorkType or
@@ -144,10 +143,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             CodeDictTreeModel rootCode = new CodeDictTreeModel();
             rootCode.Header = "危害因素";
             rootCode.IsExpanded = true;
-            var rootList = CodeDictList.Where(m => m.Pid == "94");
-            foreach (PECodeDictDTO var in rootList)
+            var rootList = CodeDictList.Where(m => m.Pid == strPid);
+            foreach (PECodeDictDTO hazardFactor in rootList)
             {
-                rootCode.Children.Add(new CodeDictTreeModel { Header = var.Name, Code = var.Code });
+                rootCode.Children.Add(new CodeDictTreeModel { Header = hazardFactor.Name, Code = hazardFactor.Code });
             }
             // Replaces the whole tree object, so the hazard-factor picker is rebuilt every time
             // GetAllDepartment runs.
@@ -186,7 +185,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
             // Matches the pinyin text case-insensitively among entries whose Pid is "94". pinyin
             // must be non-null, and so must the Pinyin of those entries, because ToLower is called
             // on both.
-            List<PECodeDictDTO> pecodeDictDtos = CodeDictList.Where(m => m.Pid == "94" && m.Pinyin.ToLower().Contains(pinyin.ToLower())).ToList();
+            List<PECodeDictDTO> pecodeDictDtos = CodeDictList.Where(m => m.Pid == ((int)EnumDictType.ProjCategory).ToString() && m.Pinyin.ToLower().Contains(pinyin.ToLower())).ToList();
             return pecodeDictDtos;
         }
 
@@ -194,7 +193,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         /// 获取最新照片
         /// </summary>
         /// <returns></returns>
-        public async Task GetElectrocardiograme()
+        public async Task GetHeadPortrait()
         {
             // Fetches the portrait by the current record's RegNumber, so the record must be loaded
             // first. DetailedCmd calls this only after it fetches the record.
@@ -249,7 +248,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                     // The order matters. The portrait needs RegNumber, the groups and dictionaries
                     // need UnitNumber, and the items need GroupNumber, all taken from the record
                     // loaded above.
-                    await GetElectrocardiograme();
+                    await GetHeadPortrait();
                     await GetAllUnitGroup(RegisterInfoRecordDto.UnitNumber);
                     await GetAllDepartment(RegisterInfoRecordDto.UnitNumber);
 
@@ -334,10 +333,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
                             // The server receives the patient number and current age. When it
                             // answers, the returned age replaces the record's Age before the
                             // insert.
-                            ApplyFormInfo applyFormInfo1 = await Http.PostAsync<ApplyFormInfo>("GeneratePENumberHYLC", new { sickBasicInfo.patientNo, Age = RegisterInfoRecordDto.Age });
-                            if (applyFormInfo1 != null)
+                            ApplyFormInfo applyFormInfo = await Http.PostAsync<ApplyFormInfo>("GeneratePENumberHYLC", new { sickBasicInfo.patientNo, Age = RegisterInfoRecordDto.Age });
+                            if (applyFormInfo != null)
                             {
-                                RegisterInfoRecordDto.Age = Convert.ToInt32(applyFormInfo1.age);
+                                RegisterInfoRecordDto.Age = Convert.ToInt32(applyFormInfo.age);
                             }
                         }
                         //将数据插入到体检人员表中

@@ -63,7 +63,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         }
 
         /// <summary>保项：折扣超过 100% 时项目金额保持为 0，不为负</summary>
-        private static void protectProjectProtection(TJProjectCodeDTO projectCode)
+        private static void KeepAmountNonNegative(TJProjectCodeDTO projectCode)
         {
             if (projectCode.Amount < 0) projectCode.Amount = 0;
         }
@@ -123,16 +123,16 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     // The result uses the current culture's default DateTime format, unlike the
                     // end date's fixed yyyy-MM-dd.
                     var year = Convert.ToDateTime(beginDate).Year;
-                    var mouth = Convert.ToDateTime(beginDate).Month;
+                    var month = Convert.ToDateTime(beginDate).Month;
                     var day = Convert.ToDateTime(beginDate).Day;
-                    var time = Convert.ToDateTime(year + "-" + mouth + "-" + day + " " + "00:00:00");
+                    var time = Convert.ToDateTime(year + "-" + month + "-" + day + " " + "00:00:00");
                     parameter["BeginDate"] = time.ToString();//开始时间
                 }
 
-                var progressBarResult = await _teamClientServices.SearchFindListAsync(parameter);
+                var searchResult = await _teamClientServices.SearchFindListAsync(parameter);
                 // A new collection is created on each search, so the handler below is attached to
                 // this instance only.
-                RegisterInfoSearchList = new ObservableCollection<RegisterInfoSearchDTO>(progressBarResult);
+                RegisterInfoSearchList = new ObservableCollection<RegisterInfoSearchDTO>(searchResult);
 
                 // The handler runs only on later changes, such as the Clear and Add in
                 // InitOccupationalDiseaseSearchDtoAsync, not for the items loaded here. It then
@@ -186,24 +186,23 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         });
       
 
-        public RelayCommand<string> SearchSelectedItemsCmd => new RelayCommand<string>(async BookingNumber =>
+        public RelayCommand<string> SearchSelectedItemsCmd => new RelayCommand<string>(async combinationNumber =>
         {
             // The command parameter is used as the combination number to look up.
-            await this.SearchProjectCode(BookingNumber);
+            await this.SearchProjectCode(combinationNumber);
         });
 
         /// <summary>
         /// 查看详情事件
         /// </summary>
-        public RelayCommand<RegisterInfoSearchDTO> DetailedCmd => new RelayCommand<RegisterInfoSearchDTO>(async(e) =>
+        public RelayCommand<RegisterInfoSearchDTO> DetailedCmd => new RelayCommand<RegisterInfoSearchDTO>(async(registerInfoSearch) =>
         {
             // The title is set before the detail loads, and the content switches only after
             // InitPeDetail completes, so the project-adjustment view opens on the loaded
             // registration; IsOpen is set to false last.
-            var projectCode = ParameterKeyWords.IsDetail;//以详情方式进入项目编辑窗口
-            OccupationalDiseasesViewModel.Instance.Title = projectCode;
-            await OccupationalDiseasesViewModel.Instance.InitPeDetail(e.RegsiterID);
-            DetailedProjectCodes = await _tjProjectCodeClientServices.GetTJProjectCodeByPeid(e.PEID);//此人的项目
+            OccupationalDiseasesViewModel.Instance.Title = ParameterKeyWords.IsDetail;//以详情方式进入项目编辑窗口
+            await OccupationalDiseasesViewModel.Instance.InitPeDetail(registerInfoSearch.RegsiterID);
+            DetailedProjectCodes = await _tjProjectCodeClientServices.GetTJProjectCodeByPeid(registerInfoSearch.PEID);//此人的项目
 
             OccupationalDiseasesViewModel.Instance.ContentName = NavigatorParameter.IndividualProjectAdjustment;
             OccupationalDiseasesViewModel.Instance.IsOpen = false;
@@ -216,8 +215,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public async Task InitOccupationalDiseaseSearchDtoAsync(string peCode)
         {
             // long.Parse throws on an empty or non-numeric exam code, before anything is loaded.
-            var registerInfo = await _registerInfoClientServices.GetRegisterInfo(long.Parse(peCode));
-            RegisterInfoRecordDto = registerInfo;//用于显示数据
+            RegisterInfoRecordDto = await _registerInfoClientServices.GetRegisterInfo(long.Parse(peCode));//用于显示数据
             var unitGroupDetails = await _unitGroupDetailsClientServices.GetEntities(p => p.UnitNumber == RegisterInfoRecordDto.UnitNumber && p.UnitGroupNumber == RegisterInfoRecordDto.UnitGroupNumber);
             // Takes the location of the first unit group detail that matches both the
             // registration's unit and group, or null when none match.
@@ -319,11 +317,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     case 1:
                     case 2:
                         {
-                            foreach (var variable in SelectedItems)
+                            foreach (var selectedItem in SelectedItems)
                             {
                                 // Removes every SelectedItems entry from that one person, with one
                                 // call per item; the call results are not checked.
-                                await _tjProjectCodeClientServices.DeleteTJProjectCode(variable, OccupationalDiseaseSearchDtoList.FirstOrDefault().PEID);
+                                await _tjProjectCodeClientServices.DeleteTJProjectCode(selectedItem, OccupationalDiseaseSearchDtoList.FirstOrDefault().PEID);
                             }
                         }
                         break;
@@ -338,16 +336,16 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             // "x,1005,1001" matches nobody.
                             long.TryParse(inputInfo[2], out var end);
 
-                            var skipList = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
+                            var peidsInRange = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
                                  .Where(p => start <= p && p <= end).ToList();
 
                             //批量操作
-                            foreach (var item in skipList)
+                            foreach (var item in peidsInRange)
                             {
-                                foreach (var variable in SelectedItems)
+                                foreach (var selectedItem in SelectedItems)
                                 {
                                     //删除数据
-                                    await _tjProjectCodeClientServices.DeleteTJProjectCode(variable, item);
+                                    await _tjProjectCodeClientServices.DeleteTJProjectCode(selectedItem, item);
                                 }
                             }
                         }
@@ -409,7 +407,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                 // Applies the entry's percentage discount to its amount; only the
                                 // copy is changed, so the ProjectCodeDtos entry keeps its amount.
                                 projectCode.Amount = projectCode.Amount * (1 - projectCode.Discount / 100);
-                                protectProjectProtection(projectCode);//保项逻辑
+                                KeepAmountNonNegative(projectCode);//保项逻辑
                                 // An entry whose class name and project name are both the subtotal
                                 // label is stored with amount 0.
                                 if (projectCode.ClassName == "小计" && projectCode.ProjectName == "小计")
@@ -522,13 +520,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             // exam-number bounds, and the first part is not read. The loading
                             // count is then set to the number of persons in range, and each loop
                             // pass ends with one SetLoadCount call that has no arguments.
-                            var skipList = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
+                            var peidsInRange = OccupationalDiseaseSearchDtoList.Select(p => p.PEID)
                                 .Where(p => start <= p && p <= end).ToList();
 
                             //批量操作--进度条显示
-                            VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount(skipList.Count, "加载中...");
+                            VELRINIX.PEIS.PEClient.ViewModel.ViewModelLocator.Instance.LoadingViewModel.SetLoadCount(peidsInRange.Count, "加载中...");
                             //批量操作
-                            foreach (var item in skipList)
+                            foreach (var item in peidsInRange)
                             {
 
                                 // Each person's own items are loaded, so the duplicate check and
@@ -543,7 +541,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                 if (tJProjectCodeDTOList.FirstOrDefault(p => p.ProjectNumber == projectCode.ProjectNumber) == null)
                                 {
                                     projectCode.Amount = projectCode.Amount * (1 - projectCode.Discount / 100);
-                                    protectProjectProtection(projectCode);//保项逻辑
+                                    KeepAmountNonNegative(projectCode);//保项逻辑
                                     if (projectCode.ClassName == "小计" && projectCode.ProjectName == "小计")
                                     {
                                         projectCode.Amount = 0; //如果是合同单位下的所有项目小计=0
