@@ -43,10 +43,10 @@ namespace VELRINIX.PEIS.PEClient
                 if (RegisterInterface.RegisterInterfaceHandle(SystemContext.ServiceProvider))
                 {
                     SystemContext.ServiceProvider.GetService(typeof(LoginViewModel));
-                    var items = SystemContext.ServiceProvider.GetService(typeof(AllProjectresultsModel));
-                    var fsd = SystemContext.ServiceProvider.GetService(typeof(TreeModel));
-                    var fwdf = SystemContext.ServiceProvider.GetService(typeof(ProgressBarViewModel));
-                    var sa = SystemContext.ServiceProvider.GetService(typeof(ReadViewModel));
+                    SystemContext.ServiceProvider.GetService(typeof(AllProjectresultsModel));
+                    SystemContext.ServiceProvider.GetService(typeof(TreeModel));
+                    SystemContext.ServiceProvider.GetService(typeof(ProgressBarViewModel));
+                    SystemContext.ServiceProvider.GetService(typeof(ReadViewModel));
                     ViewModelLocator.Initialization();
                     MainWindow = new View.LoginWindow();
                     MainWindow.Show();
