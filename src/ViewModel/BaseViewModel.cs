@@ -82,9 +82,9 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         public void ShowMessage(string message)
         {
             // A new prompt is built on each call, so each message gets its own prompt instance.
-            QuantityPrompt jw = new QuantityPrompt();
-            jw.SetMessage(message);
-            jw.ShowDialogWinow(jw);
+            QuantityPrompt prompt = new QuantityPrompt();
+            prompt.SetMessage(message);
+            prompt.ShowDialogWinow(prompt);
         }
 
         /// <summary>反射调用对应pirvate方法</summary>
