@@ -37,14 +37,14 @@ namespace VELRINIX.PEIS.PEClient.Model
         public static string GetUserInfo()
         {
             string userInfo = "";
-            PropertyInfo[] fieldInfos = typeof(UserInstanceModel).GetProperties();
-            foreach(var field in fieldInfos)
+            PropertyInfo[] properties = typeof(UserInstanceModel).GetProperties();
+            foreach(var property in properties)
             {
                 // GetValue(null) works only for static properties; an instance property would throw
                 // for lack of a target.
-                var value= field.GetValue(null);
+                var value= property.GetValue(null);
                 // Each property adds "Name=value;", for example "X=5;"; a null value adds "X=;".
-                userInfo+=field.Name +"="+value+";";
+                userInfo+=property.Name +"="+value+";";
             }
             return userInfo;
         }
