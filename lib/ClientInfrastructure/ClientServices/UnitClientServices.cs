@@ -35,8 +35,8 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices
         /// <summary>单位的科室，上级科室在前、下级随后（树形选择用）；单位无科室时为 null</summary>
         public async Task<List<UnitDeptCodeDTO>> GetUnitDeptCodeTreeSelectListAsync(string unitNumber)
         {
-            var list = await Repository.PostAsync("Tree", new { UnitNumber = unitNumber });
-            var depts = list.success ? list.DataAs<List<UnitDeptCodeDTO>>() : null;
+            var result = await Repository.PostAsync("Tree", new { UnitNumber = unitNumber });
+            var depts = result.success ? result.DataAs<List<UnitDeptCodeDTO>>() : null;
             return depts == null || depts.Count == 0 ? null : depts;
         }
 
