@@ -1,5 +1,5 @@
 /*
- * Login (job 2) and the main window's top menus (job 3), through the services their view models call.
+ * Login and the main window's top menus, through the services their view models call.
  */
 using System.Collections.Generic;
 using System.Linq;

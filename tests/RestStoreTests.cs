@@ -1,5 +1,5 @@
 /*
- * The store that every job's records go through: save, search by criteria, get, delete.
+ * The store that every screen's records go through: save, search by criteria, get, delete.
  */
 using System.Threading.Tasks;
 using VELRINIX.PEIS.ClientInfrastructure.Common.RestServices;
