@@ -43,7 +43,7 @@ namespace PEIS.Tests
 
             var abandoned = found.Single(s => s.RecordcardNumbers == "XM0002");
             abandoned.IsMedical = null;
-            Assert.True((await summaries.Sibra(abandoned)).success);
+            Assert.True((await summaries.SaveAbandonedSummary(abandoned)).success);
             var again = await summaries.QueryListMedicalDiagnosis(abandoned);
             Assert.Equal(2, again.Count);
             Assert.Null(again.Single(s => s.Id == abandoned.Id).IsMedical);
@@ -52,7 +52,7 @@ namespace PEIS.Tests
             Assert.True(await projects.Audits(new TJProjectCodeDTO { PECode = "T27001", Pici = "1", Projectcode = "XM0002" }));
             Assert.True(await projects.Reverses(new TJProjectCodeDTO { PECode = "T27001", Pici = "1", Projectcode = "XM0001" }));
             Assert.False(await projects.Audits(new TJProjectCodeDTO { PECode = "T27-NONE", Pici = "1", Projectcode = "XM0001" }));
-            var billed = await projects.Generates(new MedicalAdviceDTO { TJBH = "T27001", IsDimple = false });
+            var billed = await projects.GetExaminationProjects(new MedicalAdviceDTO { TJBH = "T27001", IsDimple = false });
             Assert.Equal("纯音听阈测试", Assert.Single(billed).ProjectName);
         }
     }

@@ -23,7 +23,7 @@ namespace PEIS.Tests
             Assert.Equal(0, (await server.Get<PastHistoryClientServices>().Add(new PastHistoryRecordDTO { PECode = "PE-H1" })).ResultCode);
             var work = await server.Get<WorkHistoryClientServices>().GetOccupationalDiseasesWorkHistoryRecordAsync("PE-H1");
             Assert.Equal("矽尘", Assert.Single(work).WorkHazardFactor);
-            Assert.Single(await server.Get<PastHistoryClientServices>().GetOccupationalDiseasesPastHisihistoryRecordAsync("PE-H1"));
+            Assert.Single(await server.Get<PastHistoryClientServices>().GetOccupationalDiseasesPastHistoryRecordAsync("PE-H1"));
             Assert.Empty(await server.Get<WorkHistoryClientServices>().GetOccupationalDiseasesWorkHistoryRecordAsync("PE-H2"));
         }
 
@@ -48,14 +48,14 @@ namespace PEIS.Tests
             Assert.Equal(0, (await work.Update(new WorkHistoryRecordDTO { PECode = "T26-1", CompanyName = "钢厂", WorkHazardFactor = "噪声" })).ResultCode);
             Assert.Equal(0, (await past.Update(new PastHistoryRecordDTO { PECode = "T26-1", OccupationalDisease = "高血压" })).ResultCode);
             var workRow = Assert.Single(await work.GetOccupationalDiseasesWorkHistoryRecordAsync("T26-1"));
-            var pastRow = Assert.Single(await past.GetOccupationalDiseasesPastHisihistoryRecordAsync("T26-1"));
+            var pastRow = Assert.Single(await past.GetOccupationalDiseasesPastHistoryRecordAsync("T26-1"));
             Assert.Equal(("噪声", "高血压"), (workRow.WorkHazardFactor, pastRow.OccupationalDisease));
 
             var revoke = server.Get<OccupationalDiseasesClientServices>();
             Assert.True((await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new WorkHistoryRecordDTO { FixesToClearText = workRow.Id.ToString() })).Success);
             Assert.True((await revoke.EditOccupationalDiseasesWorkHistoryRecordRevokeAsync(new PastHistoryRecordDTO { FixesToClearText = pastRow.Id.ToString() })).Success);
             Assert.Empty(await work.GetOccupationalDiseasesWorkHistoryRecordAsync("T26-1"));
-            Assert.Empty(await past.GetOccupationalDiseasesPastHisihistoryRecordAsync("T26-1"));
+            Assert.Empty(await past.GetOccupationalDiseasesPastHistoryRecordAsync("T26-1"));
         }
     }
 }

@@ -51,8 +51,8 @@ namespace PEIS.Tests
         public async Task SavedSummaryIsFoundByItsExaminationCode()
         {
             var summaries = server.Get<MedicalSummaryClientServices>();
-            Assert.True((await summaries.Sibra(new MedicalSummaryDTO { PECode = "PE-S1", CheckDoctor = "张医生", IsMedical = false })).success);
-            Assert.True((await summaries.Sibra(new MedicalSummaryDTO { PECode = "PE-S2", CheckDoctor = "李医生" })).success);
+            Assert.True((await summaries.SaveAbandonedSummary(new MedicalSummaryDTO { PECode = "PE-S1", CheckDoctor = "张医生", IsMedical = false })).success);
+            Assert.True((await summaries.SaveAbandonedSummary(new MedicalSummaryDTO { PECode = "PE-S2", CheckDoctor = "李医生" })).success);
             var found = await summaries.QueryListMedicalDiagnosis(new MedicalSummaryDTO { PECode = "PE-S1" });
             Assert.Equal("张医生", Assert.Single(found).CheckDoctor);
         }

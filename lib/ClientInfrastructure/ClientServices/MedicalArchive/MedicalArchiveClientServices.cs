@@ -30,7 +30,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive
             string.IsNullOrEmpty(pid) ? new List<MedicalArchiveDTO>() : await WhereAsync(a => a.PID == pid, new { PID = pid });
 
         /// <summary>保存带检查类型的档案；成功时 Data 为保存后的档案</summary>
-        public async Task<Result> UpdatePhysicianVisitsDtoElectrocardiogramAsync(OperationResult<MedicalArchiveDTO> archive)
+        public async Task<Result> UpdateMedicalArchiveAsync(OperationResult<MedicalArchiveDTO> archive)
         {
             var result = Result.From(await Repository.SaveAsync(archive.Data));
             result.Data = result.Success ? new JsonDataResult { data = result.Data }.DataAs<MedicalArchiveDTO>() : null;

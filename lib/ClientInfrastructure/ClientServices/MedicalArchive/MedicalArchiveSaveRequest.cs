@@ -10,7 +10,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.MedicalArchive
     {
         public MedicalArchiveDTO MedicalArchiveDto { get; set; }
 
-        public MedicalArchiveDTO Occupational3MedicalArchive { get; set; }
+        public MedicalArchiveDTO OccupationalMedicalArchive { get; set; }
 
         public string PID { get; set; }
 

@@ -14,7 +14,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.OccupationalDiseases
         }
 
         /// <summary>按体检编号取既往史记录，已撤销的不取（无记录时为空列表）</summary>
-        public Task<List<PastHistoryRecordDTO>> GetOccupationalDiseasesPastHisihistoryRecordAsync(string peCode) => WhereAsync(r => r.PECode == peCode, new { PECode = peCode, IsRevoked = false });
+        public Task<List<PastHistoryRecordDTO>> GetOccupationalDiseasesPastHistoryRecordAsync(string peCode) => WhereAsync(r => r.PECode == peCode, new { PECode = peCode, IsRevoked = false });
 
         /// <summary>新增一条既往史</summary>
         public async Task<HistorySaveResult> Add(PastHistoryRecordDTO record) => HistorySaveResult.From(await Repository.SaveAsync(record));

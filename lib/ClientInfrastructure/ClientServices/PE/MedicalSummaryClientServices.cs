@@ -29,7 +29,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
         }
 
         /// <summary>Saves an abandoned (IsMedical cleared) summary back to the server.</summary>
-        public Task<JsonDataResult> Sibra(MedicalSummaryDTO dto) => Repository.SaveAsync(dto);
+        public Task<JsonDataResult> SaveAbandonedSummary(MedicalSummaryDTO dto) => Repository.SaveAsync(dto);
 
         /// <summary>Every project result of one examination code: its result rows (MedicalRecordDetail).</summary>
         public async Task<List<AllProjectresultsDTO>> GetAllProjectresults(string peCode) =>

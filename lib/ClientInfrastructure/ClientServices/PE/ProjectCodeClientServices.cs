@@ -29,7 +29,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
         private static object RecordCard(TJProjectCodeDTO project) => new { project.PECode, ProjectNumber = project.Projectcode, project.Pici };
 
         /// <summary>某体检号（TJBH，项目记录以体检编码 PECode 记）的项目；IsDimple 不为 true 时不含已撤销的</summary>
-        public Task<List<TJProjectCodeDTO>> Generates(MedicalAdviceDTO advice) =>
+        public Task<List<TJProjectCodeDTO>> GetExaminationProjects(MedicalAdviceDTO advice) =>
             WhereAsync(p => p.PECode == advice.TJBH && (advice.IsDimple == true || p.DelFlag != "1"), new { PECode = advice.TJBH });
 
         /// <summary>项目目录中的项目，价格取登记日期时有效的一条</summary>

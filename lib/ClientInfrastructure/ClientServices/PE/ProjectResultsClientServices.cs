@@ -18,14 +18,14 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.PE
         }
 
         /// <summary>这些组合项目编码的结果词条</summary>
-        public Task<List<ProjectResultsDTO>> BTerms(IEnumerable<string> combinationCodes)
+        public Task<List<ProjectResultsDTO>> GetResultTerms(IEnumerable<string> combinationCodes)
         {
             var codes = (combinationCodes ?? Enumerable.Empty<string>()).Select(c => c.Trim()).Where(c => c.Length > 0).ToList();
             return codes.Count == 0 ? Task.FromResult(new List<ProjectResultsDTO>()) : Repository.SearchAsync(new { CombinationCode = codes });
         }
 
         /// <summary>逗号分隔的组合项目编码的结果词条</summary>
-        public Task<List<ProjectResultsDTO>> BTerms(string combinationCodes) => BTerms(combinationCodes?.Split(','));
+        public Task<List<ProjectResultsDTO>> GetResultTerms(string combinationCodes) => GetResultTerms(combinationCodes?.Split(','));
 
         /// <summary>某项目（ItemCode）的结果词条</summary>
         public Task<List<ProjectResultsDTO>> QueryById(string itemCode) => WhereAsync(r => r.ItemCode == itemCode, new { ItemCode = itemCode });

@@ -14,7 +14,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.Picture
         }
 
         /// <summary>The stored picture record of one examination and file code (an empty one when none is stored).</summary>
-        public async Task<HeadPortraitDTO> ReadEditors(HeadPortraitDTO dto) =>
+        public async Task<HeadPortraitDTO> GetStoredPicture(HeadPortraitDTO dto) =>
             (await WhereAsync(p => p.PECode == dto.PECode && p.FilesCode == dto.FilesCode, new { dto.PECode, dto.FilesCode })).FirstOrDefault() ?? new HeadPortraitDTO();
 
         /// <summary>某人（身份证号）的头像（无则 null）</summary>

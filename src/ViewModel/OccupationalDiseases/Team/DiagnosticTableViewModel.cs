@@ -56,13 +56,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
     {
         /// <summary>
         /// QueryListMedicalDiagnosis on this service is the lookup every load, refresh, abandon and
-        /// clear command uses to replace MedicalSummaryList. Sibra receives the abandoned summary
+        /// clear command uses to replace MedicalSummaryList. SaveAbandonedSummary receives the abandoned summary
         /// in AbandonedCmd.
         /// </summary>
         private readonly MedicalSummaryClientServices _medicalSummaryClientServices;
         /// <summary>
         /// Billing calls for ProjectCmd: Audits adds a project code, Reverses withdraws it, and
-        /// Generates returns the project list that becomes the new advice list after either call
+        /// GetExaminationProjects returns the project list that becomes the new advice list after either call
         /// succeeds.
         /// </summary>
         private readonly ProjectCodeClientServices _projectCodeClientServices;
@@ -79,7 +79,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
 
         /// <summary>
-        /// BTerms turns a list of combination codes into project results, for ProjectResultsList
+        /// GetResultTerms turns a list of combination codes into project results, for ProjectResultsList
         /// and for a row's GetSelectdiagnosis. QueryById maps a diagnosis ItemCode to the project
         /// whose CombinationName is joined into the summary.
         /// </summary>
@@ -95,7 +95,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         private readonly AutomaticDiagnosisRetrievalClientServices _automaticDiagnosisRetrievalClientServices;
         private readonly AutomaticDiagnosisStatisticsClientServices _automaticDiagnosisStatisticsClientServices;
         /// <summary>
-        /// ReadEditors on this service tells GetElectrocardiograme whether a stored ECG image path
+        /// GetStoredPicture on this service tells GetElectrocardiograme whether a stored ECG image path
         /// exists for the current PECode.
         /// </summary>
         private readonly HeadPortraitClientServices _headPortraitClientServices;
@@ -226,12 +226,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                  {
                                                                      // CombinationProject holds comma-separated
                                                                      // combination codes, so "C01,C07" becomes two codes
-                                                                     // for BTerms. When it is empty, ProjectResultsList
+                                                                     // for GetResultTerms. When it is empty, ProjectResultsList
                                                                      // is set to null, so no earlier record's projects
                                                                      // stay on screen.
                                                                      var strings = MedicalSummaryList[0].CombinationProject.Split(',');
                                                                      ProjectResultsList =
-                                                                         new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
+                                                                         new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.GetResultTerms(strings));
                                                                  }
                                                                  else ProjectResultsList = null;
 
@@ -384,7 +384,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                      {
                                                                          var strings = MedicalSummaryList[0].CombinationProject.Split(',');
                                                                          ProjectResultsList =
-                                                                             new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
+                                                                             new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.GetResultTerms(strings));
                                                                      }
                                                                      else ProjectResultsList = null;
 
@@ -469,7 +469,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                      {
                                                                                          var strings = MedicalSummaryList[0].CombinationProject.Split(',');
                                                                                          ProjectResultsList =
-                                                                                             new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
+                                                                                             new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.GetResultTerms(strings));
                                                                                      }
                                                                                      else ProjectResultsList = null;
 
@@ -570,7 +570,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// <summary>
         /// Adds or withdraws one billed project, chosen by the row's IsProposedProject flag. Both
         /// paths need a RecordcardNumbers value and check MedicalAdvices for duplicates. On success
-        /// each path rebuilds the advice list from Generates. The whole command sits in one try, so
+        /// each path rebuilds the advice list from GetExaminationProjects. The whole command sits in one try, so
         /// any exception in either path shows the add-failure text followed by the exception
         /// message.
         /// </summary>
@@ -623,7 +623,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           var dto1 = new MedicalAdviceDTO();
                                                                                           dto1.TJBH = MedicalSummaryList[0].TJBH;
                                                                                           dto1.IsDimple = false;
-                                                                                          ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await _projectCodeClientServices.Generates(dto1));
+                                                                                          ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await _projectCodeClientServices.GetExaminationProjects(dto1));
 
                                                                                           MedicalAdvices.Clear();
 
@@ -683,7 +683,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           var dto1 = new MedicalAdviceDTO();
                                                                                           dto1.TJBH = MedicalSummaryList[0].TJBH;
                                                                                           dto1.IsDimple = false;
-                                                                                          ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await _projectCodeClientServices.Generates(dto1));
+                                                                                          ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await _projectCodeClientServices.GetExaminationProjects(dto1));
 
                                                                                           MedicalAdvices.Clear();
 
@@ -714,7 +714,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         /// Prepares one result row when the user opens it. It chooses the visible result panels
         /// from JianchaJieguo, ReferenceValue and ReferenceValueCheck and sets the result's text
         /// colour. It then toggles VisibilityResult, loads the row's selectable diagnoses
-        /// through BTerms and opens the project detailed results. A null row does nothing.
+        /// through GetResultTerms and opens the project detailed results. A null row does nothing.
         /// </summary>
         public RelayCommand<MedicalRecordDetailDTO> DetailedResultCmd => _detailedResultCmd ??
                                                                          (_detailedResultCmd = new RelayCommand<MedicalRecordDetailDTO>(
@@ -855,11 +855,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           ? Visibility.Visible
                                                                                           : Visibility.Hidden;
 
-                                                                                      // Selectable diagnoses are reloaded through BTerms
+                                                                                      // Selectable diagnoses are reloaded through GetResultTerms
                                                                                       // on every call, whether the panel is opening or
                                                                                       // closing.
                                                                                       header.GetSelectdiagnosis =
-                                                                                          await _projectResultsClientServices.BTerms(header.Selectdiagnosis);
+                                                                                          await _projectResultsClientServices.GetResultTerms(header.Selectdiagnosis);
 
                                                                                       // The project detailed results of the row's examination open beside the table.
                                                                                       var page = new ProjectDetailedResultsPage();
@@ -884,7 +884,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                            {
                                                                                                var strings = MedicalSummary.CombinationProject.Split(',');
                                                                                                ProjectResultsList =
-                                                                                                   new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
+                                                                                                   new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.GetResultTerms(strings));
                                                                                            }
 
                                                                                            // Every project result of the loaded examination opens in its own window.
@@ -990,7 +990,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         private RelayCommand<string> _abandonedCmd;
         /// <summary>
         /// Acts only for the argument "Abandoned" and needs AbandonedMedicalSummary to be set. The
-        /// abandoned summary is sent through Sibra, and the list is reloaded. The tables and ECG
+        /// abandoned summary is sent through SaveAbandonedSummary, and the list is reloaded. The tables and ECG
         /// are then reset the same way a load resets them.
         /// </summary>
         public RelayCommand<string> AbandonedCmd => _abandonedCmd ?? (_abandonedCmd = new RelayCommand<string>(
@@ -1005,11 +1005,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                       }
                       else
                       {
-                          // IsMedical is set to null before Sibra, so the abandoned summary is
+                          // IsMedical is set to null before SaveAbandonedSummary, so the abandoned summary is
                           // sent in that state.
                           AbandonedMedicalSummary.IsMedical = null;
 
-                          await _medicalSummaryClientServices.Sibra(AbandonedMedicalSummary);
+                          await _medicalSummaryClientServices.SaveAbandonedSummary(AbandonedMedicalSummary);
 
                           // The reload uses MedicalSummary as its query, not
                           // AbandonedMedicalSummary, so the list is that of the examination of
@@ -1062,7 +1062,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                              {
                                                                                  var strings = MedicalSummary.CombinationProject.Split(',');
                                                                                  ProjectResultsList =
-                                                                                     new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.BTerms(strings));
+                                                                                     new ObservableCollection<ProjectResultsDTO>(await _projectResultsClientServices.GetResultTerms(strings));
                                                                              }
                                                                          }
                                                                      }
@@ -1610,7 +1610,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
 
         /// <summary>
-        /// Loads the ECG for the current PECode. A stored image path from ReadEditors goes straight
+        /// Loads the ECG for the current PECode. A stored image path from GetStoredPicture goes straight
         /// into Picture and no window opens. Without one, an ECG window is shown: a new, disabled
         /// window fetched through ShowAllImagesAsync, or the already open one, refreshed
         /// with the model's TaskId. It reads Application.Current.Windows and creates windows, so it
@@ -1628,14 +1628,14 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             model.PECode = PECode;
             await model.InitAsync();
 
-            // FilesCode "F014" selects the ECG entry for ReadEditors, and the same code is handed
+            // FilesCode "F014" selects the ECG entry for GetStoredPicture, and the same code is handed
             // to a newly created window.
             var ecgQuery = new HeadPortraitDTO
             {
                 PECode = PECode,
                 FilesCode = "F014"
             };
-            var result = await _headPortraitClientServices.ReadEditors(ecgQuery);
+            var result = await _headPortraitClientServices.GetStoredPicture(ecgQuery);
            
             // A null or empty ImagePath means no stored image and leads to the window path;
             // otherwise the converter builds the frame from that path.
@@ -1751,7 +1751,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
         /// <summary>
         /// Combination projects of the current record, built from comma-separated codes through
-        /// BTerms. Some commands replace the collection and others Add to or Clear the existing
+        /// GetResultTerms. Some commands replace the collection and others Add to or Clear the existing
         /// one, so views should bind to the property rather than keep a reference to one instance.
         /// </summary>
         public virtual ObservableCollection<ProjectResultsDTO> ProjectResultsList { get; set; }

@@ -481,12 +481,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                     projectCode.ProjectCombinedName = projectCode.ProjectName;
                                     projectCode.Amount = 0;//子项剥离主项后，显示的金额为0
                                 }
-                                // Each add result is appended to kdgResultDtoList before its code
+                                // Each add result is appended to AddedProjectList before its code
                                 // is checked. On -1 the error is shown and the command ends
                                 // without the reload below, leaving the input text in place.
                                 projectCode.PEID = OccupationalDiseaseSearchDtoList.FirstOrDefault().PEID;//加给此人
                                 var result = await _tjProjectCodeClientServices.Add(projectCode);
-                                kdgResultDtoList.Add(result.kdgResultDto);
+                                AddedProjectList.Add(result.AddedProject);
                                 if (result.ResultCode == -1)
                                 {
                                     ErrorNotificationAsync(result.ResultMessage);
@@ -594,7 +594,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                     }
                                     projectCode.PEID = item;//加给此人
                                     var result = await _tjProjectCodeClientServices.Add(projectCode);
-                                    kdgResultDtoList.Add(result.kdgResultDto);
+                                    AddedProjectList.Add(result.AddedProject);
                                     if (result.ResultCode == -1)
                                     {
                                         ErrorNotificationAsync(result.ResultMessage);
@@ -682,7 +682,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public virtual ObservableCollection<RegisterInfoSearchDTO> OccupationalDiseaseSearchDtoList { get; set; } = new ObservableCollection<RegisterInfoSearchDTO>();
 
         /// <summary>加项所得的项目</summary>
-        public virtual List<TJProjectCodeDTO> kdgResultDtoList { get; set; } = new List<TJProjectCodeDTO>();
+        public virtual List<TJProjectCodeDTO> AddedProjectList { get; set; } = new List<TJProjectCodeDTO>();
 
         /// <summary>体检地点</summary>
         public virtual string Location { get; set; }

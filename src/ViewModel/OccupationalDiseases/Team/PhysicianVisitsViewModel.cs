@@ -182,7 +182,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 }
                 WorkHistoryDto = new ObservableCollection<WorkHistoryRecordDTO>(workHistoryDto);
 
-                var pastHistoryDto = await pastHistoryClientServices.GetOccupationalDiseasesPastHisihistoryRecordAsync(peCode);
+                var pastHistoryDto = await pastHistoryClientServices.GetOccupationalDiseasesPastHistoryRecordAsync(peCode);
 
                 if (pastHistoryDto.Count < 10)
                 {
@@ -751,7 +751,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 }
                 var peCode = RegisterInfoRecordDto.PatientRegister.PECode;
 
-                var pastHistoryDto = await pastHistoryClientServices.GetOccupationalDiseasesPastHisihistoryRecordAsync(peCode);
+                var pastHistoryDto = await pastHistoryClientServices.GetOccupationalDiseasesPastHistoryRecordAsync(peCode);
 
                 // Pads to at least ten rows with pastHistoryDatailsDtoRow, as InitAsync does; e.g.
                 // 12 stored rows are shown unchanged.
@@ -1191,7 +1191,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             // SelectedExamTypes; step two runs only if step one
                             // succeeds.
                             jsonDataResult.Data.ExamType = SelectedExamTypes();
-                            result = await medicalArchiveClientServices.UpdatePhysicianVisitsDtoElectrocardiogramAsync(jsonDataResult);
+                            result = await medicalArchiveClientServices.UpdateMedicalArchiveAsync(jsonDataResult);
 
                             if (result.Success)
                             {
@@ -1301,7 +1301,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
                                 MedicalArchiveDto = MedicalArchive,
 
-                                Occupational3MedicalArchive = OccupationalDiseasesMedicalArchive,
+                                OccupationalMedicalArchive = OccupationalDiseasesMedicalArchive,
 
                                 PID = RegisterInfoRecordDto.Person.PID,
 
@@ -1319,7 +1319,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             // Both archives must carry the current person's PID. On a mismatch a
                             // warning is shown and nothing is saved, and the finally hides the
                             // busy panel.
-                            if (RegisterInfoRecordDto.Person.PID != request.Occupational3MedicalArchive.PID)
+                            if (RegisterInfoRecordDto.Person.PID != request.OccupationalMedicalArchive.PID)
                             {
                                 ShowWarning("办理人员体检编号与保存证件照片的登记人体检编号不一致!");
                                 return;
@@ -1333,7 +1333,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             // The occupational archive update runs first, and its Result feeds
                             // PhysicianVisitsDtoAsync. UpdateMedicalArchive is then applied with
                             // the same request whatever that Result says.
-                            resultMedicalArchive = await UpdateOccupational3MedicalArchiveAsync(request);
+                            resultMedicalArchive = await UpdateOccupationalMedicalArchiveAsync(request);
 
                             UpdateMedicalArchive(request);
                         }
@@ -1670,8 +1670,8 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             JSONHelper.SerializeObject(occupational) != JSONHelper.SerializeObject(archive);
 
         /// <summary>保存职业病档案；成功时 Data 为保存后的档案</summary>
-        private Task<Result> UpdateOccupational3MedicalArchiveAsync(MedicalArchiveSaveRequest request) =>
-            medicalArchiveClientServices.UpdatePhysicianVisitsDtoElectrocardiogramAsync(new OperationResult<MedicalArchiveDTO> { Data = request.Occupational3MedicalArchive });
+        private Task<Result> UpdateOccupationalMedicalArchiveAsync(MedicalArchiveSaveRequest request) =>
+            medicalArchiveClientServices.UpdateMedicalArchiveAsync(new OperationResult<MedicalArchiveDTO> { Data = request.OccupationalMedicalArchive });
 
         /// <summary>界面上的档案换成所保存的</summary>
         private void UpdateMedicalArchive(MedicalArchiveSaveRequest request)

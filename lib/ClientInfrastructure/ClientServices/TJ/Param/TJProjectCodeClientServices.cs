@@ -26,7 +26,7 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.TJ.Param
         {
             var result = await Repository.PostAsync("Add", project);
             return result.success
-                ? new TJProjectCodeAddResult { ResultMessage = result.msg, kdgResultDto = result.DataAs<TJProjectCodeDTO>() }
+                ? new TJProjectCodeAddResult { ResultMessage = result.msg, AddedProject = result.DataAs<TJProjectCodeDTO>() }
                 : new TJProjectCodeAddResult { ResultCode = -1, ResultMessage = result.msg };
         }
 
@@ -44,6 +44,6 @@ namespace VELRINIX.PEIS.ClientInfrastructure.ClientServices.TJ.Param
         public string ResultMessage { get; set; }
 
         /// <summary>存下的项目</summary>
-        public TJProjectCodeDTO kdgResultDto { get; set; }
+        public TJProjectCodeDTO AddedProject { get; set; }
     }
 }
