@@ -134,7 +134,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel
         public WaitPanelViewModel waitPanelVM { get; } = new WaitPanelViewModel();
 
         /// <summary>最近一次操作的状态（Saved / Revocation / Denied / Save failed）</summary>
-        public string srtState { get; set; }
+        public string strState { get; set; }
 
         /// <summary>错误日志</summary>
         protected static readonly ClientLog Log = new ClientLog("Error");

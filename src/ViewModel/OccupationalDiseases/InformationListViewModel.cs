@@ -197,7 +197,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases
         {
             // Fetches the portrait by the current record's RegNumber, so the record must be loaded
             // first. DetailedCmd calls this only after it fetches the record.
-            Picture = await ImageHelper.GetHeadPortraitDTO(RegisterInfoRecordDto.RegNumber);
+            Picture = await ImageHelper.GetHeadPortrait(RegisterInfoRecordDto.RegNumber);
         }
         /// <summary>
         /// 删除

@@ -38,7 +38,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public DiagnosisConclusionViewModel(UnitClientServices unitClientServices, UnitDeptCodeClientServices unitDeptCodeClientServices,
              VELRINIX.PEIS.ClientInfrastructure.ClientServices.Unit.UnitGroupClientServices unitGroupClientServices, MedicalAppointmentClientServices medicalAppointmentClientServices, PatientRegisterClientServices patientRegisterClientServices, BadrsnsClientServices occupationalDiseaseBadrsnsClientServices, BadrsnsResultClientServices badrsnsResultClientServices, PECodeDictClientServices codeDictClientServices, PatientRegisterClientServices medicalRegisterClientServices, MedicalArchiveClientServices medicalArchiveClientServices, GeneralMedicalExaminationContentClientServices generalMedicalExaminationContentClientServices)
         {
-            GeneralMedicalExaminationContentClientServices1 = generalMedicalExaminationContentClientServices;
+            GeneralMedicalExaminationContentClientServices = generalMedicalExaminationContentClientServices;
             _medicalAppointmentClientServices = medicalAppointmentClientServices;
             _patientRegisterClientServices = patientRegisterClientServices;
             _occupationalDiseaseBadrsnsClientServices = occupationalDiseaseBadrsnsClientServices;
@@ -53,7 +53,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             var timeSearch = $@"SELECT * FROM [dbo].[RegisterInfo_OccupationalDiseaseView] WHERE  IdSarchType='ProjectCodeFilter' AND  ( CONVERT(VARCHAR(100),RealityDate, 23)>='{OccupationalDiseaseSearchDto.DateStart.ToString("yyyy-MM-dd")}') AND
                         (CONVERT(VARCHAR(100),RealityDate, 23)<='{OccupationalDiseaseSearchDto.DateEnd.ToString("yyyy-MM-dd")}') AND PECode LIKE 'ZY%'";
             RegisterInfoSearchDtoList = new ObservableCollection<RegisterInfoSearchDTO>();
-            var result = await GeneralMedicalExaminationContentClientServices1.GetAllRegisterInfoAsync(timeSearch);
+            var result = await GeneralMedicalExaminationContentClientServices.GetAllRegisterInfoAsync(timeSearch);
             foreach (var registerInfo in result)
             {
                 RegisterInfoSearchDtoList.Add(registerInfo);
@@ -445,7 +445,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         public virtual RegisterInfoSearchDTO OccupationalDiseaseSearchDto { get; set; } = new RegisterInfoSearchDTO { DateStart = DateTime.Today, DateEnd = DateTime.Today };
 
         /// <summary>登记查询服务</summary>
-        public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices1 { get; }
+        public GeneralMedicalExaminationContentClientServices GeneralMedicalExaminationContentClientServices { get; }
 
         /// <summary>所选人员的登记</summary>
         public virtual RegisterInfoDTO MedicalRegisterDTO { get; set; }

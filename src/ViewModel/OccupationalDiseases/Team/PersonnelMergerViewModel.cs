@@ -189,7 +189,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     {
                         Log.Error(this.GetType().FullName, ex);
                         ShowError("保存人员信息错误！");
-                        srtState = "Save failed";
+                        strState = "Save failed";
                     }
                     finally
                     {

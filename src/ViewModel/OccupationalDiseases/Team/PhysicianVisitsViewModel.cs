@@ -557,17 +557,17 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
 
                         if (result.Success)
                         {
-                            // The reload is not awaited, so SendMelder and the state change run
+                            // The reload is not awaited, so NotifyOccupationHistory and the state change run
                             // before the refreshed rows arrive; GetWorkHistoryDtoAsync handles its
                             // own errors.
                             _ = GetWorkHistoryDtoAsync();
-                            SendMelder();
-                            srtState = "Revocation";
+                            NotifyOccupationHistory();
+                            strState = "Revocation";
                         }
                         else
                         {
                             ShowError(result.ErrorMessage);
-                            srtState = "Denied";
+                            strState = "Denied";
                         }
                     }
                     catch (TaskCanceledException)
@@ -578,7 +578,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     {
                         Log.Error(this.GetType().FullName, ex);
                         ShowError("删除信息失败!");
-                        srtState = "Denied";
+                        strState = "Denied";
                         // The return inside the catch still runs the finally, so the busy panel is
                         // hidden on every path.
                         return;
@@ -706,12 +706,12 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             // SendMVVMValueTypeToken to its listeners.
                             _ = GetPastHistoryDtoAsync();
                             Messenger.Default.Send("OpenOccupationHistory", MessageTokens.SendMVVMValueTypeToken);
-                            srtState = "Revocation";
+                            strState = "Revocation";
                         }
                         else
                         {
                             ShowError(result.ErrorMessage);
-                            srtState = "Denied";
+                            strState = "Denied";
                         }
                     }
                     catch (TaskCanceledException)
@@ -722,7 +722,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     {
                         Log.Error(this.GetType().FullName, ex);
                         ShowError("删除信息失败!");
-                        srtState = "Denied";
+                        strState = "Denied";
                         return;
                     }
                     finally
@@ -1131,7 +1131,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
         private void ShowHistoryWindow(Page page)
         {
             var window = new Window { Title = page.Title, Content = page, SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.CenterScreen };
-            window.Closed += (s, e) => SendMelder();
+            window.Closed += (s, e) => NotifyOccupationHistory();
             window.Show();
         }
 
@@ -1212,7 +1212,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                     // at either step skips it and shows that step's ErrorMessage.
                                     CleanModified();
                                     ShowTipMesage("保存成功");
-                                    srtState = "Saved";
+                                    strState = "Saved";
 
                                     Messenger.Default.Send(new DarkMessageModel
                                     {
@@ -1225,13 +1225,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                 else
                                 {
                                     ShowTipMesage(result.ErrorMessage);
-                                    srtState = "Save failed";
+                                    strState = "Save failed";
                                 }
                             }
                             else
                             {
                                 ShowTipMesage(result.ErrorMessage);
-                                srtState = "Save failed";
+                                strState = "Save failed";
                             }
                         }
                         else
@@ -1260,7 +1260,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                     {
                         Log.Error(this.GetType().FullName, ex);
                         ShowError("保存信息失败!");
-                        srtState = "Save failed";
+                        strState = "Save failed";
                     }
                     finally
                     {
@@ -1374,7 +1374,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                             else
                             {
                                 ShowTipMesage(result.ErrorMessage);
-                                srtState = "Save failed";
+                                strState = "Save failed";
 
                                 Messenger.Default.Send(new DarkMessageModel
                                 {
@@ -1388,7 +1388,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                         else
                         {
                             ShowTipMesage(resultMedicalArchive.ErrorMessage);
-                            srtState = "Save failed";
+                            strState = "Save failed";
 
                             Messenger.Default.Send(new DarkMessageModel
                             {
@@ -1659,7 +1659,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
             Enumerable.Range(0, count).Select(_ => new PastHistoryRecordDTO { PECode = RegisterInfoRecordDto?.PatientRegister?.PECode }).ToList();
 
         /// <summary>通知职业史窗口刷新</summary>
-        private void SendMelder() => Messenger.Default.Send("OpenOccupationHistory", MessageTokens.SendMVVMValueTypeToken);
+        private void NotifyOccupationHistory() => Messenger.Default.Send("OpenOccupationHistory", MessageTokens.SendMVVMValueTypeToken);
 
         /// <summary>所选项目编号（逗号分隔）；未选时为档案原有的检查类型</summary>
         private string SelectedExamTypes() =>
