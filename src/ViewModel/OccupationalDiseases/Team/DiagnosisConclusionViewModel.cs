@@ -190,13 +190,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                 }
                 for (int m = 0; m < children.Count; m++)
                 {
-                    CodeDictTreeModel codeDictTreeModel1 = new CodeDictTreeModel();
-                    codeDictTreeModel1.PEDepartmentBookMarkDTO = children[m];
-                    codeDictTreeModel1.Code = children[m].Code;
-                    codeDictTreeModel1.Name = children[m].Name;
-                    codeDictTreeModel1.Children = new ObservableCollection<CodeDictTreeModel>();
+                    CodeDictTreeModel childTreeModel = new CodeDictTreeModel();
+                    childTreeModel.PEDepartmentBookMarkDTO = children[m];
+                    childTreeModel.Code = children[m].Code;
+                    childTreeModel.Name = children[m].Name;
+                    childTreeModel.Children = new ObservableCollection<CodeDictTreeModel>();
 
-                    codeDictTreeModel.Children.Add(codeDictTreeModel1);
+                    codeDictTreeModel.Children.Add(childTreeModel);
                 }
                 codeDictTree.Add(codeDictTreeModel);
             }

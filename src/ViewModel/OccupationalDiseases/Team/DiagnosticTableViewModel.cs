@@ -363,11 +363,11 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                  // registration data. It runs no diagnosis pass and
                                                                  // loads no advices, so MedicalRecordDetail stays as
                                                                  // the QueryListMedicalNormal result.
-                                                                 var dto1 = new MedicalSummaryDTO();
-                                                                 dto1.TJBH = PECode;
+                                                                 var summaryQuery = new MedicalSummaryDTO();
+                                                                 summaryQuery.TJBH = PECode;
                                                                  MedicalSummaryList =
                                                                      new ObservableCollection<MedicalSummaryDTO>(await _medicalSummaryClientServices
-                                                                         .QueryListMedicalDiagnosis(dto1));
+                                                                         .QueryListMedicalDiagnosis(summaryQuery));
                                                                  if (MedicalSummaryList.Count != 0)
                                                                  {
                                                                      MedicalSummaryList[0].IsEditPE = false;
@@ -606,13 +606,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                       // and RecordcardNumbers as Projectcode. Audits reports
                                                                                       // success as a bool, and only true leads to the
                                                                                       // refresh below.
-                                                                                      var dto2 = new TJProjectCodeDTO
+                                                                                      var billedProject = new TJProjectCodeDTO
                                                                                       {
                                                                                           PECode = header.PECode,
                                                                                           Pici = "1",
                                                                                           Projectcode = header.RecordcardNumbers
                                                                                       };
-                                                                                      var retValue = await _projectCodeClientServices.Audits(dto2);
+                                                                                      var retValue = await _projectCodeClientServices.Audits(billedProject);
                                                                                       if (retValue)
                                                                                       {
                                                                                           // Regenerates the project list for the first loaded
@@ -620,10 +620,10 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                           // MedicalSummaryList must hold at least one entry;
                                                                                           // otherwise the indexer throws and the catch reports
                                                                                           // it as a failed add.
-                                                                                          var dto1 = new MedicalAdviceDTO();
-                                                                                          dto1.TJBH = MedicalSummaryList[0].TJBH;
-                                                                                          dto1.IsDimple = false;
-                                                                                          ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await _projectCodeClientServices.GetExaminationProjects(dto1));
+                                                                                          var adviceQuery = new MedicalAdviceDTO();
+                                                                                          adviceQuery.TJBH = MedicalSummaryList[0].TJBH;
+                                                                                          adviceQuery.IsDimple = false;
+                                                                                          ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await _projectCodeClientServices.GetExaminationProjects(adviceQuery));
 
                                                                                           MedicalAdvices.Clear();
 
@@ -668,7 +668,7 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                   }
                                                                                   else
                                                                                   {
-                                                                                      var dto2 = new TJProjectCodeDTO
+                                                                                      var billedProject = new TJProjectCodeDTO
                                                                                       {
                                                                                           PECode = header.PECode,
                                                                                           Pici = "1",
@@ -677,13 +677,13 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                                                                       // Reverses takes the same DTO as Audits. On success
                                                                                       // the refresh below is identical to the add path;
                                                                                       // only the messages differ.
-                                                                                      var retValue = await _projectCodeClientServices.Reverses(dto2);
+                                                                                      var retValue = await _projectCodeClientServices.Reverses(billedProject);
                                                                                       if (retValue)
                                                                                       {
-                                                                                          var dto1 = new MedicalAdviceDTO();
-                                                                                          dto1.TJBH = MedicalSummaryList[0].TJBH;
-                                                                                          dto1.IsDimple = false;
-                                                                                          ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await _projectCodeClientServices.GetExaminationProjects(dto1));
+                                                                                          var adviceQuery = new MedicalAdviceDTO();
+                                                                                          adviceQuery.TJBH = MedicalSummaryList[0].TJBH;
+                                                                                          adviceQuery.IsDimple = false;
+                                                                                          ProjectInformationList = new ObservableCollection<TJProjectCodeDTO>(await _projectCodeClientServices.GetExaminationProjects(adviceQuery));
 
                                                                                           MedicalAdvices.Clear();
 
