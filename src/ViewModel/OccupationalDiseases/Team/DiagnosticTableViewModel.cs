@@ -1479,7 +1479,6 @@ namespace VELRINIX.PEIS.PEClient.ViewModel.OccupationalDiseases.Team
                                if (header != null)
                                {
                                    // 确认该项目代码。
-
                                    switch (header)
                                    {
                                        case "F001":
